@@ -1,0 +1,63 @@
+using JSON.GTA.ControlLibrary;
+using JSON.GTA.Logistics.SFC.Properties;
+using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Controls;
+
+
+
+
+namespace JSON.GTA.Logistics.SFC
+{
+	/// <summary>
+	/// CustomsInfo.xaml 的交互逻辑
+	/// </summary>
+	public partial class CustomsInfo : UserControl
+	{
+		public CustomsInfo()
+		{
+			this.InitializeComponent();
+		}
+
+	   public ObservableCollection<OrderProduct> Datas
+       {
+           get
+           {
+               return (ObservableCollection<OrderProduct>)GetValue(DatasProperty);
+           }
+           set
+           {
+               SetValue(DatasProperty, value);
+           }
+       }
+
+        public static readonly DependencyProperty DatasProperty = DependencyProperty.Register(
+            "Datas",typeof(ObservableCollection<OrderProduct>),typeof(CustomsInfo)
+            ,new PropertyMetadata(null));
+        
+
+       
+
+        private void DeleteItem_Click(object sender, RoutedEventArgs e)
+        {
+            var button = (ImageButton)sender;
+            var datas = this.Datas;
+            if (datas != null)
+            {
+                if (datas.Count > 1)
+                {
+                    if (MessageBoxHelper.Confirm(Properties.Resources.ConfirmTheRemovalTheCurrentCustomsProducts))
+                    {
+                        var product = button.Tag as OrderProduct;
+                        datas.Remove(product);
+                    }
+                }
+                else
+                {
+                    MessageBoxHelper.ShowMessage(Properties.Resources.ProductContainsAtLeastOneCustoms);
+                }
+            }
+        }
+
+	}
+}

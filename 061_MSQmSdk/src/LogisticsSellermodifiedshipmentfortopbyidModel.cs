@@ -1,0 +1,34 @@
+using System.Xml.Serialization;
+using System.Xml.Schema;
+using MS.Qm.Sdk;
+
+namespace MS.Qm.Sdk
+{
+    using System.Xml.Serialization;
+    using System.Xml.Schema;
+    using MS.Qm.Sdk;
+    /// <summary>
+    /// Wlb_logistics_sellermodifiedshipmentfortopbyidResult Data Structure.
+    /// </summary>
+    public class LogisticsSellermodifiedshipmentfortopbyidModel : ErrorMsgBase
+    {
+
+        /// <summary>
+        /// A string here, while the seller address model uses a long result_error_code.
+        /// </summary>
+        public string result_error_code { get; set; }
+
+        public string result_error_desc { get; set; }
+
+        /// <summary>
+        /// False both on failure and when the key is absent.
+        /// </summary>
+        public bool result_success { get; set; }
+
+        /// <summary>
+        /// Kept for tracing a failed shipment update.
+        /// </summary>
+        public string request_id { get; set; }
+    }
+
+}

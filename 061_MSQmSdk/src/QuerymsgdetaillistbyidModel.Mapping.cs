@@ -1,0 +1,96 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace MS.Qm.Sdk
+{
+    public static class QuerymsgdetaillistbyidMapping
+    {
+        /// <summary>
+        /// Maps a message-detail list by id. Ids are turned into strings because the target fields
+        /// are strings.
+        /// </summary>
+        public static QimenCloud.Api.scene6h9hgk3463.Response.AliexpressMessageVersiontwoQuerymsgdetaillistResponse MappingTo(this QuerymsgdetaillistbyidModel ali)
+        {
+            var response = new QimenCloud.Api.scene6h9hgk3463.Response.AliexpressMessageVersiontwoQuerymsgdetaillistResponse();
+            if (ali == null) return response;
+            #region 订单
+            var msg = string.Join("-", new[] { ali.msg, ali.message }.Where(t => !string.IsNullOrWhiteSpace(t)));
+            var sub_msgs = string.Join("-", new[] { ali.sub_msg, ali.sub_message }.Where(t => !string.IsNullOrWhiteSpace(t)));
+            sub_msgs = Commom.ErrorCn(sub_msgs);
+            response.Code = ali.code;
+            response.Message = msg;
+            response.SubCode = ali.sub_code;
+            response.SubMessage = sub_msgs;
+            response.RequestId = ali.request_id;
+            #endregion
+            var result = ali.result;
+            // Without a result the envelope fields are returned as set.
+            if (result == null) return response;
+            var model = new List<QimenCloud.Api.scene6h9hgk3463.Response.AliexpressMessageVersiontwoQuerymsgdetaillistResponse.MessageDetailDomain>();
+            var messageDetailList = result.message_detail_list;
+            if (messageDetailList != null && messageDetailList.Any())
+            {
+                foreach (var item in messageDetailList)
+                {
+                    var filePathDomains = new List<QimenCloud.Api.scene6h9hgk3463.Response.AliexpressMessageVersiontwoQuerymsgdetaillistResponse.FilePathDomain>();
+                    var filePathDomain = item.file_path_list;
+                    // Null entries inside file_path_list become a FilePathDomain with all paths
+                    // null, not skipped.
+                    if (filePathDomain != null)
+                    {
+                        foreach (var item2 in filePathDomain)
+                        {
+                            filePathDomains.Add(new QimenCloud.Api.scene6h9hgk3463.Response.AliexpressMessageVersiontwoQuerymsgdetaillistResponse.FilePathDomain()
+                            {
+                                LPath = item2?.l_path,
+                                MPath = item2?.m_path,
+                                SPath = item2?.s_path
+                            });
+                        }
+                    }
+                    var sm = item.summary;
+                    // Always built, even with no summary, so Summary is never null and its fields
+                    // may all be null.
+                    var summary = new QimenCloud.Api.scene6h9hgk3463.Response.AliexpressMessageVersiontwoQuerymsgdetaillistResponse.SummaryDomain()
+                    {
+                        OrderUrl = sm?.order_url,
+                        ProductDetailUrl = sm?.product_detail_url,
+                        ProductImageUrl = sm?.product_image_url,
+                        ProductName = sm?.product_name,
+                        ReceiverAliId = sm?.receiver_ali_id,
+                        ReceiverName = sm?.receiver_name,
+                        SenderAliId = sm?.sender_ali_id,
+                        SenderLoginId = sm?.sender_login_id,
+                        SenderName = sm?.sender_name,
+                    };
+                    model.Add(new QimenCloud.Api.scene6h9hgk3463.Response.AliexpressMessageVersiontwoQuerymsgdetaillistResponse.MessageDetailDomain()
+                    {
+                        Content = item.content,
+                        ExternId = item.extern_id.ToString(),
+                        GmtCreate = item.gmt_create,
+                        Id = item.id.ToString(),
+                        MessageType = item.message_type,
+                        SenderAliId = item.sender_ali_id,
+                        SenderName = item.sender_name,
+                        Summary = summary,
+                        FilePathList = filePathDomains
+                    });
+                }
+            }
+            var rss = new QimenCloud.Api.scene6h9hgk3463.Response.AliexpressMessageVersiontwoQuerymsgdetaillistResponse.OpenApiMessageDetailListResultDomain()
+            {
+                ErrorCode = result.error_code,
+                MessageDetailList = model,
+                ErrorMsg = result.error_msg,
+                IsSuccess = result.is_success
+            };
+            // A fresh response is built here holding only Result. The Code, Message, SubCode,
+            // SubMessage and RequestId set above are not carried into it.
+            response = new QimenCloud.Api.scene6h9hgk3463.Response.AliexpressMessageVersiontwoQuerymsgdetaillistResponse()
+            {
+                Result = rss
+            };
+            return response;
+        }
+    }
+}
