@@ -378,9 +378,9 @@ namespace JSON.LogisticsDock
             // limit of 0.
             ValidateProperty(order.CountryCode, "国家简称", 127, false);
             //验证被申报商品的价值
-            ValidateProperty(order.ProductList[0].DeclareValue, "报关价", 0);
+            ValidateProperty((double)order.ProductList[0].DeclareValue, "报关价", 0);
             //验证的是被申报商品的重量
-            ValidateProperty(order.ProductList[0].DeclareWeight, "报关重量", 0);
+            ValidateProperty((double)order.ProductList[0].DeclareWeight, "报关重量", 0);
            
             ValidateProperty(order.Email, "电子邮箱", 63, true);
             ValidateProperty(order.Contact, "收件人", 63, false);

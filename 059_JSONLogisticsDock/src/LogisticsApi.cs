@@ -159,7 +159,7 @@ namespace JSON.LogisticsDock
         /// negative length turns off the length check. Length counts UTF-16 chars, not bytes,
         /// despite the message: "中文" has length 2.
         /// </summary>
-        protected void ValidateProperty(string propertyValue, string displayName, int length, bool isNullable)
+        protected void ValidateProperty(string propertyValue, string displayName, int length, bool isNullable = false)
         {
             if (string.IsNullOrWhiteSpace(propertyValue))
             {

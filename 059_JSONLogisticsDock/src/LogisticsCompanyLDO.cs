@@ -466,6 +466,7 @@ namespace JSON.LogisticsDock
         /// </summary>
         [Display(Name = "运德物流")]
         WeDo = 106,
+        WEDO = WeDo,
         /// <summary>
         /// 宁波旭日
         /// </summary>
@@ -550,6 +551,12 @@ namespace JSON.LogisticsDock
         /// IML中俄快递
         /// </summary>
         [Display(Name = "IML中俄快递")]
-        IMLPacket = 187
+        IMLPacket = 187,
+        /// <summary>
+        /// 插件（037）注册时的名称，同一物流商
+        /// </summary>
+        Jax = COSEX,
+        海艺 = IMLPacket,
+        俄罗斯专线 = QShi
     }
 }

@@ -21,6 +21,8 @@ namespace JSON.LogisticsDock
         /// 防水袋
         /// </summary>
         [Display(Name = "防水袋", Description = "2")]
-        Bag = 2
+        Bag = 2,
+        General = File,
+        PostalParcel = Pack
     }
 }

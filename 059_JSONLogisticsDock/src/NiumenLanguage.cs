@@ -21,6 +21,7 @@ namespace JSON.LogisticsDock
         /// 其它地域
         /// </summary>
         [Display(Name = "其它地域", Description = "2")]
-        Other = 2
+        Other = 2,
+        EN = Other
     }
 }

@@ -65,6 +65,10 @@ namespace JSON.LogisticsDock
         /// 提交uri
         /// </summary>
         public readonly string SumbitUri = "/cgi-bin/EmsData.dll?DoApi";
+        /// <summary>
+        /// 查询uri
+        /// </summary>
+        public readonly string QueryUri = "/cgi-bin/EmsData.dll?DoApp";
         #endregion
 
         /// <summary>
@@ -639,6 +643,40 @@ namespace JSON.LogisticsDock
                 }
                 else
                     throw new Exception(GetErrorMessage(returnValue.ToString()));
+            }
+        }
+
+        /// <summary>
+        /// 查询物流信息，取第一条记录的单号
+        /// </summary>
+        /// <param name="number">订单号或跟踪号</param>
+        /// <returns></returns>
+        protected override SubmitResultLDO QueryLogisticsInfo(string number)
+        {
+            using (var client = new WebClient())
+            {
+                _timestamp = ToTimestamp();
+                string postDataStr = JsonConvert.SerializeObject(new
+                {
+                    RequestName = "RecList",
+                    icID = Account.Id,
+                    TimeStamp = _timestamp,
+                    MD5 = Md5,
+                    iPage = 1,
+                    iPagePer = 100,
+                    cqNum = number
+                });
+
+                // 获取响应数据，并将json格式的字符串转json对象
+                var responseData = JObject.Parse(Encoding.UTF8.GetString(client.UploadData($"{ServiceUrl + QueryUri}", Encoding.UTF8.GetBytes(postDataStr))));
+                int returnValue = responseData["ReturnValue"].Value<int>();
+
+                if (returnValue > 0)
+                {
+                    return new SubmitResultLDO(responseData["RecList"][0]["cNo"].Value<string>());
+                }
+                else
+                    throw new Exception(GetErrorMessage(returnValue));
             }
         }
 

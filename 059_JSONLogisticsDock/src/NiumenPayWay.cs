@@ -21,6 +21,9 @@ namespace JSON.LogisticsDock
         /// 到付
         /// </summary>
         [Display(Name = "到付", Description = "2")]
-        PayArrive = 2
+        PayArrive = 2,
+        Balanced = PayMouth,
+        Cash = PayNow,
+        Arrive = PayArrive
     }
 }

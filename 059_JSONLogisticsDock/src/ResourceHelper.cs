@@ -18,7 +18,7 @@ namespace JSON.LogisticsDock
         /// </summary>
         private ResourceHelper() 
         {
-            rm = new ResourceManager("NORSALIO.Exceptions.ErrorMessage",this.GetType().Assembly);
+            rm = new ResourceManager("JSON.LogisticsDock.Exception.ErrorMessage",this.GetType().Assembly);
         }
 
         /// <summary>

@@ -423,5 +423,29 @@ namespace JSON.LogisticsDock
         {
 
         }
+
+        protected override void ValidatePrintParameterDataType(PrintParameterLDO printParameter)
+        {
+        }
+
+        protected override IList<LogisticsChannelLDO> GetChannels()
+        {
+            throw new NotImplementedException();
+        }
+
+        protected override IList<LabelTypeLDO> GetLabelType()
+        {
+            throw new NotImplementedException();
+        }
+
+        protected override string PrintLabel(PrintParameterLDO printParameter, List<string> args)
+        {
+            throw new NotImplementedException();
+        }
+
+        protected override bool VerifyAccount()
+        {
+            throw new NotImplementedException();
+        }
     }
 }

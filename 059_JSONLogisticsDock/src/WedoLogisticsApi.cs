@@ -418,6 +418,14 @@ namespace JSON.LogisticsDock
             ValidateProperty(order.CountryCode, "产地", 50);
         }
 
+        /// <summary>
+        /// 查询物流信息，运德未提供
+        /// </summary>
+        protected override SubmitResultLDO QueryLogisticsInfo(string number)
+        {
+            throw new NotImplementedException();
+        }
+
         protected override void ValidatePrintParameterDataType(PrintParameterLDO printParameter)
         {
             if (string.IsNullOrWhiteSpace(printParameter.Label))
