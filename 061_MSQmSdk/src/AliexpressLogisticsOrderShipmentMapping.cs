@@ -1,5 +1,4 @@
 using System.Linq;
-using Api.Entiy;
 using Newtonsoft.Json;
 using QimenCloud.Api.scene6h9hgk3463.Response;
 

@@ -1,4 +1,3 @@
-using MS.Qm.Sdk.Model;
 using QimenCloud.Api.scene6h9hgk3463.Response;
 using System.Collections.Generic;
 using System.Linq;

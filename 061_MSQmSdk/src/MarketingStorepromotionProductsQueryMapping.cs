@@ -2,12 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using MS.Qm;
-using MS.Qm.Generation;
-using MS.Qm.Utility;
-using MS.Qm.Utility.Kind;
-using MS.Qm.Utility.Helpers;
-using WHC;
-using WHC.Pager;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

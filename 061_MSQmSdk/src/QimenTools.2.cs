@@ -10,7 +10,7 @@ namespace MS.Qm.Sdk
     /// relay URL built from the API name. Relay replies are mapped to the same response type, and
     /// the raw reply text is kept in Body.
     /// </summary>
-    public class QimenTools : QimenToolsBase
+    public partial class QimenTools : QimenToolsBase
     {
         #region issue
         /// <summary>

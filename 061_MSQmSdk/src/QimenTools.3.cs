@@ -2,13 +2,10 @@ using System;
 using System.Xml.XPath;
 using System.Xml.Serialization;
 using QimenCloud.Api;
-using QimenCloud.Domain;
-using QimenCloud.Util;
 using System.Dynamic;
 using System.IO.Compression;
 using Newtonsoft.Json;
 using MS.Qm.SDK;
-using MS.Qm.SDK.Model;
 namespace MS.Qm.Sdk
 {
     public partial class QimenTools : QimenToolsBase

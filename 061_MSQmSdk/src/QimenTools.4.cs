@@ -15,7 +15,7 @@ namespace MS.Qm.Sdk
     /// when IsQiMen is set or posts the JSON-serialized request to a URL built from the API name
     /// and maps the reply into the SDK response type. Body always holds the raw reply text.
     /// </summary>
-    public class QimenTools : QimenToolsBase
+    public partial class QimenTools : QimenToolsBase
     {
         #region 商品管理
 

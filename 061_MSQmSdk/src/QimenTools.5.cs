@@ -4,8 +4,6 @@ using Newtonsoft.Json.Linq;
 using QimenCloud.Api;
 using QimenCloud.Api.scene6h9hgk3463.Request;
 using QimenCloud.Api.scene6h9hgk3463.Response;
-using QimenCloud.Api.Parser;
-using QimenCloud.Api.scene6h9hgk3463.Util;
 using MS.Qm.SDK;
 
 namespace MS.Qm.Sdk

@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using QimenCloud.Api.scene6h9hgk3463.Request;
 using QimenCloud.Api.scene6h9hgk3463.Response;
 using QimenCloud.Api.sceneqimen.Request;
-using Top.Api.Response;
 using MS.Qm.SDK;
 using Request = QimenCloud.Api.scene6h9hgk3463.Request;
 
@@ -16,7 +15,7 @@ namespace MS.Qm.Sdk
     /// In the direct case it maps the reply onto the same response type and keeps the raw JSON in
     /// Body.
     /// </summary>
-    public class QimenTools : QimenToolsBase
+    public partial class QimenTools : QimenToolsBase
     {
         #region 商品创建
 

@@ -13,9 +13,12 @@ namespace MS.Qm.Sdk
     /// the gateway via Execute or posts JSON directly to a service URL. Both paths return the
     /// gateway response type, so callers don't need to know which path ran.
     /// </summary>
-    public class QimenTools : QimenToolsBase
+    public partial class QimenTools : QimenToolsBase
     {
         public QimenTools(string ShopIdentity, UserInfo user, bool forTest = false) : base(ShopIdentity, user, forTest)
+        {
+        }
+        public QimenTools(string ShopIdentity, bool forTest) : this(ShopIdentity, null, forTest)
         {
         }
         /// <summary>

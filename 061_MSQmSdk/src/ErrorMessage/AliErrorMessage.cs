@@ -1,4 +1,5 @@
 using QimenCloud.Api;
+using scene6h9hgk3463 = QimenCloud.Api.scene6h9hgk3463;
 using QimenCloud.Api.sceneqimen.Response;
 using System.IO;
 using System.Xml;
