@@ -138,13 +138,13 @@ namespace JSON.GTA
         /// <summary>
         /// （文件保存）分销商账户
         /// </summary>
-        public static Distributor ProductToken { get; private set; }
+        public static Entity.Distributor ProductToken { get; private set; }
 
-        public static void SetProductToken(Distributor entity)
+        public static void SetProductToken(Entity.Distributor entity)
         {
             if (ProductToken == null)
             {
-                ProductToken = new Distributor();
+                ProductToken = new Entity.Distributor();
             }
             // DRPUserName is copied only when the refresh token changes. Repeating a call with the
             // same refresh token keeps the stored user name.

@@ -639,6 +639,31 @@ namespace JSON.GTA.Entity
         /// </summary>
         [Display(Name = "留言")]
         Message = 2,
+        /// <summary>
+        /// 平台产品
+        /// </summary>
+        [Display(Name = "平台产品")]
+        PlatformProduct = 3,
+        /// <summary>
+        /// 速卖通产品
+        /// </summary>
+        [Display(Name = "速卖通产品")]
+        AliProduct = 4,
+        /// <summary>
+        /// 销售数据
+        /// </summary>
+        [Display(Name = "销售数据")]
+        SalesData = 5,
+        /// <summary>
+        /// 内容
+        /// </summary>
+        [Display(Name = "内容")]
+        Content = 6,
+        /// <summary>
+        /// 在线数据
+        /// </summary>
+        [Display(Name = "在线数据")]
+        Online = 7,
     }
 
     /// <summary>

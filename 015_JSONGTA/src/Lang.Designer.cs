@@ -58,6 +58,36 @@ namespace JSON.GTA {
             }
         }
 
+        public static string AdjustWayAdd {
+            get {
+                return ResourceManager.GetString("AdjustWayAdd", resourceCulture);
+            }
+        }
+
+        public static string AdjustWayDivide {
+            get {
+                return ResourceManager.GetString("AdjustWayDivide", resourceCulture);
+            }
+        }
+
+        public static string AdjustWayMultiply {
+            get {
+                return ResourceManager.GetString("AdjustWayMultiply", resourceCulture);
+            }
+        }
+
+        public static string AdjustWayReplace {
+            get {
+                return ResourceManager.GetString("AdjustWayReplace", resourceCulture);
+            }
+        }
+
+        public static string AdjustWaySubtract {
+            get {
+                return ResourceManager.GetString("AdjustWaySubtract", resourceCulture);
+            }
+        }
+
         public static string AliLoadLogisticsInfosMessage {
             get {
                 return ResourceManager.GetString("AliLoadLogisticsInfosMessage", resourceCulture);
@@ -2419,6 +2449,24 @@ namespace JSON.GTA {
         public static string WishVariantsUploadTimeOut {
             get {
                 return ResourceManager.GetString("WishVariantsUploadTimeOut", resourceCulture);
+            }
+        }
+
+        public static string NotDeleteData {
+            get {
+                return ResourceManager.GetString("NotDeleteData", resourceCulture);
+            }
+        }
+
+        public static string NotMergeData {
+            get {
+                return ResourceManager.GetString("NotMergeData", resourceCulture);
+            }
+        }
+
+        public static string PackageProductDataIsIncomplete {
+            get {
+                return ResourceManager.GetString("PackageProductDataIsIncomplete", resourceCulture);
             }
         }
 

@@ -1,5 +1,4 @@
 using System;
-using JSON.GTA.Diagnostics;
 using JSON.GTA.Magento.Entity;
 using JSON.GTA.Exceptions;
 using JSON.GTA.Entity;

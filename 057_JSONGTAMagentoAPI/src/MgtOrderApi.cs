@@ -96,9 +96,9 @@ namespace JSON.GTA.Magento.API
                 }
                 return null;
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
-                // A missing service entry point is reported as a request/web failure rather than
+                // An unreachable service endpoint is reported as a request/web failure rather than
                 // an API fault.
                 throw new RequestWebException();
             }
@@ -176,7 +176,7 @@ namespace JSON.GTA.Magento.API
             {
                 return MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderHold(CurrentShop.AccessToken, orderIncrementId);
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException();
             }
@@ -200,7 +200,7 @@ namespace JSON.GTA.Magento.API
             {
                 return MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderUnhold(CurrentShop.AccessToken, orderIncrementId);
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException();
             }
@@ -224,7 +224,7 @@ namespace JSON.GTA.Magento.API
             {
                 return MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderCancel(CurrentShop.AccessToken, orderIncrementId);
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException();
             }
@@ -249,7 +249,7 @@ namespace JSON.GTA.Magento.API
                 // Status and notify flag are turned into the service's wire values by ToApiValue.
                 return MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderAddComment(CurrentShop.AccessToken, orderIncrementId, orderStatus.ToApiValue(), comment, notify.ToApiValue());
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException();
             }
@@ -316,7 +316,7 @@ namespace JSON.GTA.Magento.API
                 order.Info = GetInfo(value);
                 return order;
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException();
             }
@@ -343,7 +343,7 @@ namespace JSON.GTA.Magento.API
                 var value = MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderInfo(CurrentShop.AccessToken, incrementId);
                 return GetInfo(value);
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException();
             }
@@ -369,7 +369,7 @@ namespace JSON.GTA.Magento.API
                 // calls send integers. Each follows its own service signature.
                 return MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderInvoiceCreate(CurrentShop.AccessToken, orderIncrementId, ConvertTo(datas), comment, email ? "1" : "0", includeComment ? "1" : "0");
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException();
             }
@@ -423,7 +423,7 @@ namespace JSON.GTA.Magento.API
                 }
                 return true;
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException();
             }
@@ -449,7 +449,7 @@ namespace JSON.GTA.Magento.API
                 // CarrierCode.Value throws if the track has no carrier set.
                 MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderShipmentAddTrack(CurrentShop.AccessToken, shipmentIncrementId, track.CarrierCode.Value, track.Title, track.TrackingNumber);
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException();
             }
@@ -680,7 +680,7 @@ namespace JSON.GTA.Magento.API
                     memoData,
                     comment, email ? 1 : 0, includeComment ? 1 : 0, null);
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException();
             }

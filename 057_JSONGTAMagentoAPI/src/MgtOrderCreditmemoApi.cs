@@ -28,7 +28,7 @@ namespace JSON.GTA.Magento.API
             {
                 return MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderCreditmemoList(CurrentShop.AccessToken, null);
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException();
             }
@@ -57,7 +57,7 @@ namespace JSON.GTA.Magento.API
                     creditmemoData,
                     comment, notifyCustomer ? 1 : 0, includeComment ? 1 : 0, refundToStoreCreditAmount);
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new JSON.GTA.Exceptions.RequestWebException();
             }
@@ -71,7 +71,7 @@ namespace JSON.GTA.Magento.API
             }
         }
         /// <summary>
-        /// Errors are mapped as in the order API: a missing entry point becomes
+        /// Errors are mapped as in the order API: an unreachable endpoint becomes
         /// RequestWebException, a "Session expired" fault becomes UnauthorizedException, and any
         /// other fault becomes ApiException.
         /// </summary>
@@ -82,7 +82,7 @@ namespace JSON.GTA.Magento.API
             {
                 return MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderCreditmemoCancel(CurrentShop.AccessToken, creditmemoIncrementId);
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new JSON.GTA.Exceptions.RequestWebException();
             }
@@ -109,7 +109,7 @@ namespace JSON.GTA.Magento.API
                     creditmemoIncrementId,
                     comment, notifyCustomer ? 1 : 0, includeComment ? 1 : 0);
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new JSON.GTA.Exceptions.RequestWebException();
             }

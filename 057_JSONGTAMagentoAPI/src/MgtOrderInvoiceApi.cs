@@ -27,7 +27,7 @@ namespace JSON.GTA.Magento.API
                 salesOrderInvoiceEntity[] retval = MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderInvoiceList(CurrentShop.AccessToken, null);
                 return retval;
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 // The original exception is dropped; only RequestWebException reaches the caller.
                 throw new RequestWebException(null);
@@ -55,7 +55,7 @@ namespace JSON.GTA.Magento.API
                 // The service takes the two flags as the strings "1" and "0", not as booleans.
                 return MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderInvoiceAddComment(CurrentShop.AccessToken, invoiceIncrementId, comment, email ? "1" : "0", includeComment ? "1" : "0");
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException(null);
             }
@@ -79,7 +79,7 @@ namespace JSON.GTA.Magento.API
             {
                 return MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderInvoiceCancel(CurrentShop.AccessToken, invoiceIncrementId);
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException(null);
             }
@@ -105,7 +105,7 @@ namespace JSON.GTA.Magento.API
                 // id that Create takes.
                 return MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderInvoiceCapture(CurrentShop.AccessToken, invoiceIncrementId);
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException(null);
             }
@@ -132,7 +132,7 @@ namespace JSON.GTA.Magento.API
                 return MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderInvoiceCreate(CurrentShop.AccessToken, orderIncrementId, itemsQty, comment, email ? "1" : "0",
                      includeComment ? "1" : "0");
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException(null);
             }

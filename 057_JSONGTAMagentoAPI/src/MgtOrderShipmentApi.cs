@@ -10,7 +10,7 @@ namespace JSON.GTA.Magento.API
     /// <summary>
     /// Like the invoice helper, this needs CurrentShop set first and maps service faults the same
     /// way: a fault message starting "Session expired" becomes UnauthorizedException, any other
-    /// fault becomes ApiException, and EntryPointNotFoundException becomes RequestWebException.
+    /// fault becomes ApiException, and EndpointNotFoundException becomes RequestWebException.
     /// </summary>
     [Authorize]
     public class MgtOrderShipmentApi : ContextBoundObject
@@ -25,7 +25,7 @@ namespace JSON.GTA.Magento.API
                 // A null filter lists all shipments of the shop.
                 return MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderShipmentList(CurrentShop.AccessToken, null);
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException(null);
             }
@@ -55,7 +55,7 @@ namespace JSON.GTA.Magento.API
                                                                                                  comment, email ? "1":"0", includeInEmail? "1":"0");
                 return result;
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException(null);
             }
@@ -81,7 +81,7 @@ namespace JSON.GTA.Magento.API
                 // id (as a string) together with the shipment increment id.
                 return MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderShipmentAddTrack(CurrentShop.AccessToken, shipmentIncrementId, carrier, title, trackNumber);
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException(null);
             }
@@ -108,7 +108,7 @@ namespace JSON.GTA.Magento.API
                 return MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderShipmentCreate(CurrentShop.AccessToken, 
                     orderIncrementId, itemsQty, comment, email? 1 : 0, includeComment? 1 : 0);
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException(null);
             }
@@ -134,7 +134,7 @@ namespace JSON.GTA.Magento.API
                 // an unknown track.
                 return MgtServerHelper.GetClient(CurrentShop.ShopIdentity).salesOrderShipmentRemoveTrack(CurrentShop.AccessToken, shipmentIncrementId, trackId);
             }
-            catch (EntryPointNotFoundException)
+            catch (EndpointNotFoundException)
             {
                 throw new RequestWebException(null);
             }

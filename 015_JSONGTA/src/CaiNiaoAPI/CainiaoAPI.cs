@@ -180,7 +180,7 @@ namespace JSON.GTA.CaiNiaoAPI
                 // Product lines are built only when a detail format is chosen and Priew is exactly
                 // the string "false"; any other value, including null, is treated as preview and
                 // skips product lines.
-                var isPrintDetail = setting.PrintDetailFormat != JSON.GTA.Entity.CaiNiao.CaiNiaoPrintTempl.NoUse && setting.Priew == "false";
+                var isPrintDetail = setting.PrintDetailFormat != JSON.GTA.Entity.CaiNiao.CaiNiaoPrintTempl.NoPrint && setting.Priew == "false";
                 var printOrderList = new List<JSON.GTA.Entity.CaiNiao.CaiNiaoPrintData>();
 
 

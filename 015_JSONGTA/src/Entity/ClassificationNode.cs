@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using JSON.GTA.Entity;
-using JSON.GTA.Core;
 
 namespace JSON.GTA.Entity
 {

@@ -486,7 +486,12 @@ namespace JSON.GTA.Entity
         /// <summary>
         /// Numbered from 1, not 0, so an unset byte can be told apart from an actual Order mark.
         /// </summary>
-        Order = 1
+        Order = 1,
+
+        /// <summary>
+        /// 异常（订单有此类标记时记为异常订单）
+        /// </summary>
+        UNNORMAL = 2
     }
 
     /// <summary>

@@ -4,7 +4,6 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using JSON.GTA.Entity;
-using JSON.GTA.Core;
 using System.Web;
 using System.Xml;
 

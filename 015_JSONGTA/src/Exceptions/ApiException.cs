@@ -20,6 +20,11 @@ namespace JSON.GTA.Exceptions
         {
         }
 
+        public ApiException(string message, Exception innerException)
+            : this(message, innerException, null)
+        {
+        }
+
         public ApiException(string message, Exception innerException, Action<ApiException, string> handErrorMessage, string apiSource = null, string parameters = null)
             : base(message, innerException)
         {

@@ -10,6 +10,11 @@ namespace JSON.GTA.Exceptions
     {
         private string innerMessage;
 
+        public RequestWebException()
+            : this((WebException)null)
+        {
+        }
+
         public RequestWebException(WebException webEx)
         {
             InnerWebException = webEx;

@@ -3,7 +3,8 @@ using System.Net;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using JSON.GTA.Utilities; 
+using JSON.GTA.Utilities;
+using WebUtility = JSON.GTA.Utilities.WebUtility;
 
 namespace JSON.GTA.LoginCore
 {

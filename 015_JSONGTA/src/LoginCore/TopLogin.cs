@@ -3,6 +3,7 @@ using System.Net;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using JSON.GTA.Utilities;
+using WebUtility = JSON.GTA.Utilities.WebUtility;
 
 namespace JSON.GTA.LoginCore
 {

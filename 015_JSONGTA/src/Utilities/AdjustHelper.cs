@@ -55,15 +55,15 @@ namespace JSON.GTA.Utilities
             switch (way)
             {
                 case AdjustWay.Add:
-                    return lang.AdjustWayAdd;
+                    return Lang.AdjustWayAdd;
                 case AdjustWay.Subtract:
-                    return lang.AdjustWaySubtract;
+                    return Lang.AdjustWaySubtract;
                 case AdjustWay.Multiply:
-                    return lang.AdjustWayMultiply;
+                    return Lang.AdjustWayMultiply;
                 case AdjustWay.Divide:
-                    return lang.AdjustWayDivide;
+                    return Lang.AdjustWayDivide;
                 case AdjustWay.Replace:
-                    return lang.AdjustWayReplace;
+                    return Lang.AdjustWayReplace;
                 default:
                     return string.Empty;
             }

@@ -15,15 +15,21 @@ namespace JSON.GTA.Utilities
         /// </summary>
         JPG = 255216,
 
+        Jpeg = JPG,
+
         /// <summary>
         /// GIF
         /// </summary>
         GIF = 7173,
 
+        Gif = GIF,
+
         /// <summary>
         /// PNG
         /// </summary>
         PNG = 13780,
+
+        Png = PNG,
 
         /// <summary>
         /// SWF

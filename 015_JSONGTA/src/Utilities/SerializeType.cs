@@ -18,14 +18,22 @@ namespace JSON.GTA.Utilities
         /// </summary>
         Xml = 0,
 
+        XML = Xml,
+
         /// <summary>
         /// 二进制序列化
         /// </summary>
         Binary = 1,
 
+        BinaryFormatter = Binary,
+
         /// <summary>
         /// Json序列化
         /// </summary>
-        Json = 2
+        Json = 2,
+
+        JSON = Json,
+
+        ToJson = Json
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data.SQLite;
 using System.Data;
+using System.IO;
 using System.Threading;
 using JSON.GTA.Entity;
 using JSON.GTA.Ebay.Entity;
@@ -18,12 +19,34 @@ namespace JSON.GTA.Ebay.DAL.Sqlite
 
         public static SQLiteConnection CreateConnection(OnlineShop currentShop)
         {
-            return new SQLiteConnection(currentShop.Databases[DatabaseType.Content].ConnectionString);
+            return new SQLiteConnection(CreateDatabase(currentShop.Databases[DatabaseType.Content].ConnectionString, "Content.sql"));
         }
 
         public static SQLiteConnection CreateProductConnection(OnlineShop currentShop)
         {
-            return new SQLiteConnection(currentShop.Databases[DatabaseType.Product].ConnectionString);
+            return new SQLiteConnection(CreateDatabase(currentShop.Databases[DatabaseType.Product].ConnectionString, "Product.sql"));
+        }
+
+        /// <summary>
+        /// 数据库文件不存在时，创建数据库及其表（Sqlite\Content.sql、Sqlite\Product.sql）
+        /// </summary>
+        private static string CreateDatabase(string connectionString, string schema)
+        {
+            string fileName = new SQLiteConnectionStringBuilder(connectionString).DataSource;
+            if (!File.Exists(fileName))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(fileName));
+                using (SQLiteConnection connection = new SQLiteConnection(connectionString))
+                using (StreamReader reader = new StreamReader(typeof(Helper).Assembly.GetManifestResourceStream("JSON.GTA.Ebay.DAL.Sqlite." + schema)))
+                {
+                    connection.Open();
+                    using (SQLiteCommand command = new SQLiteCommand(reader.ReadToEnd(), connection))
+                    {
+                        command.ExecuteNonQuery();
+                    }
+                }
+            }
+            return connectionString;
         }
 
         public static DataSet GetDataSet(string sql, SQLiteCommand command, SQLiteParameter[] param, CommandType type)
@@ -116,18 +139,18 @@ namespace JSON.GTA.Ebay.DAL.Sqlite
         {
             if (string.IsNullOrEmpty(source))
                 return source;
-            // Each delimiter inside a cell is swapped for its character code, so '^' becomes text
-            // starting with 94, and Split in Decrypt cannot break the cell there.
-            return source.Replace(RowSplitChar.ToString(), ((int)RowSplitChar).ToString("#0;"))
-                .Replace(ColumnSplitChar.ToString(), ((int)ColumnSplitChar).ToString("#0;"));
+            return source.Replace(((int)RowSplitChar).ToString("&\\#0"), RowSplitChar.ToString())
+                .Replace(((int)ColumnSplitChar).ToString("&\\#0"), ColumnSplitChar.ToString());
         }
 
         private static string EncryptString(string source)
         {
             if (string.IsNullOrEmpty(source))
                 return source;
-            return source.Replace(((int)RowSplitChar).ToString("#0;"), RowSplitChar.ToString())
-                .Replace(((int)ColumnSplitChar).ToString("#0;"), ColumnSplitChar.ToString());
+            // Each delimiter inside a cell is swapped for its character code, "&#94" or "&#58",
+            // so Split in Decrypt cannot break the cell there.
+            return source.Replace(RowSplitChar.ToString(), ((int)RowSplitChar).ToString("&\\#0"))
+                .Replace(ColumnSplitChar.ToString(), ((int)ColumnSplitChar).ToString("&\\#0"));
         }
 
         public static string Encrypt(string[][] source)

@@ -1,5 +1,4 @@
 using JSON.GTA.API.Contract;
-using JSON.GTA.DAL;
 using JSON.GTA.Ebay.Entity;
 using JSON.GTA.Entity;
 using JSON.GTA.Exceptions;

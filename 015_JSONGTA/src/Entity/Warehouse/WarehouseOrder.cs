@@ -4,13 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using JSON.GTA.Verification;
 using System.ComponentModel.DataAnnotations;
-using JSON.GTA.API.Contract.Purchase;
 using System.Collections.ObjectModel;
-using JSON.GTA.API.Contract.Logistics.OnlineLogistics;
 using System.ComponentModel;
-using JSON.GTA.API.Contract.Logistics.Warehouse;
-using JSON.GTA.API.Contract.Common;
-using JSON.GTA.API.Contract.Logistics;
 #endregion
 
 namespace JSON.GTA.Entity.Warehouse
@@ -717,7 +712,7 @@ namespace JSON.GTA.Entity.Warehouse
         /// 国内物流公司
         /// </summary>
         private string _domesticLogisticsCompany;
-        [CustomValidation(typeof(JSON.GTA.Verification.Validation), "ValidationWarehouseOrderDomesticLogisticsCompany",
+        [CustomValidation(typeof(Validation), "ValidationWarehouseOrderDomesticLogisticsCompany",
     ErrorMessageResourceName = "WarehouseWarehouseOrderDomesticLogisticsCompanyRequired", ErrorMessageResourceType = typeof(RSEntity))]
         public string DomesticLogisticsCompany
         {

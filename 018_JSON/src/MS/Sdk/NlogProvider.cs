@@ -2,6 +2,7 @@ using System;
 using NLog;
 
 namespace MS.Sdk {
+    using JSON.GTA;
 
     /// <summary>
     /// Bridges the toolkit's logging abstraction to one NLog logger, mapping levels one to one.
