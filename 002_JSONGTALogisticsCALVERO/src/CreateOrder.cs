@@ -460,7 +460,7 @@ namespace JSON.GTA.Logistics.CALVERO
                     string data = null;
                     // Without at least two token entries customer_id is sent empty; otherwise the
                     // second entry is used.
-                    if (result == null || result.Length < 1)
+                    if (result == null || result.Length <= 1)
                     {
                         data = client.DownloadString(Helper.PostOrderUrl + string.Format("?customer_id={0}&order_customerinvoicecode={1}", null, item.CustomerInvoiceCode));
                     }

@@ -22,7 +22,7 @@ namespace JSON.GTA.Logistics.BRATALIX
     {
 
         ViewModels _viewModels;
-        public CreateOrder(System.Collections.ObjectModel.ReadOnlyCollection<API.Contract.LogisticsOrder2> datas, API.Contract.ShopType type)
+        public CreateOrder(System.Collections.ObjectModel.ReadOnlyCollection<LogisticsOrder2> datas, API.Contract.ShopType type)
         {
             InitializeComponent();
             this.DataContext = _viewModels = new ViewModels(this, datas, type);
@@ -33,12 +33,12 @@ namespace JSON.GTA.Logistics.BRATALIX
         /// through the Dispatcher and blocks until the dialog closes. Returns true only when
         /// DialogResult was set to true, which happens once every order has been removed.
         /// </summary>
-        public static bool ShowDialog(System.Collections.ObjectModel.ReadOnlyCollection<API.Contract.LogisticsOrder2> datas, API.Contract.ShopType type)
+        public static bool ShowDialog(System.Collections.ObjectModel.ReadOnlyCollection<LogisticsOrder2> datas, API.Contract.ShopType type)
         {
             if (Application.Current.IsUIThread())
                 return new CreateOrder(datas, type).ShowDialog() == true;
             else
-                return (bool)Application.Current.Dispatcher.Invoke(new Func<System.Collections.ObjectModel.ReadOnlyCollection<API.Contract.LogisticsOrder2>, API.Contract.ShopType, bool>(ShowDialog), datas, type);
+                return (bool)Application.Current.Dispatcher.Invoke(new Func<System.Collections.ObjectModel.ReadOnlyCollection<LogisticsOrder2>, API.Contract.ShopType, bool>(ShowDialog), datas, type);
         }
 
         private void SubmitSingle_Click(object sender, RoutedEventArgs e)
@@ -80,7 +80,7 @@ namespace JSON.GTA.Logistics.BRATALIX
 
         private void RemoveSingle_Click(object sender, RoutedEventArgs e)
         {
-            if (MessageBoxHelper.Confirm(Confirms.ResetCurrentItem))
+            if (MessageBoxHelper.Confirm(Confirms.RemoveCurrentItem))
             {
                 var order = (BRATALIXOrder)(((Button)sender).DataContext);
                 _viewModels.Orders.Remove(order);
@@ -315,9 +315,9 @@ namespace JSON.GTA.Logistics.BRATALIX
     public class ViewModels : INotifyPropertyChanged
     {
         CreateOrder _owner;
-        System.Collections.ObjectModel.ReadOnlyCollection<API.Contract.LogisticsOrder2> Source { get; set; }
+        System.Collections.ObjectModel.ReadOnlyCollection<LogisticsOrder2> Source { get; set; }
         API.Contract.ShopType ShopType { get; set; }
-        IList<API.Contract.Country2> _countrys = null;
+        IList<Country2> _countrys = null;
         System.Collections.ObjectModel.ObservableCollection<BRATALIXOrder> _orders;
         System.Collections.ObjectModel.ReadOnlyCollection<MyType> _channels;
         /// <summary>
@@ -325,7 +325,7 @@ namespace JSON.GTA.Logistics.BRATALIX
         /// deferred to the window's Loaded event, so the service is called only after the window is
         /// shown.
         /// </summary>
-        public ViewModels(CreateOrder createOrder, System.Collections.ObjectModel.ReadOnlyCollection<API.Contract.LogisticsOrder2> datas, API.Contract.ShopType type)
+        public ViewModels(CreateOrder createOrder, System.Collections.ObjectModel.ReadOnlyCollection<LogisticsOrder2> datas, API.Contract.ShopType type)
         {
             _owner = createOrder;
             Source = datas;
@@ -343,7 +343,7 @@ namespace JSON.GTA.Logistics.BRATALIX
         /// <summary>
         /// Loaded lazily from Country2Collection.Current on first access and then cached.
         /// </summary>
-        public System.Collections.Generic.IList<API.Contract.Country2> Countrys
+        public System.Collections.Generic.IList<Country2> Countrys
         {
             get
             {
@@ -415,7 +415,7 @@ namespace JSON.GTA.Logistics.BRATALIX
         /// </summary>
         public void MappingWays()
         {
-            var radicalWays = new LogisticsHelper().Mapping(this.ShopType, API.Contract.LogisticsCompany.BRATALIX,
+            var radicalWays = new LogisticsHelper().Mapping(this.ShopType, LogisticsCompany.BRATALIX,
                 Source.Select(s => s.OldLogistics.ShippingWay).Distinct().ToArray(),
                 Channels.Select(c => c.Name).ToArray(), true);
             if (radicalWays != null)
@@ -656,11 +656,11 @@ namespace JSON.GTA.Logistics.BRATALIX
                                         // number is then dropped as well.
                                         if (!string.IsNullOrWhiteSpace(bill))
                                         {
-                                            order.Source.NewLogistics = new API.Contract.LogisticsResult2(o["billid"].Value<string>(),order.EMSKIND.Name,price,weight,order.TrackingNumber,order.EMSKIND.Name);
+                                            order.Source.NewLogistics = new LogisticsResult2(o["billid"].Value<string>(),order.EMSKIND.Name,price,weight,order.TrackingNumber,order.EMSKIND.Name);
                                         }
                                         else
                                         {
-                                            order.Source.NewLogistics = new API.Contract.LogisticsResult2(null,order.EMSKIND.Name,price,weight,null,order.EMSKIND.Name);
+                                            order.Source.NewLogistics = new LogisticsResult2(null,order.EMSKIND.Name,price,weight,null,order.EMSKIND.Name);
                                         }
                                         order.IsSubmitted = true;
                                     }

@@ -36,7 +36,7 @@ namespace JSON.GTA.Logistics.BRATALIX
             {
                 if (datas.Count > 1)
                 {
-                    if (MessageBoxHelper.Confirm(Resources.ConfirmTheRemovalTheCurrentCustomsProducts))
+                    if (MessageBoxHelper.Confirm(Properties.Resources.ConfirmTheRemovalTheCurrentCustomsProducts))
                     {
                         OrderProduct product = ((FrameworkElement)sender2).Tag as OrderProduct;
 
@@ -45,7 +45,7 @@ namespace JSON.GTA.Logistics.BRATALIX
                 }
                 else
                 {
-                    MessageBoxHelper.ShowMessage(Resources.ProductContainsAtLeastOneCustoms);
+                    MessageBoxHelper.ShowMessage(Properties.Resources.ProductContainsAtLeastOneCustoms);
                 }
             }
         }

@@ -31,12 +31,12 @@ namespace JSON.GTA.Logistics.BRATALIX
         {
             if (string.IsNullOrWhiteSpace(txtAccountId.Text))
             {
-                MessageBoxHelper.ShowMessage(Resources.ApiTokenNotNull);
+                MessageBoxHelper.ShowMessage(Properties.Resources.ApiTokenNotNull);
                 return;
             }
             if (string.IsNullOrWhiteSpace(txtAccountKey.Text))
             {
-                MessageBoxHelper.ShowMessage(Resources.KeyNotNull);
+                MessageBoxHelper.ShowMessage(Properties.Resources.KeyNotNull);
                 return;
             }
             var datas = new string[] { txtAccountId.Text, txtAccountKey.Text };

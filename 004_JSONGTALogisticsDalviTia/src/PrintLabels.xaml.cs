@@ -1,5 +1,4 @@
 using JSON.GTA.ControlLibrary;
-using JSON.GTA.Model;
 using JSON.GTA.Utilities;
 using Newtonsoft.Json;
 using System.Collections;

@@ -1,5 +1,4 @@
 using JSON.GTA.API.Contract;
-using JSON.GTA.ApplicationService;
 using JSON.GTA.BLL;
 using JSON.GTA.Entity;
 using JSON.GTA.Utilities;
@@ -477,6 +476,8 @@ namespace JSON.GTA.Logistics.DalviTia
         public DalviTiaLogistics(LogisticsCompany company)
         {
             this.Company = company;
+            // Helper, the windows and the view model read the carrier from Helper.Company.
+            Helper.Company = company;
         }
 
         /// <summary>

@@ -377,9 +377,7 @@ namespace JSON.GTA.Logistics.EcExpress
                         }
                         break;
                     case "Country":
-                        // This only checks a chosen country whose code is blank. A null Country
-                        // gives no message here.
-                        if (Country != null && String.IsNullOrWhiteSpace(this.Country.Code))
+                        if (Country == null || String.IsNullOrWhiteSpace(this.Country.Code))
                         {
                             return "收件人国家不能为空";
                         }

@@ -25,5 +25,20 @@ namespace JSON.GTA
         {
             return CreateChannel<IInventoryService>("InventoryService");
         }
+
+        public static IShopService GetShopClient()
+        {
+            return CreateChannel<IShopService>("ShopService");
+        }
+
+        public static IProductService GetProductClient()
+        {
+            return CreateChannel<IProductService>("ProductService");
+        }
+
+        public static ILogisticsService GetLogisticsClient()
+        {
+            return CreateChannel<ILogisticsService>("LogisticsService");
+        }
     }
 }

@@ -14,5 +14,11 @@ namespace JSON.GTA.API.Contract
         /// </summary>
         [OperationContract]
         List<ExchangeRate> GetExchangeRate();
+
+        /// <summary>
+        /// 库存产品的报关信息
+        /// </summary>
+        [OperationContract]
+        Product2 GetDeclareProduct(string storeCode);
     }
 }

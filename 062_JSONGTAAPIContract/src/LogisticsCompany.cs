@@ -3,12 +3,13 @@ namespace JSON.GTA.Logistics
     /// <summary>
     /// 物流公司。插件以其中一项注册（ILogistics2.Company），账号与渠道映射按此项保存。
     /// 代码中以数字转换的值保持不变：(LogisticsCompany)166、(LogisticsCompany)219、206（SFect）。
-    /// 同一公司的两种写法是同一个值的别名。
+    /// 同一公司的两种写法是同一个值的别名；None、NotSet、Default 都表示未选择物流公司。
     /// </summary>
     public enum LogisticsCompany
     {
         None = 0,
         NotSet = None,
+        Default = None,
         AJXEMS = 1,
         AdakdEUB = 2,
         AmericaSZZBFiveK = 3,
@@ -177,7 +178,9 @@ namespace JSON.GTA.Logistics
         顺丰速运 = 161,
         顺丰陆运 = 163,
         顺邦 = 164,
+        ChuKou1 = 165,
         CDEK_HaiWai = 166,
+        NanJingChuKou = 167,
         SFect = 206,
         SFExpress = 219,
     }

@@ -25,7 +25,15 @@ namespace JSON.GTA.Entity
             /// 速卖通读取云服务器，Wish读取本地报关信息
             /// </summary>
             [Display(Name = "其它报关信息(速卖通读取云服务器，Wish读取本地报关信息)")]
-            Server
+            Server,
+            [Display(Name = "按SKU读取库存报关信息")]
+            SKU,
+            [Display(Name = "营销报关信息")]
+            Yingxiao,
+            [Display(Name = "首个库存报关信息")]
+            FirstInventory,
+            [Display(Name = "库存产品报关信息")]
+            StoreProduct
         }
         /// <summary>
         /// The event field is skipped during serialization so saving never tries to write

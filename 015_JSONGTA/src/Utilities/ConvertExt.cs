@@ -3,8 +3,8 @@ using System;
 namespace JSON.GTA
 {
     /// <summary>
-    /// 对象转换。无默认值的重载在值为空（null、DBNull、空白字符串）或不能转换时返回 null（ToDouble(object) 返回 0）；
-    /// 有默认值的重载在这些情况下返回默认值。
+    /// 对象转换。object 的无默认值重载在值为空（null、DBNull、空白字符串）或不能转换时返回 null（ToDouble 返回 0）；
+    /// string 的 ToInt32/ToInt64 返回 0，ToDouble 返回 null；有默认值的重载在这些情况下返回默认值。
     /// </summary>
     public static class ConvertExt
     {
@@ -17,6 +17,14 @@ namespace JSON.GTA
         {
             int result;
             return !IsEmpty(value) && int.TryParse(value.ToString(), out result) ? result : (int?)null;
+        }
+
+        /// <summary>
+        /// 字符串转换，空白或不能转换时为 0
+        /// </summary>
+        public static int ToInt32(this string value)
+        {
+            return ToInt32(value, 0);
         }
 
         public static int ToInt32(this object value, int defaultValue)
@@ -33,6 +41,14 @@ namespace JSON.GTA
         {
             long result;
             return !IsEmpty(value) && long.TryParse(value.ToString(), out result) ? result : (long?)null;
+        }
+
+        /// <summary>
+        /// 字符串转换，空白或不能转换时为 0
+        /// </summary>
+        public static long ToInt64(this string value)
+        {
+            return ToInt64(value, 0L);
         }
 
         public static long ToInt64(this object value, long defaultValue)

@@ -20,6 +20,8 @@ namespace JSON.GTA.Utilities
         /// </summary>
         IsURL,
 
+        Url = IsURL,
+
         /// <summary>
         /// 字符串是否包含网址
         /// </summary>

@@ -87,7 +87,8 @@ namespace JSON.GTA.Logistics.HualeiSystem
 			}
 			else
 			{
-				MessageBoxHelper.ShowMessage(Properties.Resources.LoginError);
+				// Thrown so loginCallback shows it and keeps the window open.
+				throw new Exception(Properties.Resources.LoginError);
 			}
 		}
 
