@@ -5,6 +5,7 @@ using System.Data;
 using System.Collections.Generic;
 using JSON.GTA.Entity;
 using System.Data.Common;
+using System.IO;
 
 namespace JSON.GTA.DHGate.DAL
 {
@@ -36,7 +37,29 @@ namespace JSON.GTA.DHGate.DAL
         {
             // The caller owns the returned connection and must open and dispose it. Every query in
             // this layer goes to the shop's SalesData database.
-            return new SQLiteConnection(currentShop.Databases[(int)DatabaseType.SalesData].ConnectionString);
+            string connectionString = currentShop.Databases[(int)DatabaseType.SalesData].ConnectionString;
+            CreateDatabase(connectionString);
+            return new SQLiteConnection(connectionString);
+        }
+
+        /// <summary>
+        /// 数据库文件不存在时，创建数据库及Schema.sql中的表
+        /// </summary>
+        /// <param name="connectionString">数据库连接字符串</param>
+        private static void CreateDatabase(string connectionString)
+        {
+            string fileName = new SQLiteConnectionStringBuilder(connectionString).DataSource;
+            if (File.Exists(fileName)) return;
+            Directory.CreateDirectory(Path.GetDirectoryName(fileName));
+            using (SQLiteConnection connection = new SQLiteConnection(connectionString))
+            using (StreamReader reader = new StreamReader(typeof(Helper).Assembly.GetManifestResourceStream("JSON.GTA.DHGate.DAL.Schema.sql")))
+            {
+                connection.Open();
+                using (SQLiteCommand command = new SQLiteCommand(reader.ReadToEnd(), connection))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
         }
 
         /// <summary>
@@ -117,15 +140,15 @@ namespace JSON.GTA.DHGate.DAL
         private static string DecryptString(string source)
         {
             if (string.IsNullOrEmpty(source)) return source;
-            // The "#0;" format writes only the character's numeric code, with no trailing
-            // semicolon.
-            return source.Replace(RowSplitChar.ToString(), ((int)RowSplitChar).ToString("#0;")).Replace(ColumnSplitChar.ToString(), ((int)ColumnSplitChar).ToString("#0;"));
+            return source.Replace(((int)RowSplitChar).ToString("&\\#0"), RowSplitChar.ToString()).Replace(((int)ColumnSplitChar).ToString("&\\#0"), ColumnSplitChar.ToString());
         }
 
         private static string EncryptString(string source)
         {
             if (string.IsNullOrEmpty(source)) return source;
-            return source.Replace(((int)RowSplitChar).ToString("#0;"), RowSplitChar.ToString()).Replace(((int)ColumnSplitChar).ToString("#0;"), ColumnSplitChar.ToString());
+            // The "&\#0" format writes the character's numeric code as "&#94" or "&#59", which
+            // holds neither split character.
+            return source.Replace(RowSplitChar.ToString(), ((int)RowSplitChar).ToString("&\\#0")).Replace(ColumnSplitChar.ToString(), ((int)ColumnSplitChar).ToString("&\\#0"));
         }
 
         /// <summary>

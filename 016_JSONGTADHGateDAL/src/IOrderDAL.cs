@@ -3,7 +3,6 @@ namespace JSON.GTA.DHGate.DAL
     using System;
     using JSON.GTA.API.Contract;
     using JSON.GTA.DHGate.Entity;
-    using JSON.GTA.Utility;
 
     /// <summary>
     /// 订单的数据访问层（DAL）接口

@@ -22,7 +22,7 @@ namespace JSON.GTA.DHGate.DAL
         /// <returns></returns>
         public static bool SelectPackageCode(long PackageCode, OnlineShop currentShop)
         {
-            using (SQLiteConnection conn = new SQLiteConnection(currentShop.Databases[(int)DatabaseType.SalesData].ConnectionString))
+            using (SQLiteConnection conn = Helper.CreateOrderCollection(currentShop))
             {
                 string sql = string.Format("select * from [DHPackage] where [PackageId]= @PackageId");
                 SQLiteParameter[] pa = new SQLiteParameter[]{
@@ -54,7 +54,7 @@ namespace JSON.GTA.DHGate.DAL
         public static DHPackage SelectPackage(long PackageCodes, OnlineShop currentShop)
         {
 
-            using (SQLiteConnection conn = new SQLiteConnection(currentShop.Databases[(int)DatabaseType.SalesData].ConnectionString))
+            using (SQLiteConnection conn = Helper.CreateOrderCollection(currentShop))
             {
                 string sql = string.Format("select * from [DHPackage] where [PackageId]= @PackageId");
                 SQLiteParameter[] pa = new SQLiteParameter[]{
@@ -107,7 +107,7 @@ namespace JSON.GTA.DHGate.DAL
         /// <returns></returns>
         public static bool UpdateDHPackage(OnlineShop currentShop, long PackageId, string ShippingType, string TrackingNumber, string ShippingRemark, double? GrossWeight, string PostAccountId, string PostAccountName, string PostAccountAddress, string ReturnPostOffice)
         {
-            using (SQLiteConnection conn = new SQLiteConnection(currentShop.Databases[(int)DatabaseType.SalesData].ConnectionString))
+            using (SQLiteConnection conn = Helper.CreateOrderCollection(currentShop))
             {
                 conn.Open();
                 // Overwrites every listed column. A null argument writes NULL and does not keep

@@ -3,6 +3,7 @@ using JSON.GTA.Entity;
 using System.Data;
 using System.Data.Common;
 using System.Data.SQLite;
+using System.IO;
 
 namespace JSON.GTA.Wish.DAL
 {
@@ -14,7 +15,7 @@ namespace JSON.GTA.Wish.DAL
         /// </summary>
         public static SQLiteConnection CreateConnection(OnlineShop currendShop)
         {
-            SQLiteConnection currentShopDBConn = new SQLiteConnection(currendShop.Databases[DatabaseType.Online].ConnectionString);
+            SQLiteConnection currentShopDBConn = new SQLiteConnection(CreateDatabase(currendShop.Databases[DatabaseType.Online].ConnectionString, "Online.sql"));
             return currentShopDBConn;
         }
 
@@ -24,7 +25,7 @@ namespace JSON.GTA.Wish.DAL
         /// </summary>
         public static SQLiteConnection CreateProductAttrConnection()
         {
-            SQLiteConnection WsAttrDBConn = new SQLiteConnection(DatabaseInfo.WsAttributeDB.ConnectionString);
+            SQLiteConnection WsAttrDBConn = new SQLiteConnection(CreateDatabase(DatabaseInfo.WsAttributeDB.ConnectionString, "WSProductAttr.sql"));
             return WsAttrDBConn;
         }
 
@@ -33,20 +34,42 @@ namespace JSON.GTA.Wish.DAL
         /// </summary>
         public static SQLiteConnection CreateProductConnection(OnlineShop currentShop)
         {
-            SQLiteConnection currentShopDBConn = new SQLiteConnection(currentShop.Databases[DatabaseType.Product].ConnectionString);
+            SQLiteConnection currentShopDBConn = new SQLiteConnection(CreateDatabase(currentShop.Databases[DatabaseType.Product].ConnectionString, "Product.sql"));
             return currentShopDBConn;
         }
 
         public static SQLiteConnection CreateShopConnection()
         {
-            SQLiteConnection WsShopDBConn = new SQLiteConnection(DatabaseInfo.WSShopDB.ConnectionString);
+            SQLiteConnection WsShopDBConn = new SQLiteConnection(CreateDatabase(DatabaseInfo.WSShopDB.ConnectionString, "WSShop.sql"));
             return WsShopDBConn;
         }
 
         public static SQLiteConnection CreateShopDeclareConnection()
         {
-            SQLiteConnection WsDeclareDBConn = new SQLiteConnection(DatabaseInfo.WSDeclareDB.ConnectionString);
+            SQLiteConnection WsDeclareDBConn = new SQLiteConnection(CreateDatabase(DatabaseInfo.WSDeclareDB.ConnectionString, "WSDeclare.sql"));
             return WsDeclareDBConn;
+        }
+
+        /// <summary>
+        /// 数据库文件不存在时，创建数据库及指定Schema文件中的表；返回原连接字符串
+        /// </summary>
+        /// <param name="connectionString">数据库连接字符串</param>
+        /// <param name="schemaName">本程序集中Schema目录下的.sql文件名</param>
+        private static string CreateDatabase(string connectionString, string schemaName)
+        {
+            string fileName = new SQLiteConnectionStringBuilder(connectionString).DataSource;
+            if (File.Exists(fileName)) return connectionString;
+            Directory.CreateDirectory(Path.GetDirectoryName(fileName));
+            using (SQLiteConnection connection = new SQLiteConnection(connectionString))
+            using (StreamReader reader = new StreamReader(typeof(Helper).Assembly.GetManifestResourceStream("JSON.GTA.Wish.DAL.Schema." + schemaName)))
+            {
+                connection.Open();
+                using (SQLiteCommand command = new SQLiteCommand(reader.ReadToEnd(), connection))
+                {
+                    command.ExecuteNonQuery();
+                }
+            }
+            return connectionString;
         }
 
         public static DataSet GetDataSet(string sql, SQLiteCommand command, SQLiteParameter[] param, CommandType type)

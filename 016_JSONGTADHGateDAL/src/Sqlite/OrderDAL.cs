@@ -777,7 +777,7 @@ namespace JSON.GTA.DHGate.DAL.Sqlite
             sbSql.Append("@InvoiceSeqId,@Status,@StartedDate,@OrderKey,@OrderId,@ProcessingTime,@BuyerCoDate,@PayConfirmDate,@ShippingType,@Shipcost,@TotalPrice,@Save,@BuyerId,@PayDate,@DeliverTime,@FirstName,@LastName,@AddressLine1,@AddressLine2,@City,@State,@Country,@PostalCode,@Tel,@Email");
             sbSql.Append(");");
             SQLiteParameter[] param = new SQLiteParameter[]{
-                new SQLiteParameter("@invoiceSeqID",DbType.Int64){Value=invoiceSeqID},
+                new SQLiteParameter("@InvoiceSeqId",DbType.Int64){Value=invoiceSeqID},
                 new SQLiteParameter("@Status",DbType.Int32){Value=Convert.ToInt32(order.Status)},
                 new SQLiteParameter("@StartedDate",DbType.Int64){Value=Helper.ToTicks(order.StartedDate)},
                 new SQLiteParameter("@OrderKey",DbType.String,64){Value= order.OrderKey},
@@ -1156,14 +1156,14 @@ namespace JSON.GTA.DHGate.DAL.Sqlite
                         // marks must not be null here, unlike in InsertInvoice, which passes a
                         // null collection on as null.
                         markSstring = ContractHelper.marksJion(marks.ToArray());
-                        // SQLite compares column names and parameter names without regard to case,
-                        // so "marks", "seqid" and @seqId match the declared names.
+                        // SQLite compares column names without regard to case, so "marks" and
+                        // "seqid" match the declared names; the parameter name must match @seqId.
                         string sql = "update DHInvoice set marks=@Marks,UpdateTime=@UpdateTime where seqid=@seqId";
                         DateTime now = DateTime.Now;
                         SQLiteParameter[] param = new SQLiteParameter[]{
                             new SQLiteParameter("@Marks",DbType.String){Value=markSstring},
                             new SQLiteParameter("@UpdateTime",DbType.Int64){Value=now.Ticks},
-                            new SQLiteParameter("@SeqId",DbType.Int32){Value=invoiceSeqId}
+                            new SQLiteParameter("@seqId",DbType.Int32){Value=invoiceSeqId}
                         };
                         cmd.CommandType = CommandType.Text;
                         cmd.CommandText = sql;
@@ -1522,9 +1522,7 @@ namespace JSON.GTA.DHGate.DAL.Sqlite
         /// <param name="message">反馈的信息</param>
         public void UpdatePackageProductShipInfo(DHPackageProduct[] packageProducts, DHShippingStatus shippingStatus, string message)
         {
-            // This method opens its connection from CurrentShop.OrderConnectionString directly,
-            // while the other methods use Helper.CreateOrderCollection.
-            using (SQLiteConnection con = new SQLiteConnection(CurrentShop.OrderConnectionString))
+            using (SQLiteConnection con = Helper.CreateOrderCollection(CurrentShop))
             {
                 con.Open();
                 using (SQLiteTransaction transaction = con.BeginTransaction())

@@ -1,6 +1,5 @@
 using JSON.GTA.Entity;
 using JSON.GTA.Exceptions;
-using JSON.GTA.Extensions;
 using JSON.GTA.Wish.Entity;
 using System;
 using System.Collections.Generic;

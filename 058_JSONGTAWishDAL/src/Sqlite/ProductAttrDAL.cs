@@ -177,7 +177,7 @@ namespace JSON.GTA.Wish.DAL.Sqlite
                         sql.Append("select * from ProductAttribute;");
                         sql.Append("select * from ProductAttrValue;");
 
-                        using (DataSet dset = Helper.GetDataSet(sql.ToString(), cmd))
+                        using (DataSet dset = Helper.GetDataSet(sql.ToString(), cmd, null, CommandType.Text))
                         {
                             using (DataTable attrTable = dset.Tables[0])
                             {

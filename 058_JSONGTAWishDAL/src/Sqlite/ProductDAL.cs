@@ -232,7 +232,7 @@ namespace JSON.GTA.Wish.DAL.Sqlite
                         strSql.Append("select * from WishProductVariants;");
 
 
-                        using (DataSet ds = Helper.GetDataSet(strSql.ToString(), cmd))
+                        using (DataSet ds = Helper.GetDataSet(strSql.ToString(), cmd, null, CommandType.Text))
                         {
                             using (DataTable productTable = ds.Tables[0])
                             using (DataTable variantsTable = ds.Tables[1])
@@ -274,7 +274,7 @@ namespace JSON.GTA.Wish.DAL.Sqlite
                         strSql.AppendFormat("select * from WishProduct where SeqID={0};", product.ProductSeqID);
                         strSql.AppendFormat("select * from WishProductVariants where ProductSeqID={0};", product.ProductSeqID);
 
-                        using (DataSet ds = Helper.GetDataSet(strSql.ToString(), cmd))
+                        using (DataSet ds = Helper.GetDataSet(strSql.ToString(), cmd, null, CommandType.Text))
                         {
                             using (DataTable productTable = ds.Tables[0])
                             using (DataTable variantsTable = ds.Tables[1])
@@ -306,7 +306,7 @@ namespace JSON.GTA.Wish.DAL.Sqlite
         /// <returns>返回本地产品ID</returns>
         public int GetMaxProductLocalId()
         {
-            using (SQLiteConnection connection = new SQLiteConnection(CurrentShop.ProductConnectionString))
+            using (SQLiteConnection connection = new SQLiteConnection(Helper.CreateProductConnection(CurrentShop)))
             {
                 connection.Open();
                 try
@@ -1201,7 +1201,7 @@ namespace JSON.GTA.Wish.DAL.Sqlite
                 {
                     using (SQLiteCommand cmd = connection.CreateCommand())
                     {
-                        string strSql = string.Format("select * from [WishSDeclare] where 1=1");
+                        string strSql = string.Format("select * from [WishSDeclare] where 1=0");
                         cmd.CommandText = strSql;
                         int i = 1;
                         foreach (string sku in listSku)

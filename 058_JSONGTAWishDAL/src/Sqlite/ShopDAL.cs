@@ -107,7 +107,7 @@ namespace JSON.GTA.Wish.DAL.Sqlite
                         StringBuilder querySql = new StringBuilder();
                         // 对于LoginMemberId==1则表示是新添加的列，使用时认为是数据库默认值
                         querySql.AppendFormat("select * from WishShop where ifnull(loginmemberid,1)==1;");
-                        using(var ds = Helper.GetDataSet(querySql.ToString(), cmd))
+                        using(var ds = Helper.GetDataSet(querySql.ToString(), cmd, null, CommandType.Text))
                         {
                             using(var dt = ds.Tables[0])
                             {
@@ -150,7 +150,7 @@ namespace JSON.GTA.Wish.DAL.Sqlite
                         // memberId is an int, so formatting it into the SQL text cannot inject
                         // anything; a member with no shops yields an empty array.
                         querySql.AppendFormat("select * from WishShop where LoginMemberId=={0};", memberId);
-                        using(var ds = Helper.GetDataSet(querySql.ToString(), cmd))
+                        using(var ds = Helper.GetDataSet(querySql.ToString(), cmd, null, CommandType.Text))
                         {
                             using(var dt = ds.Tables[0])
                             {
