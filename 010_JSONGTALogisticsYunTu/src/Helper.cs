@@ -12,7 +12,7 @@ namespace JSON.GTA.Logistics.YunTu
         /// the login window's result.
         /// </summary>
         public static bool ValidationLogin() {
-            var accounts = LogisticsClientHelper.Read(LogisticsCompany.TTK);
+            var accounts = LogisticsClientHelper.Read(LogisticsCompany.云途物流);
             if (accounts != null && accounts.Length == 1 && !string.IsNullOrWhiteSpace( accounts[0])) {
                 return true;
             }
@@ -38,7 +38,7 @@ namespace JSON.GTA.Logistics.YunTu
         }
 
         public static string[] GetCusPas() {
-            return LogisticsClientHelper.Read(LogisticsCompany.TTK);
+            return LogisticsClientHelper.Read(LogisticsCompany.云途物流);
         }
 
         /// <summary>

@@ -44,7 +44,7 @@ namespace JSON.GTA.Logistics.YunTu
         {
             if (string.IsNullOrWhiteSpace(this.txtCustomerCode.Text))
             {
-                MessageBoxHelper.ShowMessage(Resources.UserCodeNotNull);
+                MessageBoxHelper.ShowMessage(Properties.Resources.UserCodeNotNull);
                 return;
             }
 

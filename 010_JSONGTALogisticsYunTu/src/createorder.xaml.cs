@@ -435,7 +435,7 @@ namespace JSON.GTA.Logistics.YunTu {
                 if (!order.IsSubmitted) {
                     if (string.IsNullOrWhiteSpace( order.Error)) {
                         try {
-                            var logins = LogisticsClientHelper.Read(LogisticsCompany.TTK);
+                            var logins = LogisticsClientHelper.Read(LogisticsCompany.云途物流);
                             order.ErrorMessage = string.Empty;
                             // Exactly one non-blank stored account is required. Its value is sent
                             // as CustId and recorded on the result.
@@ -532,7 +532,7 @@ namespace JSON.GTA.Logistics.YunTu {
                 return result.Substring(result.IndexOf('<'));
             }
 
-            private string GetOrderData(YunTuOrder order, JSON.GTA.API.Contract.SendAddressInfo Sender,string CustId) {
+            private string GetOrderData(YunTuOrder order, SendAddressInfo Sender,string CustId) {
                 // The request body nests one order with its item list inside a customer object,
                 // which is serialized using these property names as the JSON keys.
                 var customerOrder = new { CustId = CustId, orders= new System.Collections.ArrayList() };

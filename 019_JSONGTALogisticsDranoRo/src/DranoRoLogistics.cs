@@ -146,7 +146,7 @@ namespace JSON.GTA.Logistics.DranoRo
             builder.Append("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
             builder.Append("<CreateAndPreAlertOrderService>");
             builder.AppendFormat("<authtoken>{0}</authtoken>", XmlText(strs[1]));
-            builder.AppendFormat("<clientid>{0}</clientid>", XmlText(strs[2]));
+            builder.AppendFormat("<clientid>{0}</clientid>", XmlText(strs[0]));
             builder.Append("<CreateAndPreAlertOrderRequestArray>");
             builder.Append("<CreateAndPreAlertOrderRequest>");
             builder.AppendFormat("<billid>{0}</billid>", XmlText(order.TrackNum));
@@ -195,6 +195,8 @@ namespace JSON.GTA.Logistics.DranoRo
 
         public void SetAccouct(Window owner)
         {
+            // The login window saves the account under MainWindow.Company.
+            MainWindow.Company = this.Company;
             Login.ShowDialog(owner);
         }
 

@@ -105,7 +105,7 @@ namespace JSON.GTA.Logistics.DranoRo {
         /// <param name="sender"></param>
         /// <param name="e"></param>
         private void Window_Loaded(object sender, RoutedEventArgs e) {
-            if (!Common.CheckAccount(LogisticsCompany.DranoRo1) ) {
+            if (!Common.CheckAccount(Company) ) {
                 Login.ShowDialog(this);
             }
         }
@@ -605,7 +605,7 @@ namespace JSON.GTA.Logistics.DranoRo {
                     using (WebClient client = new WebClient()) {
                         List<BPostType> PostList = new List<BPostType>(); DicChannelDatas = new Dictionary<string, List<BPostType>>();
                         client.Headers.Add("Content-Type", "application/xml");
-                        var account = Common.GetAccount(LogisticsCompany.DranoRo1);
+                        var account = Common.GetAccount(_company);
                         if (account == null) { throw new Exception("账号信息不能为空!"); }
                         var json = GetHouseJson(account);
                         var value = client.UploadData(string.Format(Common.GetSubmitUri(_company), "searchStartHouse"), Encoding.UTF8.GetBytes(json));
@@ -699,7 +699,7 @@ namespace JSON.GTA.Logistics.DranoRo {
                     using (WebClient client = new WebClient()) {
                         List<BPostType> PostList = new List<BPostType>();
                         client.Headers.Add("Content-Type", "application/xml");
-                        var account = Common.GetAccount(LogisticsCompany.DranoRo1);
+                        var account = Common.GetAccount(_company);
                         if (account == null) { throw new Exception("账号信息不能为空!"); }
                         var json = GetHouseJson(account);
                         var value = client.UploadData(string.Format(Common.GetSubmitUri(_company), "searchStartChannel"), Encoding.UTF8.GetBytes(json));
@@ -958,7 +958,7 @@ namespace JSON.GTA.Logistics.DranoRo {
                             // are appended with +=.
                             item.ErrorMessage = string.Empty;
                             webClient.Headers.Add("Content-Type", "application/xml");
-                            var account = Common.GetAccount(LogisticsCompany.DranoRo1);
+                            var account = Common.GetAccount(_company);
                             if (account == null) { throw new Exception("账号信息不能为空!"); }
                             string dataJson = CreateData(item, account);
                             byte[] uploadData = Encoding.UTF8.GetBytes(dataJson);

@@ -21,8 +21,7 @@ namespace JSON.GTA.Logistics.CDEKHaiWai
         /// </summary>
         public LogisticsCompany Company
         {
-            // Casts a raw number to the enum; the label dialog reads credentials under a different
-            // company number.
+            // Casts a raw number to the enum (166 is CDEK_HaiWai).
             get { return (LogisticsCompany)166; }
         }
 

@@ -162,7 +162,7 @@ namespace JSON.GTA.Logistics.CDEKHaiWai
                 writer.WriteStartElement("Request");
                 CreateArrtibuteString(writer, "service", "OrderLabelPrintService");
                 CreateArrtibuteString(writer, "lang", "zh-CN");
-                var data = LogisticsClientHelper.Read((LogisticsCompany)162);
+                var data = LogisticsClientHelper.Read(LogisticsCompany.CDEK_HaiWai);
                 // Uses the first stored credential only when exactly two entries are read;
                 // otherwise Head holds a single space.
                 if (data != null && data.Length == 2)

@@ -1,18 +1,8 @@
 using JSON.GTA.Logistics;
-using JSON.GTA.Logistics.GLONASS;
-using JSON.GTA.Logistics.ISystem;
-using JSON.GTA.Model.Config;
-using JSON.GTA.Model.Entities;
-using JSON.GTA.Logistics.GLONASSSystem;
 using Newtonsoft.Json.Linq;
-using JSON.GTA.Model.Entities.Report;
-using JSON.GTA.Model.Entities.DataStream;
 using System.Runtime.Serialization.Json;
-using JSON.GTA.Device.Contract;
 using System.Windows;
 using Newtonsoft.Json;
-using CDEK;
-using JSON.GTA.API.Model.Order;
 
 namespace JSON.GTA.Logistics.CDEKSystem
 {

@@ -706,7 +706,7 @@ namespace JSON.GTA.Logistics.CDEKSystem
         {
             double weight = 0;
 
-            if (InputDialog.ShowInputDialog(Resources.WeightSetAsTitle, ref weight))
+            if (InputDialog.ShowInputDialog(Properties.Resources.WeightSetAsTitle, ref weight))
             {
                 foreach (var item in _viewModels.Orders)
                 {
@@ -741,15 +741,15 @@ namespace JSON.GTA.Logistics.CDEKSystem
             switch (type)
              {
                 case "Add":
-                    return Resources.AddTitle;
+                    return Properties.Resources.AddTitle;
                 case "Subtract":
-                    return Resources.SubtractTitle;
+                    return Properties.Resources.SubtractTitle;
                 case "Multiply":
-                    return Resources.MultiplyTitle;
+                    return Properties.Resources.MultiplyTitle;
                 case "Divide":
-                    return Resources.DivideTitle;
+                    return Properties.Resources.DivideTitle;
                 case "Replace":
-                    return Resources.ReplaceTitle;
+                    return Properties.Resources.ReplaceTitle;
             }
 
             return null;
@@ -762,7 +762,7 @@ namespace JSON.GTA.Logistics.CDEKSystem
             var type = (e.OriginalSource as MenuItem).Tag as string;
             int val = 0;
 
-            if (InputDialog.ShowInputDialog(String.Format(Resources.DeclarePiecesTitleFormat, Converter(type)), ref val))
+            if (InputDialog.ShowInputDialog(String.Format(Properties.Resources.DeclarePiecesTitleFormat, Converter(type)), ref val))
             {
                 foreach (var item in _viewModels.Orders)
                 {
@@ -845,7 +845,7 @@ namespace JSON.GTA.Logistics.CDEKSystem
             var type=(e.OriginalSource as MenuItem).Tag as string;
             double val = 0;
 
-            if (InputDialog.ShowInputDialog(String.Format(Resources.DeclarePriceTitleFormat, Converter(type)), ref val))
+            if (InputDialog.ShowInputDialog(String.Format(Properties.Resources.DeclarePriceTitleFormat, Converter(type)), ref val))
             {
                 foreach (var item in _viewModels.Orders)
                 {

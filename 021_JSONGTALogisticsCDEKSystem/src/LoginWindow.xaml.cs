@@ -46,12 +46,12 @@ namespace JSON.GTA.Logistics.CDEKSystem
         {
             if (string.IsNullOrWhiteSpace(this.userId.Text.Trim()))
             {
-                MessageBoxHelper.ShowMessage(Resources.UserIdNotNull);
+                MessageBoxHelper.ShowMessage(Properties.Resources.UserIdNotNull);
                 return;
             }
             else if (string.IsNullOrWhiteSpace(this.userPassword.Password.Trim()))
             {
-                MessageBoxHelper.ShowMessage(Resources.UserPasswordNotNull);
+                MessageBoxHelper.ShowMessage(Properties.Resources.UserPasswordNotNull);
                 return;
             }
             else if (string.IsNullOrWhiteSpace(this.CDEKSystemKey.Text.Trim()))

@@ -181,6 +181,7 @@ namespace JSON.GTA.Logistics
         ChuKou1 = 165,
         CDEK_HaiWai = 166,
         NanJingChuKou = 167,
+        CDEKSystem = 168,
         SFect = 206,
         SFExpress = 219,
     }

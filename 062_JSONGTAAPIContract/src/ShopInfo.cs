@@ -12,7 +12,7 @@ namespace JSON.GTA.API.Contract
         {
         }
 
-        public ShopInfo(Guid guid, long id, int memberId, string identity, ShopType shopType, bool isPurchase, string nickname, string refreshToken, string accessToken)
+        public ShopInfo(Guid guid, int id, int memberId, string identity, ShopType shopType, bool isPurchase, string nickname, string refreshToken, string accessToken)
         {
             this.Guid = guid;
             this.Id = id;
@@ -30,7 +30,7 @@ namespace JSON.GTA.API.Contract
         /// <summary>
         /// 店铺ID
         /// </summary>
-        public long Id { get; set; }
+        public int Id { get; set; }
 
         /// <summary>
         /// 所属账户ID

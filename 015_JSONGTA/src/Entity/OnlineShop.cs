@@ -24,7 +24,7 @@ namespace JSON.GTA.Entity
         /// <summary>
         /// 店铺ID
         /// </summary>
-        public long ShopId { get; set; }
+        public int ShopId { get; set; }
 
         /// <summary>
         /// 店铺标识（平台登录名）

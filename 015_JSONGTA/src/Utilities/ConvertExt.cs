@@ -27,6 +27,11 @@ namespace JSON.GTA
             return ToInt32(value, 0);
         }
 
+        public static int ToInt32(this long value)
+        {
+            return Convert.ToInt32(value);
+        }
+
         public static int ToInt32(this object value, int defaultValue)
         {
             return ToInt32(value) ?? defaultValue;
@@ -49,6 +54,19 @@ namespace JSON.GTA
         public static long ToInt64(this string value)
         {
             return ToInt64(value, 0L);
+        }
+
+        public static long ToInt64(this long value)
+        {
+            return value;
+        }
+
+        /// <summary>
+        /// null 为 0
+        /// </summary>
+        public static long ToInt64(this long? value)
+        {
+            return value ?? 0L;
         }
 
         public static long ToInt64(this object value, long defaultValue)

@@ -16,7 +16,7 @@ namespace JSON.GTA.Utilities
         /// <summary>
         /// 序列化为字符串
         /// </summary>
-        public static string Serialize<T>(T obj, SerializeType type)
+        public static string Serialize<T>(this T obj, SerializeType type)
         {
             using (var stream = new MemoryStream())
             {
@@ -28,7 +28,7 @@ namespace JSON.GTA.Utilities
         /// <summary>
         /// 序列化到文件（覆盖）
         /// </summary>
-        public static void Serialize<T>(T obj, string fileName, SerializeType type = SerializeType.Xml)
+        public static void Serialize<T>(this T obj, string fileName, SerializeType type = SerializeType.Xml)
         {
             using (var stream = new FileStream(fileName, FileMode.Create, FileAccess.Write))
             {
@@ -62,7 +62,7 @@ namespace JSON.GTA.Utilities
         /// <summary>
         /// 从文件反序列化
         /// </summary>
-        public static T Deserialize<T>(string fileName, SerializeType type = SerializeType.Xml)
+        public static T Deserialize<T>(this string fileName, SerializeType type = SerializeType.Xml)
         {
             using (var stream = new FileStream(fileName, FileMode.Open, FileAccess.Read))
             {

@@ -55,6 +55,14 @@ namespace JSON.GTA.Utilities
         }
 
         /// <summary>
+        /// URL 编码（UTF-8）
+        /// </summary>
+        public static string UrlEncode(this string value)
+        {
+            return System.Web.HttpUtility.UrlEncode(value);
+        }
+
+        /// <summary>
         /// 去掉单行文本中的无效字符：换行、制表符和其它控制字符
         /// </summary>
         public static string RemoveInvalidCharForSingle(string value)

@@ -676,6 +676,7 @@ namespace JSON.GTA.Entity.Warehouse
         {
             [Display(Name = "退回")]
             Sendback = 0,
+            Restore = Sendback,
             [Display(Name = "销毁")]
             Destruction = 1,
         }
