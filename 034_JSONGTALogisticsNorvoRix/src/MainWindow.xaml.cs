@@ -11,7 +11,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using JSON.GTA.API.Contract;
-using JSON.GTA.BasicLibrary;
 using JSON.GTA.ControlLibrary;
 using JSON.GTA.Utilities;
 using JSON.GTA.Logistics.NorvoRix.Entity;

@@ -156,7 +156,7 @@ namespace JSON.GTA.Logistics.NorvoRix
                     string data = CreateData(order);
 
                     var result = Encoding.UTF8.GetString(web.UploadData(
-                        String.Format(Common.GetSubmitUri(), "submitOrderForecast"),
+                        String.Format(Common.GetSubmitUri(), "submitOrderForecast", Convert.ToBase64String(Encoding.UTF8.GetBytes(data))),
                         "POST",
                         Encoding.UTF8.GetBytes(data)));
                     XmlDocument xml = new XmlDocument();

@@ -10,8 +10,6 @@ using System.Xml;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Collections;
-using JSON.GTA.API.Contract.Logistics;
-using JSON.GTA.API.Contract.LogisticsArea;
 using System.Net.Mail;
 using System.Security.Cryptography;
 using System.Windows.Markup;

@@ -93,7 +93,7 @@ namespace JSON.GTA.Logistics.MitaVik
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
-            if (!Common.CheckAccount(LogisticsCompany.WuZhou))
+            if (!Common.CheckAccount(Company))
                 Login.ShowDialog(this);
         }
 
@@ -102,7 +102,7 @@ namespace JSON.GTA.Logistics.MitaVik
             var i = ((MenuItem)e.OriginalSource).Tag as string;
             var v = 0;
             if (InputDialog.ShowInputDialog(
-                    string.Format(Resources.DeclarePiecesTitleFormat, Converter(i)), ref v))
+                    string.Format(Properties.Resources.DeclarePiecesTitleFormat, Converter(i)), ref v))
             {
                 foreach (var item in _viewModel.OrderList)
                 {
@@ -154,15 +154,15 @@ namespace JSON.GTA.Logistics.MitaVik
             switch (type)
             {
                 case "Add":
-                    return Resources.AddTitle;
+                    return Properties.Resources.AddTitle;
                 case "Subtract":
-                    return Resources.SubtractTitle;
+                    return Properties.Resources.SubtractTitle;
                 case "Multiply":
-                    return Resources.MultiplyTitle;
+                    return Properties.Resources.MultiplyTitle;
                 case "Divide":
-                    return Resources.DivideTitle;
+                    return Properties.Resources.DivideTitle;
                 case "Replace":
-                    return Resources.ReplaceTitle;
+                    return Properties.Resources.ReplaceTitle;
                 default:
                     return null;
             }
@@ -200,7 +200,7 @@ namespace JSON.GTA.Logistics.MitaVik
             if (((MenuItem)e.OriginalSource).Tag.ToString() == "Replace")
             {
                 var v = string.Empty;
-                if (InputDialog.ShowInputDialog(Resources.SKUSetAsTitle, ref v))
+                if (InputDialog.ShowInputDialog(Properties.Resources.SKUSetAsTitle, ref v))
                     foreach (var item in _viewModel.OrderList)
                     {
                         foreach (var item2 in item.ProductList) item2.Sku = v;
@@ -681,7 +681,7 @@ namespace JSON.GTA.Logistics.MitaVik
 
                 args += "source=" + HttpUtility.UrlEncode("全球海外仓") + "&";
 
-                args += "md5=" + HttpUtility.UrlEncode(Common.Md5(args[0] + account[1]));
+                args += "md5=" + HttpUtility.UrlEncode(Common.Md5(account[0] + account[1]));
 
                 for (var i = 0; i < order.ProductList.Count; i++)
                 {

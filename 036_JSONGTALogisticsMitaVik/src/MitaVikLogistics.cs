@@ -54,7 +54,9 @@ namespace JSON.GTA.Logistics.MitaVik
         /// </summary>
         public void SetAccouct(Window owner)
         {
-            // Opens the account window owned by the given window.
+            // Opens the account window owned by the given window; it saves the account under
+            // MainWindow.Company.
+            MainWindow.Company = this.Company;
             JSON.GTA.Logistics.MitaVik.Login.ShowDialog(owner);
         }
         /// <summary>
@@ -72,7 +74,7 @@ namespace JSON.GTA.Logistics.MitaVik
         }
         #endregion
         #region  方法
-        public JSON.GTA.API.Contract.LogisticsResult2 SubmitSingle(LogisticsOrder2 order, API.Contract.ShopType shopType)
+        public LogisticsResult2 SubmitSingle(LogisticsOrder2 order, API.Contract.ShopType shopType)
         {
             throw new NotSupportedException();
         }

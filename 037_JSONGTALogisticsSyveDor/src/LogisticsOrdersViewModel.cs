@@ -82,7 +82,7 @@ namespace JSON.GTA.Logistics.SyveDor
 
             // The service instance is built once per dialog and reused for loading channels and
             // for every submit.
-            _logisticsApi = LogisticsApi.CreateLogisticsService(company, false);
+            _logisticsApi = LogisticsApi.CreateLogisticsService(company.ToEmun<LogisticsCompanyLDO>(), false);
 
             //初始化订单
             List<NiumenLogisticsOrderLDO> lst = new List<NiumenLogisticsOrderLDO>();

@@ -8,7 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using JSON.GTA.ControlLibrary;
 using JSON.GTA.Logistics.Extensions;
-using JSON.GTA.Repositories;
 using JSON.GTA.Utilities;
 using JSON.LogisticsDock;
 using Microsoft.Win32;
@@ -51,7 +50,7 @@ namespace JSON.GTA.Logistics.SyveDor
                 orderIds = orderids;
             }
 
-            _logisticsApi = LogisticsApi.CreateLogisticsService(company, false);
+            _logisticsApi = LogisticsApi.CreateLogisticsService(company.ToEmun<LogisticsCompanyLDO>(), false);
             this.Loaded += new RoutedEventHandler(PrintLabelView_Loaded);
         }
 

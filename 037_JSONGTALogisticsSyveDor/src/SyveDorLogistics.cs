@@ -58,7 +58,7 @@ namespace JSON.GTA.Logistics.SyveDor
 
         public byte[] GetPdfLabel(LogisticsPacket package, ShopType type)
         {
-            var unit = LogisticsApi.CreateLogisticsService(Company, false);
+            var unit = LogisticsApi.CreateLogisticsService(Company.ToEmun<LogisticsCompanyLDO>(), false);
 
             if (AccountHelper.ValidationLogin(Company))
             {
@@ -107,12 +107,9 @@ namespace JSON.GTA.Logistics.SyveDor
                 //执行查询
                 try
                 {
-                    var logAPI = LogisticsApi.CreateLogisticsService(this.Company, false);
-                    var currentPostAccount = AccountHelper.GetClientAccount(Company);
-
-                    // The client account is read as a pair: index 0 is the name, index 1 the
-                    // password.
-                    var result_semit = logAPI.QueryLogisticsInfo(new LogisticsAccountLDO() { Name = currentPostAccount[0], Password = currentPostAccount[1] }, package.PackageCode);
+                    var logAPI = LogisticsApi.CreateLogisticsService(this.Company.ToEmun<LogisticsCompanyLDO>(), false);
+                    // The stored pair is the account Id and SecretKey, as for channels, labels and submits.
+                    var result_semit = logAPI.QueryLogisticsInfo(AccountHelper.GetAccountLDO(Company), package.PackageCode);
                     result = new LogisticsResult2(result_semit.TrackNo, result_semit.ShippingWay);
                 }
                 catch (Exception ex)

@@ -7,7 +7,6 @@ using System.ServiceModel.Security;
 using JSON.GTA.Logistics.Veldevex.QServiceReference;
 using JSON.GTA.API.Contract;
 using System.IO;
-using JSON.GTA.BasicLibrary.Compression;
 
 namespace JSON.GTA.Logistics.Veldevex
 {
