@@ -77,7 +77,8 @@ namespace JSON.GTA.Verification
         }
         static string GetTypeId(Type type)
         {
-            return _typeIds.GetOrAdd(type, _ => (type.GUID).ToString("B"));
+            // Mono gives every class without a [Guid] the empty GUID, so the GUID alone would make all types share one cache entry.
+            return _typeIds.GetOrAdd(type, _ => (type.GUID).ToString("B") + type.AssemblyQualifiedName);
         }
         private static Dictionary<string, Func<T, object>> GetPropertyGetters()
         {
