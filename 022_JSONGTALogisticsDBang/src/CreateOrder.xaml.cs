@@ -73,7 +73,7 @@ namespace JSON.GTA.Logistics.DBang
             }
             // If the user answers yes, ConfigAddress reopens the sender setter and re-checks. This
             // repeats until the address has no error or the user declines.
-            return MessageBoxHelper.ConfirmYesNo(string.Format(Resources.WarehouseOrderSenderInvalidIsConfig, error), this) && ConfigAddress();
+            return MessageBoxHelper.ConfirmYesNo(string.Format(Properties.Resources.WarehouseOrderSenderInvalidIsConfig, error), this) && ConfigAddress();
         }
 
         private void DefaultCallback(ThreadProxyCallbackResult obj)
@@ -189,7 +189,7 @@ namespace JSON.GTA.Logistics.DBang
             // then falls to its default and leaves counts unchanged.
             string type = ((MenuItem)e.OriginalSource).Tag as string;
             int value = 0;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclarePiecesTitleFormat, Converter(type)), ref value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePiecesTitleFormat, Converter(type)), ref value))
             {
                 foreach (DBangOrder order in _viewModels.Orders)
                 {
@@ -275,15 +275,15 @@ namespace JSON.GTA.Logistics.DBang
             switch (type)
             {
                 case "Add":
-                    return Resources.AddTitle;
+                    return Properties.Resources.AddTitle;
                 case "Subtract":
-                    return Resources.SubtractTitle;
+                    return Properties.Resources.SubtractTitle;
                 case "Multiply":
-                    return Resources.MultiplyTitle;
+                    return Properties.Resources.MultiplyTitle;
                 case "Divide":
-                    return Resources.DivideTitle;
+                    return Properties.Resources.DivideTitle;
                 case "Replace":
-                    return Resources.ReplaceTitle;
+                    return Properties.Resources.ReplaceTitle;
                 default:
                     return null;
             }
@@ -315,7 +315,7 @@ namespace JSON.GTA.Logistics.DBang
         private void DeclareEnNameSetAs_Click(object sender, RoutedEventArgs e)
         {
             string value = null;
-            if (InputDialog.ShowInputDialog(Resources.DeclareEnNameSetAsTitle, ref value))
+            if (InputDialog.ShowInputDialog(Properties.Resources.DeclareEnNameSetAsTitle, ref value))
             {
                 foreach (DBangOrder order in _viewModels.Orders)
                 {
@@ -330,7 +330,7 @@ namespace JSON.GTA.Logistics.DBang
         private void DeclareCnNameSetAs_Click(object sender, RoutedEventArgs e)
         {
             string value = null;
-            if (InputDialog.ShowInputDialog(Resources.DeclareCnNameSetAsTitle, ref value))
+            if (InputDialog.ShowInputDialog(Properties.Resources.DeclareCnNameSetAsTitle, ref value))
             {
                 foreach (DBangOrder order in _viewModels.Orders)
                 {
@@ -345,7 +345,7 @@ namespace JSON.GTA.Logistics.DBang
         private void DeclareSKUSetAs_Click(object sender, RoutedEventArgs e)
         {
             string value = null;
-            if (InputDialog.ShowInputDialog(Resources.SKUSetAsTitle, ref value))
+            if (InputDialog.ShowInputDialog(Properties.Resources.SKUSetAsTitle, ref value))
             {
                 foreach (DBangOrder order in _viewModels.Orders)
                 {
@@ -361,7 +361,7 @@ namespace JSON.GTA.Logistics.DBang
         {
             string type = ((MenuItem)e.OriginalSource).Tag as string;
             double value = 0d;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.WeightSetAsTitle, Converter(type)), ref value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.WeightSetAsTitle, Converter(type)), ref value))
             {
                 foreach (DBangOrder order in _viewModels.Orders)
                 {
@@ -379,7 +379,7 @@ namespace JSON.GTA.Logistics.DBang
         {
             string type = ((MenuItem)e.OriginalSource).Tag as string;
             double value = 0d;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclarePriceTitleFormat, Converter(type)), ref value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePriceTitleFormat, Converter(type)), ref value))
             {
                 foreach (DBangOrder order in _viewModels.Orders)
                 {
@@ -396,7 +396,7 @@ namespace JSON.GTA.Logistics.DBang
         private void DeclareProductSetAs_Click(object sender, RoutedEventArgs e)
         {
             string value = null;
-            if (InputDialog.ShowInputDialog(Resources.ProductSetAsTitle, ref value))
+            if (InputDialog.ShowInputDialog(Properties.Resources.ProductSetAsTitle, ref value))
             {
                 foreach (DBangOrder order in _viewModels.Orders)
                 {

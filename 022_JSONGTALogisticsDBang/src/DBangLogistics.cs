@@ -12,8 +12,8 @@ using JSON.GTA.API.Contract;
 namespace JSON.GTA.Logistics.DBang
 {
     /// <summary>
-    /// Carrier adapter; the constructor also sets the static Helper.Company, so the last instance
-    /// created decides which endpoint and credentials every Helper call uses.
+    /// Carrier adapter; the constructor and every job set the static Helper.Company, so each job
+    /// uses the endpoint and credentials of the company this instance is registered under.
     /// </summary>
     public class DBangLogistics : ILogistics2, IDisposable
     {
@@ -26,6 +26,7 @@ namespace JSON.GTA.Logistics.DBang
         #region ILogistics2 成员
         public bool CreateOrders(ReadOnlyCollection<LogisticsOrder2> datas, ShopType type)
         {
+            Helper.Company = Company;
             // Only a non-empty set of orders with a receiver country opens the dialog, but the
             // dialog still receives the full, unfiltered list.
             var orders = datas.Where(d => d.Receiver != null && d.Receiver.Country != null).ToArray();
@@ -40,6 +41,7 @@ namespace JSON.GTA.Logistics.DBang
         /// </summary>
         public LogisticsResult2 QueryLogisticsInfo(LogisticsPackage package, ShopType type)
         {
+            Helper.Company = Company;
             if (Helper.ValidationLogin())
             {
                 // Stored credentials are [customer name, customer code]; the name goes out as
@@ -124,6 +126,7 @@ namespace JSON.GTA.Logistics.DBang
         /// </summary>
         public bool GetPrintLabels(LogisticsPackage[] packageList, ShopType type)
         {
+            Helper.Company = Company;
             List<string> list = new List<string>();
             foreach (var item in packageList)
             {

@@ -21,11 +21,13 @@ namespace JSON.GTA.Logistics.EKT
 
         public bool CreateOrders(ReadOnlyCollection<LogisticsOrder2> datas, ShopType type)
         {
+            Helper.Company = Company;
             return CreateOrder.ShowDialog(datas, type);
         }
 
         public LogisticsResult2 QueryLogisticsInfo(LogisticsPackage package, ShopType type)
         {
+            Helper.Company = Company;
             using (var client = new WebClient())
             {
                 client.Headers[HttpRequestHeader.ContentType] = "text/xml; charset=utf-8";

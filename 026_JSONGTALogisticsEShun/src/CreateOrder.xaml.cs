@@ -169,7 +169,7 @@ namespace JSON.GTA.Logistics.EShun
 
             // A Yes answer opens the sender editor, which re-validates, so this repeats until the
             // address is valid or the user declines.
-            return MessageBoxHelper.ConfirmYesNo(string.Format("寄件人信息有误，是否现在编辑！", err), this)
+            return MessageBoxHelper.ConfirmYesNo(string.Format("寄件人信息有误：{0}，是否现在编辑！", err), this)
                 && this.ConfigAddress();
         }
 
@@ -219,7 +219,7 @@ namespace JSON.GTA.Logistics.EShun
             // sub-menu item that was clicked.
             var tag = ((MenuItem)e.OriginalSource).Tag as string;
             double value = 0;
-            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclareWeightTitleFormat, Converter(tag)), out value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclareWeightTitleFormat, Converter(tag)), ref value))
             {
                 foreach (var order in this._viewModels.Orders)
                 {
@@ -328,7 +328,7 @@ namespace JSON.GTA.Logistics.EShun
         {
             var tag = ((MenuItem)e.OriginalSource).Tag as string;
             double value = 0;
-            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePriceTitleFormat, Converter(tag)), out value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePriceTitleFormat, Converter(tag)), ref value))
             {
                 foreach (var order in this._viewModels.Orders)
                 {
@@ -352,7 +352,7 @@ namespace JSON.GTA.Logistics.EShun
             if (((MenuItem)e.OriginalSource).Tag.ToString() == "Replace")
             {
                 string value = string.Empty;
-                if (InputDialog.ShowInputDialog(Properties.Resources.DeclareEnNameSetAsTitle, out value))
+                if (InputDialog.ShowInputDialog(Properties.Resources.DeclareEnNameSetAsTitle, ref value))
                 {
                     foreach (var order in this._viewModels.Orders)
                     {
@@ -389,7 +389,7 @@ namespace JSON.GTA.Logistics.EShun
         {
             var tag = ((MenuItem)e.OriginalSource).Tag as string;
             int value = 0;
-            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePiecesTitleFormat, Converter(tag)), out value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePiecesTitleFormat, Converter(tag)), ref value))
             {
                 foreach (var order in this._viewModels.Orders)
                 {

@@ -38,7 +38,7 @@ namespace JSON.GTA.Logistics.EShun
         /// </summary>
         /// <param name="package"></param>
         /// <returns></returns>
-        public LogisticsResult2 QueryLogisticsInfo(JSON.GTA.API.Contract.LogisticsPackage package, ShopType type)
+        public LogisticsResult2 QueryLogisticsInfo(LogisticsPackage package, ShopType type)
         {
             // When the login check fails, or the reply is empty, control falls through to the
             // NotImplementedException at the end.
@@ -112,6 +112,6 @@ namespace JSON.GTA.Logistics.EShun
         {
             
         }
-        public delegate bool Del(JSON.GTA.API.Contract.LogisticsPackage[] packageList);
+        public delegate bool Del(LogisticsPackage[] packageList);
     }
 }

@@ -1,5 +1,3 @@
-using JSON.GTA.Contract.Helper;
-using JSON.GTA.Contract.NSD;
 using JSON.GTA.ControlLibrary;
 using JSON.GTA.Logistics.HHExpNew.Properties;
 using JSON.GTA.Utilities;

@@ -30,8 +30,8 @@ namespace JSON.GTA.Logistics.HHExpNew
                 {
                     CreateXmlElement(writer, "paramsJson", content);
                 }
-                CreateXmlElement(writer, "appToken", access[1]);
-                CreateXmlElement(writer, "appKey", access[0]);
+                CreateXmlElement(writer, "appToken", access[0]);
+                CreateXmlElement(writer, "appKey", access[1]);
                 CreateXmlElement(writer, "service", method);
                 writer.WriteEndElement();
                 writer.WriteEndElement();

@@ -65,7 +65,7 @@ namespace JSON.GTA.Logistics.HHExpNew
                 return;
             }
             // 保存登陆账户
-            LogisticsClientHelper.Save<string[]>(LogisticsCompany.HHPT, new string[] { txtToken.Text, txtKEY.Text });
+            LogisticsClientHelper.Save<string[]>(LogisticsCompany.HHExpNew, new string[] { txtToken.Text, txtKEY.Text });
             //关闭窗体
             this.DialogResult = true;
         }

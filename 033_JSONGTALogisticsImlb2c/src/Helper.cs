@@ -30,8 +30,8 @@ namespace JSON.GTA.Logistics.Imlb2c
                 {
                     CreateXmlElement(writer, "paramsJson", content);
                 }
-                CreateXmlElement(writer, "appToken", cs[1]);
-                CreateXmlElement(writer, "appKey", cs[0]);
+                CreateXmlElement(writer, "appToken", cs[0]);
+                CreateXmlElement(writer, "appKey", cs[1]);
                 CreateXmlElement(writer, "service", method);
 
                 writer.WriteEndElement();

@@ -20,11 +20,13 @@ namespace JSON.GTA.Logistics.Imlb2c
 
         public bool CreateOrders(ReadOnlyCollection<LogisticsOrder2> datas, ShopType type)
         {
+            Helper.Company = Company;
             return CreateOrder.ShowDialog(datas, type);
         }
 
         public LogisticsResult2 QueryLogisticsInfo(LogisticsPackage package, ShopType type)
         {
+            Helper.Company = Company;
             try
             {
                 JObject jo = JObject.Parse(Helper.GetPostData("getOrderByCode", GetTrackJsonStr(package.PostAccountId)));
@@ -52,6 +54,7 @@ namespace JSON.GTA.Logistics.Imlb2c
 
         public bool GetPrintLabels(LogisticsPackage[] packageList, ShopType type)
         {   
+            Helper.Company = Company;
             if (Helper.ValidationLogin() == true)
             {
                 List<string> list = new List<string>();

@@ -75,9 +75,9 @@ namespace JSON.GTA.Logistics.Imlb2c
 	private void OK_Click(object sender, RoutedEventArgs e)
 	{
 	  if (string.IsNullOrWhiteSpace(this.txtToken.Text))
-		MessageBoxHelper.ShowMessage(Resources.UserTokenNotNull);
+		MessageBoxHelper.ShowMessage(Properties.Resources.UserTokenNotNull);
 	  else if (string.IsNullOrWhiteSpace(this.txtKEY.Text.ToString()))
-		MessageBoxHelper.ShowMessage(Resources.UserKeyNotNull);
+		MessageBoxHelper.ShowMessage(Properties.Resources.UserKeyNotNull);
 	  else
 	  {
 		// Credentials are saved in token, key order, matching the order read back in the

@@ -40,7 +40,7 @@ namespace JSON.GTA.Logistics
         /// <summary>
         /// 读取物流公司的账号信息，未保存时返回 null
         /// </summary>
-        public static string[] Read(LogisticsCompany company)
+        public static string[] Read(this LogisticsCompany company)
         {
             return Read(GetFileName(company));
         }
