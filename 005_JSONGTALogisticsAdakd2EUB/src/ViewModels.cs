@@ -510,7 +510,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
             sbProd.Append("\"icID\":" + datas[0] + ",");
             sbProd.Append("\"TimeStamp\":" + timestamp + ",");
             sbProd.Append("\"MD5\":\"" + MD5 + "\",");
-            sbProd.Append("\"RecList\":[{,");
+            sbProd.Append("\"RecList\":[{");
             sbProd.Append("\"iID\":0,");
             // The declared category goes out as ItemType.Name without quotes, so that name must be
             // numeric text.

@@ -74,7 +74,7 @@ namespace JSON.GTA.Logistics.Calrevia
             {
                 if (Helper.ValidationLogin())
                 {
-                    return new PrintLabels(packageList.GetTrackingNumberList()).ShowDialog() == true;
+                    return new PrintLabels(LogisticsHelper.GetTrackingNumberList(packageList)).ShowDialog() == true;
                 }
                 else
                 {
@@ -147,7 +147,7 @@ namespace JSON.GTA.Logistics.Calrevia
         /// on a failed login, on a repeat submission, or on error. Errors are recorded on both the
         /// wrapper and the source order.
         /// </summary>
-        private LogisticsResult2 submit(CalreviaOrder order, LogisticsOrder2 orderSource)
+        internal LogisticsResult2 submit(CalreviaOrder order, LogisticsOrder2 orderSource)
         {
             if (Helper.ValidationLogin())
             {

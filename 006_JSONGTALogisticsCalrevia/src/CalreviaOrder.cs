@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
-using JSON.GTA.BasicLibrary;
 using JSON.GTA.Logistics.Calrevia.Properties;
 
 namespace JSON.GTA.Logistics.Calrevia

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using JSON.GTA.API.Contract;
-using JSON.GTA.API.Contract.Models;
 using JSON.GTA.ControlLibrary;
 using JSON.GTA.Logistics;
 

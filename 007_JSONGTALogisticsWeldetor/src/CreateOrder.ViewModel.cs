@@ -217,7 +217,7 @@ namespace JSON.GTA.Logistics.Weldetor {
                     string error = order.Error;
                     if (string.IsNullOrWhiteSpace(error)) {
                         try {
-                            string[] array = LogisticsClientHelper.Read(LogisticsCompany.乐递);
+                            string[] array = LogisticsClientHelper.Read(LogisticsCompany.Weldetor);
                             if (array != null && array.Length == 2 && !string.IsNullOrWhiteSpace(array[0]) && !string.IsNullOrWhiteSpace(array[1])) {
 
                                 string xml = GetOrderData(order, Sender);

@@ -9,7 +9,6 @@ namespace JSON.GTA.Logistics.Weldetor
     using System.Collections.ObjectModel;
     using JSON.GTA.API.Contract;
     using JSON.GTA.Utilities;
-    using JSON.GTA.BasicLibrary;
 
     public class WeldetorLogistics : ILogistics2, IDisposable
     {

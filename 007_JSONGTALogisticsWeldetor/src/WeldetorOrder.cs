@@ -6,7 +6,6 @@ namespace JSON.GTA.Logistics.Weldetor
     using System.ComponentModel;
     using System.Linq;
     using JSON.GTA.API.Contract;
-    using JSON.GTA.BasicLibrary;
 
     public class WeldetorOrder : INotifyPropertyChanged, IDataErrorInfo
     {

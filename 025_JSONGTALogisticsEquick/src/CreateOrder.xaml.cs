@@ -334,7 +334,8 @@ namespace JSON.GTA.Logistics.Equick
                     throw new Exception("返回为空,请联系网易速达");
                 }
 
-                return new System.Xml.XmlDocument();
+                doc.LoadXml(result);
+                return doc;
             }
         }
 

@@ -51,15 +51,15 @@ namespace JSON.GTA.Logistics.Equick
         {
             if (string.IsNullOrWhiteSpace(txtToken.Text))
             {
-                MessageBoxHelper.ShowMessage(Resources.UserTokenNotNull);
+                MessageBoxHelper.ShowMessage(Properties.Resources.UserTokenNotNull);
                 return;
             }
             if (string.IsNullOrWhiteSpace(txtKEY.Text.ToString()))
             {
-                MessageBoxHelper.ShowMessage(Resources.UserKeyNotNull);
+                MessageBoxHelper.ShowMessage(Properties.Resources.UserKeyNotNull);
                 return;
             }
-            LogisticsClientHelper.Save(LogisticsCompany.EquickPacket, new string[]
+            LogisticsClientHelper.Save(LogisticsCompany.EQuick, new string[]
             {
                 txtKEY.Text,
                 txtToken.Text

@@ -1,6 +1,5 @@
 using JSON.GTA.API.Contract;
 using JSON.GTA.ControlLibrary;
-using JSON.GTA.ControlLibrary.Extentions;
 using JSON.GTA.Logistics.Equick.EquickService;
 using JSON.GTA.Logistics.Equick.Properties;
 using JSON.GTA.Utilities;

@@ -60,12 +60,12 @@ namespace JSON.GTA.Logistics.Etg56
         {
             if (string.IsNullOrWhiteSpace(txtAccountName.Text))
             {
-                MessageBoxHelper.ShowMessage(Resources.UserNameNotNull);
+                MessageBoxHelper.ShowMessage(Properties.Resources.UserNameNotNull);
                 return;
             }
             if (string.IsNullOrWhiteSpace(txtAccountPwd.Text))
             {
-                MessageBoxHelper.ShowMessage(Resources.UserPwdNotNull);
+                MessageBoxHelper.ShowMessage(Properties.Resources.UserPwdNotNull);
                 return;
             }
             // The account is saved before DialogResult is set, so the caller already sees the new

@@ -133,7 +133,7 @@ namespace JSON.GTA.Logistics.Express139
             if (string.IsNullOrWhiteSpace(error))
                 return true;
             else
-                return MessageBoxHelper.ConfirmYesNo(string.Format(Resources.WarehouseOrderSenderInvalidIsConfig, error), this) && ConfigAddress();
+                return MessageBoxHelper.ConfirmYesNo(string.Format(Properties.Resources.WarehouseOrderSenderInvalidIsConfig, error), this) && ConfigAddress();
         }
 
         private void SetAccount_Click(object sender, RoutedEventArgs e)
@@ -208,7 +208,7 @@ namespace JSON.GTA.Logistics.Express139
             if (((MenuItem)e.OriginalSource).Tag.ToString() == "Replace")
             {
                 string value = System.String.Empty;
-                if (InputDialog.ShowInputDialog(Resources.DeclareEnNameSetAsTitle, ref value))
+                if (InputDialog.ShowInputDialog(Properties.Resources.DeclareEnNameSetAsTitle, ref value))
                 {
                     foreach (var order in _viewModels.Orders)
                     {
@@ -240,7 +240,7 @@ namespace JSON.GTA.Logistics.Express139
             if (((MenuItem)e.OriginalSource).Tag.ToString() == "Replace")
             {
                 string value = System.String.Empty;
-                if (InputDialog.ShowInputDialog(Resources.DeclareCnNameSetAsTitle, ref value))
+                if (InputDialog.ShowInputDialog(Properties.Resources.DeclareCnNameSetAsTitle, ref value))
                 {
                     foreach (var order in _viewModels.Orders)
                     {
@@ -274,7 +274,7 @@ namespace JSON.GTA.Logistics.Express139
         {
             var type = (e.OriginalSource as MenuItem).Tag as string;
             double value = 0;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclarePriceTitleFormat, Converter(type)), ref value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePriceTitleFormat, Converter(type)), ref value))
             {
                 foreach (var order in _viewModels.Orders)
                 {
@@ -348,11 +348,11 @@ namespace JSON.GTA.Logistics.Express139
         {
             switch (type)
             {
-                case "Add": return Resources.AddTitle;
-                case "Subtract": return Resources.SubtractTitle;
-                case "Multiply": return Resources.MultiplyTitle;
-                case "Divide": return Resources.DivideTitle;
-                case "Replace": return Resources.ReplaceTitle;
+                case "Add": return Properties.Resources.AddTitle;
+                case "Subtract": return Properties.Resources.SubtractTitle;
+                case "Multiply": return Properties.Resources.MultiplyTitle;
+                case "Divide": return Properties.Resources.DivideTitle;
+                case "Replace": return Properties.Resources.ReplaceTitle;
                 default: return null;
             }
         }
@@ -364,7 +364,7 @@ namespace JSON.GTA.Logistics.Express139
         {
             var type = (e.OriginalSource as MenuItem).Tag as string;
             Int32 value = 0;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclarePiecesTitleFormat, Converter(type)), ref value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePiecesTitleFormat, Converter(type)), ref value))
             {
                 foreach (var order in _viewModels.Orders)
                 {
@@ -388,7 +388,7 @@ namespace JSON.GTA.Logistics.Express139
         {
             var type = (e.OriginalSource as MenuItem).Tag as string;
             double value = 0;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclareWeightTitleFormat, Converter(type)), ref value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclareWeightTitleFormat, Converter(type)), ref value))
             {
                 foreach (var order in _viewModels.Orders)
                 {

@@ -40,7 +40,7 @@ namespace JSON.GTA.Logistics.Express139
         {
             if (string.IsNullOrWhiteSpace(txtAccountName.Text))
             {
-                MessageBoxHelper.ShowMessage(Resources.UserNameNotNull);
+                MessageBoxHelper.ShowMessage(Properties.Resources.UserNameNotNull);
                 return;
             }
             // The second stored field is written as "0", which keeps it non-blank so

@@ -4,13 +4,10 @@ using JSON.GTA.API.Contract;
 using System.Collections.ObjectModel;
 using JSON.GTA.Utilities;
 using Newtonsoft.Json.Linq;
-using JSON.GTA.Core.Models.IO;
-using JSON.GTA.BasicModels;
 using System.Windows;
 using JSON.GTA.ControlLibrary;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using JSON.GTA.Core.Models.Object;
 
 namespace JSON.GTA.Logistics.FourPXOverseas
 {

@@ -104,7 +104,7 @@ namespace JSON.GTA.Logistics.FourPXOverseas
                     // Reading the credentials is inside the try, so a failure there also surfaces
                     // as NotFoundServiceException. strs needs at least two entries for the URI
                     // format.
-                    var strs = LogisticsClientHelper.Read(LogisticsCompany.FourPXOverseas);
+                    var strs = LogisticsClientHelper.Read(LogisticsCompany.FourPXEms);
                     client.Headers["Content-Type"] = "application/json";
                     data = Encoding.UTF8.GetString(
                         client.UploadData(string.Format(Helper.FourPXSeasUri, "getOrderCarrier", strs[0], strs[1]), "POST", Encoding.UTF8.GetBytes(jsondata)));
@@ -254,7 +254,7 @@ namespace JSON.GTA.Logistics.FourPXOverseas
                     // errors are appended with += and would otherwise pile up across retries.
                     order.ErrorMessage = string.Empty;
                     string response = null;
-                    var strs = LogisticsClientHelper.Read(LogisticsCompany.FourPXOverseas);
+                    var strs = LogisticsClientHelper.Read(LogisticsCompany.FourPXEms);
                     var jsondata = GetOrderJsonStr(order);
                     using (var client = new WebClient())
                     {
@@ -355,7 +355,7 @@ namespace JSON.GTA.Logistics.FourPXOverseas
                 if (data != null)
                 {
                     var jobj = JObject.Parse(data);
-                    return jobj.Value<string>("shippingNumber");
+                    return (string)jobj.SelectToken("data.shippingNumber");
                 }
                 return null;
             }

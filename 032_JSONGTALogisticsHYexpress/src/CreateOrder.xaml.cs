@@ -9,7 +9,6 @@ using JSON.GTA.Logistics;
 using JSON.GTA.API.Contract;
 using JSON.GTA.ControlLibrary;
 using JSON.GTA.Utilities;
-using JSON.GTA.BasicLibrary;
 
 namespace JSON.GTA.Logistics.HY_express
 {

@@ -58,7 +58,7 @@ namespace JSON.GTA.Logistics.HY_express
 
             // The token must stay first and the key second, the same order in which the
             // constructor reads them back into the boxes.
-            LogisticsClientHelper.Save(LogisticsCompany.HYEXPRESS,new string[] {
+            LogisticsClientHelper.Save(LogisticsCompany.HY_express,new string[] {
                 this.txtToken.Text,
                 this.txtKEY.Text
             });

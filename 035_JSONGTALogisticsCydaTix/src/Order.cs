@@ -1,4 +1,3 @@
-using JSON.GTA.DataServices.DataContracts;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,4 +1,3 @@
-using GTA.LogisticsB2C.ServiceContracts;
 using JSON.GTA.ControlLibrary;
 using System;
 using System.ComponentModel;

@@ -1,5 +1,3 @@
-using GTA.LogisticsB2C.ServiceContracts;
-using JSON.GTA.DataServices.DataContracts;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
