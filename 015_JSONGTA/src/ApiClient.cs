@@ -40,5 +40,13 @@ namespace JSON.GTA
         {
             return CreateChannel<ILogisticsService>("LogisticsService");
         }
+
+        /// <summary>
+        /// 已登录的会员（登录时从软件服务器取得）
+        /// </summary>
+        public static MemberInfo GetMemberInfo()
+        {
+            return AppContext.OnlineAccount;
+        }
     }
 }

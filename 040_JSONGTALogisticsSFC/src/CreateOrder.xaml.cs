@@ -114,7 +114,7 @@ namespace JSON.GTA.Logistics.SFC
             }
             else
             {
-                return MessageBoxHelper.ConfirmYesNo(string.Format(Resources.WarehouseOrderSenderInvalidIsConfig, error), this) && ConfigAddress();
+                return MessageBoxHelper.ConfirmYesNo(string.Format(Properties.Resources.WarehouseOrderSenderInvalidIsConfig, error), this) && ConfigAddress();
 
             }
         }
@@ -141,7 +141,7 @@ namespace JSON.GTA.Logistics.SFC
             if (tag == "Replace")
             {
                 var value = string.Empty;
-                if (InputDialog.ShowInputDialog(Resources.DeclareCnNameSetAsTitle, ref value))
+                if (InputDialog.ShowInputDialog(Properties.Resources.DeclareCnNameSetAsTitle, ref value))
                 {
                     foreach (var item in _viewModels.Orders)
                     {
@@ -175,7 +175,7 @@ namespace JSON.GTA.Logistics.SFC
             if (tag == "Replace")
             {
                 var value = string.Empty;
-                if (InputDialog.ShowInputDialog(Resources.DeclareEnNameSetAsTitle, ref value))
+                if (InputDialog.ShowInputDialog(Properties.Resources.DeclareEnNameSetAsTitle, ref value))
                 {
                     foreach (var item in _viewModels.Orders)
                     {
@@ -206,7 +206,7 @@ namespace JSON.GTA.Logistics.SFC
         private void TouBaoSetAs_Click(object sender, RoutedEventArgs e)
         {
             var value = 0.0d;
-            if (InputDialog.ShowInputDialog(Resources.TouBaoSetAsTitle, ref value))
+            if (InputDialog.ShowInputDialog(Properties.Resources.TouBaoSetAsTitle, ref value))
             {
                 foreach (var item in _viewModels.Orders)
                 {
@@ -219,7 +219,7 @@ namespace JSON.GTA.Logistics.SFC
         {
             var type = ((MenuItem)e.OriginalSource).Tag as string;
             int value = 0;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclarePiecesTitleFormat, Converter(type)), ref value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePiecesTitleFormat, Converter(type)), ref value))
             {
                 foreach (var item in _viewModels.Orders)
                 {
@@ -243,7 +243,7 @@ namespace JSON.GTA.Logistics.SFC
         {
             var type = ((MenuItem)e.OriginalSource).Tag as string;
             var value = 0.0d;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclarePriceTitleFormat, Converter(type)), ref value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePriceTitleFormat, Converter(type)), ref value))
             {
                 foreach (var item in _viewModels.Orders)
                 {
@@ -324,15 +324,15 @@ namespace JSON.GTA.Logistics.SFC
             switch (type)
             {
                 case "Add":
-                    return Resources.AddTitle;
+                    return Properties.Resources.AddTitle;
                 case "Subtract":
-                    return Resources.SubtractTitle;
+                    return Properties.Resources.SubtractTitle;
                 case "Multiply":
-                    return Resources.MultiplyTitle;
+                    return Properties.Resources.MultiplyTitle;
                 case "Divide":
-                    return Resources.DivideTitle;
+                    return Properties.Resources.DivideTitle;
                 case "Replace":
-                    return Resources.ReplaceTitle;
+                    return Properties.Resources.ReplaceTitle;
                 default:
                     {
                         return null;
@@ -387,7 +387,7 @@ namespace JSON.GTA.Logistics.SFC
         private void CnMaterialAs_Click(object sender, RoutedEventArgs e)
         {
             string value = null;
-            if (InputDialog.ShowInputDialog(Resources.CnMaterialAsTitle, ref value))
+            if (InputDialog.ShowInputDialog(Properties.Resources.CnMaterialAsTitle, ref value))
             {
                 foreach (var item in _viewModels.Orders)
                 {
@@ -402,7 +402,7 @@ namespace JSON.GTA.Logistics.SFC
         private void EnMaterialAs_Click(object sender, RoutedEventArgs e)
         {
             string value = null;
-            if (InputDialog.ShowInputDialog(Resources.EnMaterialAsTitle, ref value))
+            if (InputDialog.ShowInputDialog(Properties.Resources.EnMaterialAsTitle, ref value))
             {
                 foreach (var item in _viewModels.Orders)
                 {

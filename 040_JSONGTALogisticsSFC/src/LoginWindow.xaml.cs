@@ -32,17 +32,17 @@ namespace JSON.GTA.Logistics.SFC
         {
             if (string.IsNullOrWhiteSpace(appKey.Text))
             {
-                MessageBoxHelper.ShowMessage(Resources.AppKeyNotNull);
+                MessageBoxHelper.ShowMessage(Properties.Resources.AppKeyNotNull);
                 return;
             }
             if (string.IsNullOrWhiteSpace(token.Text))
             {
-                MessageBoxHelper.ShowMessage(Resources.TokenNotNull);
+                MessageBoxHelper.ShowMessage(Properties.Resources.TokenNotNull);
                 return;
             }
             if (string.IsNullOrWhiteSpace(userId.Text))
             {
-                MessageBoxHelper.ShowMessage(Resources.UserIdNotNull);
+                MessageBoxHelper.ShowMessage(Properties.Resources.UserIdNotNull);
                 return;
             }
             // The array order must match how getPostData reads it back: index 0 app key, 1 token,

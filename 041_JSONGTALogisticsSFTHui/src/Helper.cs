@@ -5,7 +5,6 @@ using System.Text;
 using System.IO;
 using Microsoft.Win32;
 using JSON.GTA.Utilities;
-using PreviewWindow = JSON.GTA.ControlLibrary.PreviewWindow;
 using JSON.GTA.API.Contract;
 using System.Security.Cryptography;
 
@@ -19,7 +18,7 @@ namespace JSON.GTA.Logistics.SFTHui
     {
         public static bool ValidationLogin()
         {
-            var configs = LogisticsClientHelper.Read(LogisticsCompany.Taobao);
+            var configs = LogisticsClientHelper.Read(LogisticsCompany.SFExpress);
             // Login counts as valid only with 2 or 3 entries and non-blank first and second
             // values; otherwise the login window decides.
             if (configs != null && configs.Length >= 2 && configs.Length <= 3

@@ -393,7 +393,7 @@ namespace JSON.GTA.Logistics.SFTHui
                 writer.WriteStartElement("Request");
                 this.CreateArrtibuteString(writer, "service", "OrderConfirmService");
                 this.CreateArrtibuteString(writer, "lang", "zh-CN");
-                var header = LogisticsClientHelper.Read(LogisticsCompany.Taobao);
+                var header = LogisticsClientHelper.Read(LogisticsCompany.SFExpress);
                 if (header != null && header.Length >= 2 && header.Length <= 3)
                 {
                     writer.WriteElementString("Head", header[0] + "," + header[1]);
@@ -509,15 +509,11 @@ namespace JSON.GTA.Logistics.SFTHui
                             {
                                 XmlNode node = nodes[0];
                                 string val = string.Empty;
-                                // The loop reads the sibling after each child, so the mailNo
-                                // element is never matched when it is the first child. NextSibling
-                                // is null after the last child, which throws and ends up in the
-                                // catch.
                                 foreach (XmlElement element in node.ChildNodes)
                                 {
-                                    if (element.NextSibling.Name == "mailNo")
+                                    if (element.Name == "mailNo")
                                     {
-                                        val = element.NextSibling.InnerText;
+                                        val = element.InnerText;
                                         break;
                                     }
                                 }

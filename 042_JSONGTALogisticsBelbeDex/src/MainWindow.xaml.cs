@@ -59,7 +59,7 @@ namespace JSON.GTA.Logistics.BelbeDex
                         // format receives the operation name "searchChannel".
                         webClient.Headers["SOAPAction"] = "";
                         webClient.Headers[HttpRequestHeader.ContentType] = "text/xml; charset=utf-8";
-                        var account = Common.GetAccount(LogisticsCompany.BelbeDex);
+                        var account = Common.GetAccount(_company);
                         if (account == null)
                         {
                             throw new Exception("账号信息不能为空!");
@@ -420,7 +420,7 @@ namespace JSON.GTA.Logistics.BelbeDex
                             item.ErrorMessage = string.Empty;
                             webClient.Headers[HttpRequestHeader.ContentType] = "text/json; charset=utf-8";
                             webClient.Headers["SOAPAction"] = "";
-                            var account = Common.GetAccount(LogisticsCompany.BelbeDex);
+                            var account = Common.GetAccount(_company);
                             if (account == null)
                             {
                                 throw new Exception("账号信息不能为空!");
@@ -655,7 +655,7 @@ namespace JSON.GTA.Logistics.BelbeDex
         private void Window_Loaded(object sender, RoutedEventArgs e)
         {
             // 加载物流渠道用户帐号
-            if (!Common.CheckAccount(LogisticsCompany.BelbeDex))
+            if (!Common.CheckAccount(Company))
             {
                 Login.ShowDialog(this);
             }

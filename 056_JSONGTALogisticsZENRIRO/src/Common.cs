@@ -36,14 +36,14 @@ namespace JSON.GTA.Logistics.ZENRIRO
 
         public bool GetAccount(LogisticsCompany company)
         {
-            if (!File.Exists(Path.Combine(ConfigUrl, company + ".config")))
+            string[] values = LogisticsClientHelper.Read(company);
+            if (values == null)
             {
                 Common.Current.AccountId = string.Empty;
                 Common.Current.AccountPassword = string.Empty;
                 Common.Current.LableToken = string.Empty;
                 return false;
             }
-            string[] values = LogisticsClientHelper.Read(company);
             if (values.Length >= 2)
             {
                 this.AccountId = values[0];

@@ -130,7 +130,7 @@ namespace JSON.GTA.Logistics.ZENRIRO
             if (menuItem.Tag.ToString() == "Replace")
             {
                 string value = System.String.Empty;
-                if (InputDialog.ShowInputDialog(Resources.DeclareCnNameSetAsTitle, ref value))
+                if (InputDialog.ShowInputDialog(Properties.Resources.DeclareCnNameSetAsTitle, ref value))
                 {
                     foreach (JSON.GTA.Logistics.ZENRIRO.Entity.SJOrder order in this._viewModel.OrderList)
                     {
@@ -167,7 +167,7 @@ namespace JSON.GTA.Logistics.ZENRIRO
             if (menuItem.Tag.ToString() == "Replace")
             {
                 string value = System.String.Empty;
-                if (InputDialog.ShowInputDialog(Resources.DeclareEnNameSetAsTitle, ref value))
+                if (InputDialog.ShowInputDialog(Properties.Resources.DeclareEnNameSetAsTitle, ref value))
                 {
                     foreach (JSON.GTA.Logistics.ZENRIRO.Entity.SJOrder order in this._viewModel.OrderList)
                     {
@@ -202,7 +202,7 @@ namespace JSON.GTA.Logistics.ZENRIRO
         {
             string type = (e.OriginalSource as System.Windows.Controls.MenuItem).Tag as string;
             int value = 0;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclarePiecesTitleFormat, this.Converter(type)), ref value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePiecesTitleFormat, this.Converter(type)), ref value))
             {
                 foreach (JSON.GTA.Logistics.ZENRIRO.Entity.SJOrder order in this._viewModel.OrderList)
                 {
@@ -254,7 +254,7 @@ namespace JSON.GTA.Logistics.ZENRIRO
         {
             string type = (e.OriginalSource as System.Windows.Controls.MenuItem).Tag as string;
             double value = 0.0;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclarePriceTitleFormat, this.Converter(type)), ref value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePriceTitleFormat, this.Converter(type)), ref value))
             {
                 foreach (JSON.GTA.Logistics.ZENRIRO.Entity.SJOrder order in this._viewModel.OrderList)
                 {
@@ -346,31 +346,31 @@ namespace JSON.GTA.Logistics.ZENRIRO
         {
             if (type == "Add")
             {
-                return Resources.AddTitle;
+                return Properties.Resources.AddTitle;
             }
             if (type == "Subtract")
             {
-                return Resources.SubtractTitle;
+                return Properties.Resources.SubtractTitle;
             }
             if (type == "Multiply")
             {
-                return Resources.MultiplyTitle;
+                return Properties.Resources.MultiplyTitle;
             }
             if (!(type == "Divide"))
             {
                 if (type == "Replace")
                 {
-                    return Resources.ReplaceTitle;
+                    return Properties.Resources.ReplaceTitle;
                 }
                 return null;
             }
-            return Resources.DivideTitle;
+            return Properties.Resources.DivideTitle;
         }
 
         private void DeleteItem_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             JSON.GTA.Logistics.ZENRIRO.Entity.SJOrderProduct product = ((ImageButton)sender).Tag as JSON.GTA.Logistics.ZENRIRO.Entity.SJOrderProduct;
-            if (MessageBoxHelper.Confirm(Resources.ConfirmTheRemovalTheCurrentCustomsProducts))
+            if (MessageBoxHelper.Confirm(Properties.Resources.ConfirmTheRemovalTheCurrentCustomsProducts))
             {
                 foreach (JSON.GTA.Logistics.ZENRIRO.Entity.SJOrder order in this._viewModel.OrderList)
                 {
@@ -416,7 +416,7 @@ namespace JSON.GTA.Logistics.ZENRIRO
         private void HaikwanCodeSetAs_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             string value = null;
-            if (InputDialog.ShowInputDialog(Resources.HaikwanCodeSetAsTitle, ref value))
+            if (InputDialog.ShowInputDialog(Properties.Resources.HaikwanCodeSetAsTitle, ref value))
             {
                 foreach (JSON.GTA.Logistics.ZENRIRO.Entity.SJOrder order in this._viewModel.OrderList)
                 {
@@ -434,7 +434,7 @@ namespace JSON.GTA.Logistics.ZENRIRO
             if (menuItem.Tag.ToString() == "Replace")
             {
                 string value = System.String.Empty;
-                if (InputDialog.ShowInputDialog(Resources.SKUSetAsTitle, ref value))
+                if (InputDialog.ShowInputDialog(Properties.Resources.SKUSetAsTitle, ref value))
                 {
                     foreach (JSON.GTA.Logistics.ZENRIRO.Entity.SJOrder order in this._viewModel.OrderList)
                     {

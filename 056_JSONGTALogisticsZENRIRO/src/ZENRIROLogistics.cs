@@ -15,6 +15,7 @@ namespace JSON.GTA.Logistics.ZENRIRO
         {
             this.Company = company;
             Common.Current.Company = company;
+            Common.Current.GetAccount(company);
         }
 
         public bool CreateOrders(System.Collections.ObjectModel.ReadOnlyCollection<LogisticsOrder2> datas, JSON.GTA.API.Contract.ShopType type)

@@ -12,6 +12,14 @@ namespace JSON.GTA.Magento.API
     internal static class ApiConverter
     {
         #region Internal
+        /// <summary>
+        /// 数量等数字字符串，空白或不能转换时为 null
+        /// </summary>
+        public static double? ToDouble(this string value)
+        {
+            double result;
+            return double.TryParse(value, out result) ? result : (double?)null;
+        }
         private static readonly string[] _optionTypes = new string[] { "field", "area", "file", "drop_down", "radio", "checkbox", "multiple", "date", "date_time", "time" };
         private static readonly string[] _priceTypes = new string[] { "fixed", "percent" };
         public static MgtProductOptionType ToOptionType(this string value)

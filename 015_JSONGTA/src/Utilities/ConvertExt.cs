@@ -94,12 +94,12 @@ namespace JSON.GTA
         }
 
         /// <summary>
-        /// 字符串转换，空白或不能转换时为 null
+        /// 字符串转换，空白或不能转换时为 0
         /// </summary>
-        public static double? ToDouble(this string value)
+        public static double ToDouble(this string value)
         {
             double result;
-            return !IsEmpty(value) && double.TryParse(value, out result) ? result : (double?)null;
+            return !IsEmpty(value) && double.TryParse(value, out result) ? result : 0;
         }
 
         public static double ToDouble(this object value, double defaultValue)

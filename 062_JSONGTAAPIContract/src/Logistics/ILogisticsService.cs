@@ -21,10 +21,16 @@ namespace JSON.GTA.API.Contract
         LogisticsAddress[] GetAddresses(LogisticsAddressType type);
 
         [OperationContract]
+        void SaveAddress(LogisticsAddress address);
+
+        [OperationContract]
         void DeleteAddress(long seqId);
 
         [OperationContract]
         LogisticsClientAccount[] GetAccounts(int logisticsCompany);
+
+        [OperationContract]
+        void SaveAccount(LogisticsClientAccount account);
 
         [OperationContract]
         void DeleteAccount(long seqId);
