@@ -29,7 +29,7 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void Order_TakesTheFirstChoicesAndSixPercentInsuranceNeedsAnAmount()
+        public void Order_TakesTheFirstChoicesAndSixPercentInsuranceNeedsAnAmount_ALongNumberIsReadOnly()
         {
             var order = new OrderInfo(Insurances, RemoteAreas, Source("ORDER-1"));
 
@@ -42,11 +42,8 @@ namespace Backend.Tests
             Assert.Equal("当保险类型为6%保费时，保险金额必须填写", order.Error);
             order.InsurValue = 0.01;
             Assert.Equal(string.Empty, order.Error);
-        }
 
-        [Fact]
-        public void Order_WithALongNumberIsReadOnly()
-        {
+            // An order number too long for the carrier leaves the order read-only.
             Assert.True(new OrderInfo(Insurances, RemoteAreas, Source("123456789012345678901")).ReadOnly);
         }
 

@@ -250,22 +250,6 @@ namespace Backend.Tests
             Assert.Equal(new[] { "P1" }, iml["aqNo"].Values<string>());
         }
 
-        [Fact]
-        public void NiumenQueryLogisticsInfoReadsTheFirstRecord()
-        {
-            var api = LogisticsApi.CreateLogisticsService(LogisticsCompanyLDO.SyveDor, false);
-            NiumenServer("{\"ReturnValue\":1,\"RecList\":[{\"cNo\":\"RU555\"}]}");
-
-            Assert.Equal("RU555", api.QueryLogisticsInfo(NiumenAccount, "PKG-9").TrackNo);
-            Call post = Assert.Single(Posts);
-            Assert.StartsWith("http://www.syvedor.example/cgi-bin/EmsData.dll?DoApp", post.Url);
-            Assert.Equal("RecList", post.Json.Value<string>("RequestName"));
-            Assert.Equal("PKG-9", post.Json.Value<string>("cqNum"));
-
-            NiumenServer("{\"ReturnValue\":-2}");
-            Assert.Equal("记录不存在，操作失败", Assert.Throws<Exception>(() => api.QueryLogisticsInfo(NiumenAccount, "PKG-9")).Message);
-        }
-
         #endregion
 
         #region Btd

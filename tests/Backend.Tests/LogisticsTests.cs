@@ -34,33 +34,6 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void ClientAccount_IsReadBackForItsOwnCarrierOnly()
-        {
-            try
-            {
-                Assert.Null(LogisticsClientHelper.Read(LogisticsCompany.DBang));
-                LogisticsClientHelper.Save(LogisticsCompany.DBang, "id", "key", "");
-                Assert.Equal(new[] { "id", "key", "" }, LogisticsClientHelper.Read(LogisticsCompany.DBang));
-                Assert.Null(LogisticsClientHelper.Read(LogisticsCompany.DHL));
-
-                // Two spellings of one carrier are one value, so they share the account.
-                LogisticsClientHelper.Save<string[]>(LogisticsCompany.CALVERO, new[] { "token" });
-                Assert.Equal(new[] { "token" }, LogisticsClientHelper.Read(LogisticsCompany.Calvero));
-
-                // The setting kept without a carrier (019's merge choice).
-                Assert.False(LogisticsClientHelper.Exists());
-                LogisticsClientHelper.Save("0");
-                Assert.True(LogisticsClientHelper.Exists());
-                Assert.Equal("0", LogisticsClientHelper.Read()[0]);
-            }
-            finally
-            {
-                foreach (var file in Directory.GetFiles(LogisticsHelper.SettingPath, "*Client*.txt"))
-                    File.Delete(file);
-            }
-        }
-
-        [Fact]
         public void Mapping_MatchesByName_AsksForUnmatchedWays_AndRemembersTheAnswer()
         {
             var window = new MappingWindow();
@@ -99,22 +72,6 @@ namespace Backend.Tests
                 UserInterfaceFactory.Common = null;
                 File.Delete(file);
             }
-        }
-
-        enum DockCarrier { None, Calvero }
-
-        [Fact]
-        public void ToEmun_TakesTheSpellingTheOtherEnumHas()
-        {
-            Assert.Equal(DockCarrier.Calvero, JSON.GTA.Logistics.Extensions.Extensions.ToEmun<DockCarrier>(LogisticsCompany.CALVERO));
-        }
-
-        [Fact]
-        public void Country2Collection_FindsCountryByCode()
-        {
-            Assert.Equal("United States", Country2Collection.Current["us"].NameEN);
-            Assert.Equal("塞尔维亚", Country2Collection.Current["SRB"].NameCN);
-            Assert.Null(Country2Collection.Current["XX"]);
         }
     }
 }

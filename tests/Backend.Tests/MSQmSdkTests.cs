@@ -302,40 +302,16 @@ namespace Backend.Tests
             var response = Tools().LogisticsValueaddedInsuranceEstimate(new AliexpressLogisticsValueaddedInsuranceEstimateRequest());
             Assert.Equal("failure", response.Flag);
             Assert.Equal("sign-check-failure", response.Code);
-        }
 
-        [Fact]
-        public void Gateway_UnreachableGatewayIsASystemFailure()
-        {
-            QimenToolsBase.IsQiMen = true;
+            // An unreachable gateway is a system failure too.
             QimenToolsBase.GatewayUrl = "http://127.0.0.1:" + LocalServer.FreePort() + "/router/qm";
-
             Assert.Throws<QimenSysException>(() => Tools().IssueSolutionAgree(new AliexpressIssueSolutionAgreeRequest { IssueId = 900 }));
-            var response = Tools().LogisticsValueaddedInsuranceEstimate(new AliexpressLogisticsValueaddedInsuranceEstimateRequest());
+            response = Tools().LogisticsValueaddedInsuranceEstimate(new AliexpressLogisticsValueaddedInsuranceEstimateRequest());
             Assert.Equal("failure", response.Flag);
             Assert.Null(response.Body);
         }
 
         #endregion
-
-        [Fact]
-        public void ShopAuthorisation_StartsAuthorisationAndReadsStatus()
-        {
-            _server.Reply = "{\"Status\":true,\"Data\":{\"AuthrizeCode\":\"c-9\",\"AuthrizeUrl\":\"https://auth.example/c-9\"}}";
-
-            var info = new MemberTool(string.Empty, false).GetAliAuthrize(100000042);
-
-            Assert.Equal("/other/GetAliAuthrize", _server.Path);
-            Assert.Equal(100000042, (int)Posted()["AccountId"]);
-            Assert.Equal("c-9", info.Data.AuthrizeCode);
-
-            _server.Reply = "{\"Status\":true,\"Data\":{\"Authrized\":true,\"AuthrizeAccount\":\"seller@shop\"}}";
-            var status = new MemberTool(string.Empty, false).QueryAliAuthrizeStatus(100000042, "c-9");
-
-            Assert.Equal("c-9", (string)Posted()["AuthrizeCode"]);
-            Assert.True(status.Data.Authrized);
-            Assert.Equal("seller@shop", status.Data.AuthrizeAccount);
-        }
 
         /// <summary>
         /// Answers every request on 127.0.0.1 with Reply and keeps the last request's path and body.

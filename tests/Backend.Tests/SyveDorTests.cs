@@ -76,7 +76,7 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void TrackingQuery_SignsWithTheSavedAccountAndTakesTheFirstRecord()
+        public void TrackingQuery_SignsWithTheSavedAccountAndTakesTheFirstRecord_OrReportsTheError()
         {
             // As the account window saves it for the company the plug-in is registered under.
             LogisticsClientHelper.Save(LogisticsCompany.Jax, "1001", "KEY7");
@@ -93,6 +93,9 @@ namespace Backend.Tests
                 Assert.Equal("1001", (string)json["icID"]);
                 Assert.Equal("PK1", (string)json["cqNum"]);
                 Assert.Equal(Md5("1001" + "5000" + "KEY7"), (string)json["MD5"], StringComparer.OrdinalIgnoreCase);
+
+                _answer = "{\"ReturnValue\":-2}";
+                Assert.Equal("记录不存在，操作失败", Assert.Throws<Exception>(() => api.QueryLogisticsInfo(AccountHelper.GetAccountLDO(LogisticsCompany.Jax), "PK1")).Message);
             }
             finally
             {
