@@ -3,6 +3,7 @@ using JSON.GTA.Entity;
 using JSON.GTA.Exceptions;
 using JSON.GTA.BLL;
 using MS.Sdk;
+using ApiException = MS.Sdk.ApiException;
 using System;
 using System.IO;
 using JSON.GTA.Utilities;
@@ -19,7 +20,6 @@ using System.Text;
 using System.Net;
 using System.Text.RegularExpressions;
 using Aliyun.OSS;
-using Aliyun.OSS.Util;
 using System.Configuration;
 
 namespace JSON.GTA.Ali.API

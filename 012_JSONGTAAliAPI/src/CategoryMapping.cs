@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JSON.GTA.Ali.Entity;
-using JSON.GTA.BasicLibrary;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using QimenCloud.Api.scene6h9hgk3463.Response;

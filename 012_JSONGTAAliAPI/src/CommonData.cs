@@ -11,7 +11,6 @@ using Aliyun.OSS;
 using Aliyun.OSS.Common;
 
 using JSON.GTA.Ali.Entity;
-using JSON.GTA.BasicLibrary;
 using JSON.GTA.Entity;
 using JSON.GTA.Exceptions;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using JSON.GTA.BasicLibrary;
 using QimenCloud.Api.scene6h9hgk3463.Response;
 
 namespace JSON.GTA.Ali.API

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using JSON.CalcFreight;
 using JSON.GTA.Ali.Entity;
 using JSON.GTA.Entity;
 

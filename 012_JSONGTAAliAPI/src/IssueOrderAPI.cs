@@ -7,8 +7,6 @@ using QimenCloud.Api.scene6h9hgk3463.Response;
 using JSON.GTA.Exceptions;
 using System.Linq;
 using System.Collections.Generic;
-using JSON.GTA.Entity.Extems;
-using JSON.BaseLibrary;
 
 
 namespace JSON.GTA.Ali.API

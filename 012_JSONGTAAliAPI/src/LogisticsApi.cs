@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JSON.CalcFreight;
 using JSON.GTA.Ali.Entity;
 using JSON.GTA.Entity;
-using JSON.GTA.Entity.Model;
 using JSON.GTA.Entity.Warehouse;
 using JSON.GTA.Exceptions;
 using JSON.GTA.BLL;
 using MS.Sdk;
+using ApiException = MS.Sdk.ApiException;
 using System.Linq;
 
 namespace JSON.GTA.Ali.API

@@ -1,4 +1,3 @@
-using JSON.GTA.BasicLibrary;
 using JSON.GTA.Entity.Warehouse;
 using System;
 using System.Collections.Generic;

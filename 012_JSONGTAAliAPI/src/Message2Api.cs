@@ -1,11 +1,10 @@
 using System;
 using System.Linq;
 using JSON.GTA.Ali.Entity;
-using JSON.GTA.BasicLibrary;
 using JSON.GTA.Entity;
 using JSON.GTA.Exceptions;
-using JSON.Api.Contract;
 using MS.Sdk;
+using ApiException = MS.Sdk.ApiException;
 
 namespace JSON.GTA.Ali.API
 {
@@ -307,6 +306,19 @@ namespace JSON.GTA.Ali.API
 
                 throw;
             }
+        }
+        /// <summary>
+        /// 按买家查询消息：先取与该买家的会话，再读会话中的消息
+        /// </summary>
+        public MsgDetailResult[] QueryMsgDetailByBuyerId(OnlineShop currentShop, string buyerLoginId, int currentPage, int pageSize)
+        {
+            var channelId = QueryChannelIdByBuyerId(currentShop, buyerLoginId)?.FirstOrDefault();
+            if (string.IsNullOrEmpty(channelId))
+            {
+                return null;
+            }
+
+            return QuerymsgDetail(currentShop, currentPage, pageSize, channelId, null);
         }
         #endregion
     }

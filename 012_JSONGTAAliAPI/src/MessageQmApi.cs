@@ -1,7 +1,5 @@
-using JSON.Calculate.Freight;
 using JSON.GTA.API.Contract;
 using JSON.GTA.Ali.Entity;
-using JSON.GTA.APIRoute;
 using JSON.GTA.BLL;
 using JSON.GTA.Entity;
 using Newtonsoft.Json;

@@ -10,8 +10,6 @@ using JSON.GTA.Exceptions;
 using Newtonsoft.Json;
 using JSON.GTA.API.Contract;
 using JSON.GTA.Entity.Warehouse;
-using JSON.CalcFreight;
-using JSON.GTA.BasicLibrary;
 using MS.Sdk;
 
 namespace JSON.GTA.Ali.API
@@ -175,7 +173,7 @@ namespace JSON.GTA.Ali.API
             {
                 // Retries the same query after re-authorization.
                 if (ApiHelper.ShopAgainAuthorize(currentShop, ex))
-                    return GetOrders(currentShop, orderIds, state, out totalPage, currentPage, start, end, isLoadProduct, isSyncMsgCount);
+                    return GetOrders(currentShop, orderIds, state, out totalPage, currentPage, start, end, isLoadProduct, isSyncMsgCount, isHighSpeed);
                 throw;
             }
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using QimenCloud.Api.sceneqimen.Response;
-using JSON.GTA.BasicLibrary;
 using JSON.GTA.Entity;
 using JSON.GTA.Ali.Entity;
 using JSON.GTA.API.Contract;

@@ -3,6 +3,7 @@ using JSON.GTA.ComponentModel;
 using JSON.GTA.Entity;
 using JSON.GTA.Exceptions;
 using MS.Sdk;
+using ApiException = MS.Sdk.ApiException;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -4,7 +4,7 @@ using System.Linq;
 using System.IO;
 using Newtonsoft.Json;
 using MS.Sdk;
-using JSON.GTA.Common;
+using ApiException = MS.Sdk.ApiException;
 using JSON.GTA.Entity;
 using JSON.GTA.Exceptions;
 using JSON.GTA.Ali.Entity;

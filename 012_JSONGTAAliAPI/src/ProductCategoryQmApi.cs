@@ -1,7 +1,5 @@
 using JSON.GTA.Ali.Entity;
 using JSON.GTA.API.Contract;
-using JSON.GTA.Ali.API.CK_CAPI001.Resource;
-using JSON.GTA.BasicLibrary;
 using JSON.GTA.Entity;
 using JSON.GTA.Exceptions;
 using Newtonsoft.Json;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using JSON.GTA.API;
 using JSON.GTA.Entity;
-using JSON.GTA.Common;
 using MS.Sdk;
 using System.Linq;
 using JSON.GTA.Ali.Entity;

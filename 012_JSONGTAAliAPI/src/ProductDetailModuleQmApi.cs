@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using JSON.GTA.Ali.Entity;
 using JSON.GTA.API.Contract;
-using JSON.GTA.BasicLibrary;
 using JSON.GTA.Entity;
 using QimenCloud.Api.scene6h9hgk3463.Request;
 

@@ -1,5 +1,4 @@
 using JSON.GTA.Ali.Entity;
-using JSON.GTA.BasicLibrary;
 using JSON.GTA.ComponentModel;
 using Newtonsoft.Json;
 using QimenCloud.Api.scene6h9hgk3463.Request;

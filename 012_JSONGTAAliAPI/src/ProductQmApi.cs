@@ -6,12 +6,10 @@ using System.Linq;
 using System.Text;
 
 using JSON.GTA.Ali.Entity;
-using JSON.GTA.BasicLibrary;
 using JSON.GTA.Exceptions;
 using JSON.GTA.Entity;
 
 using JSON.GTA.API.Contract;
-using MS.Sdk.Base;
 
 using QimenCloud.Api;
 using QimenCloud.Api.scene6h9hgk3463.Request;

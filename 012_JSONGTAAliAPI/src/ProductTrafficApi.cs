@@ -1,8 +1,6 @@
 using JSON.GTA.API.Contract;
 using JSON.GTA.Ali.Entity;
 using JSON.GTA.Entity;
-using JSON.GTA.Logger.V1;
-using JSON.HttpActionResult.Entity;
 using Newtonsoft.Json.Linq;
 using QimenCloud.Api.scene6h9hgk3463.Request;
 using QimenCloud.Api.scene6h9hgk3463.Response;

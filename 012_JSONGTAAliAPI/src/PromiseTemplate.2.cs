@@ -5,7 +5,7 @@ using JSON.GTA.Entity;
 using JSON.GTA.Ali.Entity;
 using JSON.GTA.Exceptions;
 using MS.Sdk;
-using JSON.GTA.Common;
+using ApiException = MS.Sdk.ApiException;
 
 namespace JSON.GTA.Ali.API
 {

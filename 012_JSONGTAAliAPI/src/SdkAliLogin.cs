@@ -1,6 +1,5 @@
 using JSON.GTA.API.Contract;
 using JSON.GTA.Exceptions;
-using JSON.GTA.Logger.V1;
 using MS.Qm.Sdk;
 using MS.Qm.SDK;
 using System;

@@ -765,7 +765,7 @@ namespace QimenCloud.Api.scene6h9hgk3463.Request
         public class LimitedDiscountPromProductDtoDomain
         {
             [XmlElement("product_id")]
-            public long ProductId { get; set; }
+            public long? ProductId { get; set; }
 
             [XmlElement("promotion_id")]
             public long PromotionId { get; set; }
@@ -780,7 +780,7 @@ namespace QimenCloud.Api.scene6h9hgk3463.Request
             public int IpmSkuStock { get; set; }
 
             [XmlElement("product_id")]
-            public long ProductId { get; set; }
+            public long? ProductId { get; set; }
 
             [XmlElement("prom_product_sku_propertys")]
             public List<PromProductSkuPropertyDomain> PromProductSkuPropertys { get; set; }
@@ -1390,7 +1390,7 @@ namespace QimenCloud.Api.scene6h9hgk3463.Request
             public long PackageWidth { get; set; }
 
             [XmlElement("product_id")]
-            public long ProductId { get; set; }
+            public long? ProductId { get; set; }
 
             [XmlElement("product_price")]
             public string ProductPrice { get; set; }
@@ -1511,7 +1511,7 @@ namespace QimenCloud.Api.scene6h9hgk3463.Request
         public List<AeopAeProductPropertyDomain> ProductCategoryAttributes_ { get; set; }
 
         [XmlElement("product_id")]
-        public long ProductId { get; set; }
+        public long? ProductId { get; set; }
 
         public class AeopAeProductPropertyDomain
         {
@@ -1525,7 +1525,7 @@ namespace QimenCloud.Api.scene6h9hgk3463.Request
             public string AttrValue { get; set; }
 
             [XmlElement("attr_value_id")]
-            public long AttrValueId { get; set; }
+            public long? AttrValueId { get; set; }
         }
     }
 
@@ -1540,7 +1540,7 @@ namespace QimenCloud.Api.scene6h9hgk3463.Request
         public long CategoryId { get; set; }
 
         [XmlElement("product_id")]
-        public long ProductId { get; set; }
+        public long? ProductId { get; set; }
 
         [XmlElement("product_properties")]
         public List<AeopAeProductPropertyDomain> ProductProperties_ { get; set; }
@@ -1560,7 +1560,7 @@ namespace QimenCloud.Api.scene6h9hgk3463.Request
             public string AttrValue { get; set; }
 
             [XmlElement("attr_value_id")]
-            public long AttrValueId { get; set; }
+            public long? AttrValueId { get; set; }
         }
 
         public class AeopAeProductSkuDomain
@@ -1879,7 +1879,7 @@ namespace QimenCloud.Api.scene6h9hgk3463.Request
             public string AttrValue { get; set; }
 
             [XmlElement("attr_value_id")]
-            public long AttrValueId { get; set; }
+            public long? AttrValueId { get; set; }
         }
 
         public class AeopAeProductSkuDomain

@@ -147,7 +147,7 @@ namespace QimenCloud.Api.sceneqimen.Request
         }
 
         [XmlElement("logistics_no")]
-        public string LogisticsNo { get; set; }
+        public long LogisticsNo { get; set; }
     }
 
     public class AliexpressLogisticsGetlogisticsselleraddressesRequest : QimenCloudRequest<AliexpressLogisticsGetlogisticsselleraddressesResponse>
