@@ -4,7 +4,6 @@ using System.Data.SQLite;
 using System.Linq;
 using System.Threading;
 using JSON.GTA.Ali.Entity;
-using JSON.GTA.BasicLibrary;
 using JSON.GTA.Entity;
 using JSON.GTA.API.Contract.DAL;
 using System;

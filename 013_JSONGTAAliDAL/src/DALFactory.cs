@@ -12,6 +12,15 @@ namespace JSON.GTA.Ali.DAL
         /// Created lazily on the first read of EnsureInstance and then reused for every later call.
         /// </summary>
         static DALFactory instance;
+
+        /// <summary>
+        /// 打开还不存在的数据库文件时建立它的表
+        /// </summary>
+        static DALFactory()
+        {
+            AliDatabase.Register();
+        }
+
         /// <summary>
         /// 工厂类必须为单例模式
         /// </summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
 using System.Text;
-using JSON.GTA.BasicLibrary;
 using JSON.GTA.API.Contract.DAL;
 using JSON.GTA.Ali.Entity;
 

@@ -1,5 +1,4 @@
 using JSON.GTA.API.Contract.DAL;
-using JSON.GTA.BasicLibrary;
 using JSON.GTA.Entity;
 using System;
 using System.Collections.Generic;

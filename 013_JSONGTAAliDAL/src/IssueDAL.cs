@@ -7,11 +7,9 @@ using System.Text;
 using System.Threading;
 
 using JSON.GTA.DAL;
-using JSON.GTA.DAL.Sqlite;
 using JSON.GTA.Entity;
 using JSON.GTA.Ali.Entity;
 using JSON.GTA.API.Contract;
-using JSON.GTA.BasicLibrary;
 using JSON.GTA.Utilities;
 
 namespace JSON.GTA.Ali.DAL

@@ -1,8 +1,6 @@
 using JSON.GTA.Ali.Entity;
-using JSON.GTA.API.Contract.Entity;
 
 using JSON.GTA.Entity;
-using JSON.GTA.Entity.Constants;
 using System.Collections.Generic;
 
 using System;
@@ -10,7 +8,6 @@ using System.Linq;
 using System.Text;
 using System.Data;
 using System.Data.SQLite;
-using JSON.GTA.Ali.Entity.Constants;
 using JSON.GTA.Entity.Warehouse;
 using JSON.GTA.Logistics;
 

@@ -5,7 +5,6 @@ using System.Data.SQLite;
 
 using JSON.GTA.Entity;
 using JSON.GTA.Ali.Entity;
-using JSON.GTA.BasicLibrary;
 
 
 namespace JSON.GTA.Ali.DAL

@@ -27,9 +27,9 @@ namespace JSON.GTA.Ali.DAL
                 if (String.IsNullOrWhiteSpace(orderPacketInfo.PackageCode)) throw new ArgumentNullException("PackageCode");
                 StringBuilder sb = new StringBuilder();
                 sb.Append("insert into ALI_ORDER_PACKET(");
-                sb.Append("PACKAGE_CODE,ORDER_AUTOID,LOGISTICS_DISPLAY_NAME,LOGISTICS_SERVICE_NAME,GOODSSENDTIME,TRACKINGNUMBER,RECEIVESTATUS,GmtReceived,MEMO,THIRDPARTY_LOGISTICS,TRACKING_WEBSITE,DeliveryCount,LogisticsCompany,LogisticsChannel,LogisticsClientAccountId,LogisticsJson");
+                sb.Append("PACKAGE_CODE,ORDER_AUTOID,LOGISTICS_DISPLAY_NAME,LOGISTICS_SERVICE_NAME,GOODSSENDTIME,TRACKINGNUMBER,RECEIVESTATUS,GmtReceived,MEMO,THIRDPARTY_LOGISTICS,TRACKING_WEBSITE,DeliveryCount,LogisticsCompany,LogisticsChannel,LogisticsClientAccountId,DRPError,LogisticsJson");
                 sb.Append(") values (");
-                sb.Append("@PACKAGE_CODE,@ORDER_AUTOID,@LOGISTICS_DISPLAY_NAME,@LOGISTICS_SERVICE_NAME,@GOODSSENDTIME,@TRACKINGNUMBER,@RECEIVESTATUS,@GmtReceived,@MEMO,@THIRDPARTY_LOGISTICS,@TRACKING_WEBSITE,@DeliveryCount,@LogisticsCompany,@LogisticsChannel,@LogisticsClientAccountId,@LogisticsJson");
+                sb.Append("@PACKAGE_CODE,@ORDER_AUTOID,@LOGISTICS_DISPLAY_NAME,@LOGISTICS_SERVICE_NAME,@GOODSSENDTIME,@TRACKINGNUMBER,@RECEIVESTATUS,@GmtReceived,@MEMO,@THIRDPARTY_LOGISTICS,@TRACKING_WEBSITE,@DeliveryCount,@LogisticsCompany,@LogisticsChannel,@LogisticsClientAccountId,@DRPError,@LogisticsJson");
                 sb.Append("); ");
                 sb.Append("select last_insert_rowid() from ALI_ORDER_PACKET;");
                 SQLiteParameter[] dbParameters = {
@@ -505,6 +505,8 @@ namespace JSON.GTA.Ali.DAL
                             {
                                 strSql.AppendFormat(sql, item);
                             }
+                            SqliteHelper.ExecuteNonQuery(transaction, CommandType.Text, strSql.ToString());
+                            transaction.Commit();
                             return true;
                         }
                         catch

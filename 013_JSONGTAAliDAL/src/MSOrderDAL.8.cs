@@ -192,7 +192,7 @@ namespace JSON.GTA.Ali.DAL
             // clause.
             whereSql.AppendFormat(
                 "  where ifnull(OWNID,0) == 0 and (info.LOCALSTATE < {0} or info.IssueStatus = 1 or info.FROZENSTATUS = 1 or info.IsException = 1 ",
-                (int) EnumAliOrderLocalState.PaySuccess);
+                (int) AliOrderLocalState.PaySuccess);
             // When the date is today, only unfinished or flagged orders are returned. On any other
             // day, every order dated on or after that day is added as well.
             if (DateTime.Now.Date.ToString("yyyy-MM-dd") != lastLoadOrderDate.ToString("yyyy-MM-dd"))
@@ -213,7 +213,7 @@ namespace JSON.GTA.Ali.DAL
             {
                 // In archive mode the state threshold rises from PaySuccess to PartFullfilled.
                 // Exception orders are always excluded here.
-                var localState = isArchiveEndOrder ? EnumAliOrderLocalState.PartFullfilled : EnumAliOrderLocalState.PaySuccess;
+                var localState = isArchiveEndOrder ? AliOrderLocalState.PartFullfilled : AliOrderLocalState.PaySuccess;
                 StringBuilder whereSql = new StringBuilder();
                 whereSql.AppendFormat(
                     "  where ifnull(OWNID,0)==0 and (info.IsException<>1 or info.IsException is null) and info.LOCALSTATE>={0}", (int)localState);
@@ -246,7 +246,7 @@ namespace JSON.GTA.Ali.DAL
             // NULL flag counts as not set.
             whereSql.Append(
                 " where ifnull(OWNID,0) == 0 and ifnull(info.IssueStatus,0) != 1 and ifnull(info.FROZENSTATUS,0) != 1 and ifnull(info.IsException,0) != 1 and info.LOCALSTATE >= ");
-            whereSql.Append((int)EnumAliOrderLocalState.PaySuccess);
+            whereSql.Append((int)AliOrderLocalState.PaySuccess);
             // A date equal to today adds no lower bound, which returns all matching orders up to
             // the stored upper bound.
             if (orderBiginDate.ToString("yyyy-MM-dd") != DateTime.Now.Date.ToString("yyyy-MM-dd"))

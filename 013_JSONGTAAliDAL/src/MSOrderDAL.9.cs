@@ -6,12 +6,10 @@ using System.Text;
 using JSON.GTA.Ali.Entity;
 using JSON.GTA.Entity;
 using System.Data;
-using JSON.GTA.Util;
 using JSON.GTA.API.Contract;
 using HtmlAgilityPack;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
-using JSON.GTA.Entity.Logistics;
 using System.Web;
 
 namespace JSON.GTA.Ali.DAL

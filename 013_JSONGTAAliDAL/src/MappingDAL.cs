@@ -37,7 +37,7 @@ namespace JSON.GTA.Ali.DAL
                     {
                         if(reader.Read())
                         {
-                            return SqliteHelper.GetInt64(reader, "TargetCateId");
+                            return (long)SqliteHelper.GetInt64(reader, "TargetCateId");
                         }
                     }
                 }
@@ -98,14 +98,14 @@ namespace JSON.GTA.Ali.DAL
                 // whichever row matches the category and name, whatever its source value.
                 using (SQLiteCommand cmd = new SQLiteCommand("select TargetAttrId from AliAttributeMapping where CateId = @CateId and SourceAttrName =@SourceAttrName limit 1", conn))
                 {
-                    cmd.Parameters.AddWithValue("@CateId", (byte)cateId);
+                    cmd.Parameters.AddWithValue("@CateId", cateId);
                     // Trimmed to match how SaveAttribute stores the name.
                     cmd.Parameters.AddWithValue("@SourceAttrName",sourceAttrName.Trim());
                     using (SQLiteDataReader reader = cmd.ExecuteReader())
                     {
                         if (reader.Read())
                         {
-                            return SqliteHelper.GetInt64(reader, "TargetAttrId");
+                            return (long)SqliteHelper.GetInt64(reader, "TargetAttrId");
                         }
                     }
                 }
@@ -137,7 +137,7 @@ namespace JSON.GTA.Ali.DAL
                 conn.Open();
                 using (SQLiteCommand cmd = new SQLiteCommand("select TargetAttrValue from AliAttributeMapping where CateId = @CateId and SourceAttrName =@SourceAttrName and SourceAttrValue =@SourceAttrValue limit 1", conn))
                 {
-                    cmd.Parameters.AddWithValue("@CateId", (byte)cateId);
+                    cmd.Parameters.AddWithValue("@CateId", cateId);
                     cmd.Parameters.AddWithValue("@SourceAttrName", sourceAttrName.Trim());
                     // Trimmed to match how SaveAttribute stores the value.
                     cmd.Parameters.AddWithValue("@SourceAttrValue", sourceAttrValue.Trim());
@@ -201,7 +201,7 @@ namespace JSON.GTA.Ali.DAL
                 // Saving the same mapping again replaces the old row, including its target values.
                 using (SQLiteCommand cmd = new SQLiteCommand("replace into AliAttributeMapping (CateId,SourceAttrName,SourceAttrValue,TargetAttrId,TargetAttrValue) values (@CateId,@SourceAttrName,@SourceAttrValue,@TargetAttrId,@TargetAttrValue)", conn))
                 {
-                    cmd.Parameters.AddWithValue("@CateId", (byte)cateId);
+                    cmd.Parameters.AddWithValue("@CateId", cateId);
                     cmd.Parameters.AddWithValue("@SourceAttrName", sourceAttrName.Trim());
                     cmd.Parameters.AddWithValue("@SourceAttrValue", sourceAttrValue.Trim());
                     // targetAttrId is stored without a range check, unlike cateId.

@@ -9,7 +9,6 @@ using JSON.GTA.API.Contract;
 using JSON.GTA.Entity;
 using JSON.GTA.Entity.Warehouse;
 using JSON.GTA.Logistics;
-using JSON.GTA.Logistics.Contract;
 using System.Collections.Generic;
 
 
@@ -152,7 +151,7 @@ namespace JSON.GTA.Ali.DAL
                                 pickAddressId: reader.GetInt64("PickAddressId", 0L),
                                 refundAddressId: reader.GetInt64("RefundAddressId", 0L),
                                 isPickUp: reader.GetBoolean("IsPickup", false),
-                                isRefund: reader.GetValue<WarehouseOrder.UndeliverableDecision>("IsRefund", WarehouseOrder.UndeliverableDecision.Return)
+                                isRefund: reader.GetValue<WarehouseOrder.UndeliverableDecision>("IsRefund", WarehouseOrder.UndeliverableDecision.Sendback)
                                 );
                         return null;
                     }

@@ -72,7 +72,7 @@ namespace JSON.GTA.Logistics.ShunYouNew
             {
                 return true;
             }
-            return MessageBoxHelper.ConfirmYesNo(string.Format(Resources.WarehouseOrderSenderInvalidIsConfig, error), this) && ConfigAddress();
+            return MessageBoxHelper.ConfirmYesNo(string.Format(Properties.Resources.WarehouseOrderSenderInvalidIsConfig, error), this) && ConfigAddress();
         }
 
         /// <summary>
@@ -220,7 +220,7 @@ namespace JSON.GTA.Logistics.ShunYouNew
         {
             string type = ((MenuItem)e.OriginalSource).Tag as string;
             int value = 0;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclarePiecesTitleFormat, Converter(type)), ref value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePiecesTitleFormat, Converter(type)), ref value))
             {
                 foreach (ShunYouOrder order in _viewModels.Orders)
                 {
@@ -299,15 +299,15 @@ namespace JSON.GTA.Logistics.ShunYouNew
             switch (type)
             {
                 case "Add":
-                    return Resources.AddTitle;
+                    return Properties.Resources.AddTitle;
                 case "Subtract":
-                    return Resources.SubtractTitle;
+                    return Properties.Resources.SubtractTitle;
                 case "Multiply":
-                    return Resources.MultiplyTitle;
+                    return Properties.Resources.MultiplyTitle;
                 case "Divide":
-                    return Resources.DivideTitle;
+                    return Properties.Resources.DivideTitle;
                 case "Replace":
-                    return Resources.ReplaceTitle;
+                    return Properties.Resources.ReplaceTitle;
                 default:
                     return null;
             }
@@ -340,7 +340,7 @@ namespace JSON.GTA.Logistics.ShunYouNew
         private void DeclareEnNameSetAs_Click(object sender, RoutedEventArgs e)
         {
             string value = null;
-            if (InputDialog.ShowInputDialog(Resources.DeclareEnNameSetAsTitle, ref value))
+            if (InputDialog.ShowInputDialog(Properties.Resources.DeclareEnNameSetAsTitle, ref value))
             {
                 foreach (ShunYouOrder order in _viewModels.Orders)
                 {
@@ -355,7 +355,7 @@ namespace JSON.GTA.Logistics.ShunYouNew
         private void DeclareCnNameSetAs_Click(object sender, RoutedEventArgs e)
         {
             string value = null;
-            if (InputDialog.ShowInputDialog(Resources.DeclareCnNameSetAsTitle, ref value))
+            if (InputDialog.ShowInputDialog(Properties.Resources.DeclareCnNameSetAsTitle, ref value))
             {
                 foreach (ShunYouOrder order in _viewModels.Orders)
                 {
@@ -370,7 +370,7 @@ namespace JSON.GTA.Logistics.ShunYouNew
         private void DeclareSKUSetAs_Click(object sender, RoutedEventArgs e)
         {
             string value = null;
-            if (InputDialog.ShowInputDialog(Resources.SKUSetAsTitle, ref value))
+            if (InputDialog.ShowInputDialog(Properties.Resources.SKUSetAsTitle, ref value))
             {
                 foreach (ShunYouOrder order in _viewModels.Orders)
                 {
@@ -386,7 +386,7 @@ namespace JSON.GTA.Logistics.ShunYouNew
         {
             string type = ((MenuItem)e.OriginalSource).Tag as string;
             double value = 0d;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.WeightSetAsTitle, Converter(type)), ref value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.WeightSetAsTitle, Converter(type)), ref value))
             {
                 foreach (ShunYouOrder order in _viewModels.Orders)
                 {
@@ -404,7 +404,7 @@ namespace JSON.GTA.Logistics.ShunYouNew
         {
             string type = ((MenuItem)e.OriginalSource).Tag as string;
             double value = 0d;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclarePriceTitleFormat, Converter(type)), ref value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePriceTitleFormat, Converter(type)), ref value))
             {
                 foreach (ShunYouOrder order in _viewModels.Orders)
                 {
@@ -419,7 +419,7 @@ namespace JSON.GTA.Logistics.ShunYouNew
         private void DeclareProductSetAs_Click(object sender, RoutedEventArgs e)
         {
             string value = null;
-            if (InputDialog.ShowInputDialog(Resources.ProductSetAsTitle, ref value))
+            if (InputDialog.ShowInputDialog(Properties.Resources.ProductSetAsTitle, ref value))
             {
                 foreach (ShunYouOrder order in _viewModels.Orders)
                 {

@@ -124,7 +124,7 @@ namespace JSON.GTA.Logistics.Szyys
                 return true;
             }
 
-            return MessageBoxHelper.ConfirmYesNo(string.Format(Resources.WarehouseOrderSenderInvalidIsConfig, error), this) && ConfigAddress();
+            return MessageBoxHelper.ConfirmYesNo(string.Format(Properties.Resources.WarehouseOrderSenderInvalidIsConfig, error), this) && ConfigAddress();
         }
 
         private void SetAccount_Click(object sender, RoutedEventArgs e)
@@ -208,7 +208,7 @@ namespace JSON.GTA.Logistics.Szyys
             if (mi.Tag.ToString() == "Replace")
             {
                 string text = string.Empty;
-                if (InputDialog.ShowInputDialog(Resources.DeclareEnNameSetAsTitle, ref text))
+                if (InputDialog.ShowInputDialog(Properties.Resources.DeclareEnNameSetAsTitle, ref text))
                 {
                     foreach (var order in _viewModels.Orders)
                     {
@@ -244,7 +244,7 @@ namespace JSON.GTA.Logistics.Szyys
             if (mi.Tag.ToString() == "Replace")
             {
                 string text = string.Empty;
-                if (InputDialog.ShowInputDialog(Resources.DeclareCnNameSetAsTitle, ref text))
+                if (InputDialog.ShowInputDialog(Properties.Resources.DeclareCnNameSetAsTitle, ref text))
                 {
                     foreach (var order in _viewModels.Orders)
                     {
@@ -280,7 +280,7 @@ namespace JSON.GTA.Logistics.Szyys
             var info = mi.Tag as string;
 
             double text = 0;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclarePriceTitleFormat, Converter(info)), ref text))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePriceTitleFormat, Converter(info)), ref text))
             {
                 foreach (var order in _viewModels.Orders)
                 {
@@ -364,19 +364,19 @@ namespace JSON.GTA.Logistics.Szyys
             switch (type)
             {
                 case "Add":
-                    return Resources.AddTitle;
+                    return Properties.Resources.AddTitle;
 
                 case "Subtract":
-                    return Resources.SubtractTitle;
+                    return Properties.Resources.SubtractTitle;
 
                 case "Multiply":
-                    return Resources.MultiplyTitle;
+                    return Properties.Resources.MultiplyTitle;
 
                 case "Divide":
-                    return Resources.DivideTitle;
+                    return Properties.Resources.DivideTitle;
 
                 case "Replace":
-                    return Resources.ReplaceTitle;
+                    return Properties.Resources.ReplaceTitle;
 
                 default:
                     return null;
@@ -388,7 +388,7 @@ namespace JSON.GTA.Logistics.Szyys
             MenuItem mi = e.OriginalSource as MenuItem;
             var info = mi.Tag as string;
             int num = 0;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclarePiecesTitleFormat, Converter(info)), ref num))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePiecesTitleFormat, Converter(info)), ref num))
             {
                 foreach (var order in _viewModels.Orders)
                 {
@@ -414,7 +414,7 @@ namespace JSON.GTA.Logistics.Szyys
             var info = mi.Tag as string;
 
             double text = 0;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclareWeightTitleFormat, Converter(info)), ref text))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclareWeightTitleFormat, Converter(info)), ref text))
             {
                 foreach (var order in _viewModels.Orders)
                 {

@@ -18,7 +18,7 @@ namespace JSON.GTA.Logistics.Szyys
 
         public static string[] GetAccountPwd()
         {
-            return LogisticsClientHelper.Read(LogisticsCompany.SZ_JC);
+            return LogisticsClientHelper.Read(LogisticsCompany.Szyys);
         }
 
         /// <summary>
@@ -27,7 +27,7 @@ namespace JSON.GTA.Logistics.Szyys
         /// <returns></returns>
         public static bool ValidationLogin()
         {
-            string[] accPwd = LogisticsClientHelper.Read(LogisticsCompany.SZ_JC);
+            string[] accPwd = LogisticsClientHelper.Read(LogisticsCompany.Szyys);
             if (accPwd == null || accPwd.Length != 2 || string.IsNullOrWhiteSpace(accPwd[0]) || string.IsNullOrWhiteSpace(accPwd[1]))
             {
                 return LoginWindow.ShowWindow();

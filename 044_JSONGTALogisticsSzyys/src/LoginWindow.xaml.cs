@@ -54,12 +54,12 @@ namespace JSON.GTA.Logistics.Szyys
         {
             if (string.IsNullOrWhiteSpace(this.txtAccountName.Text))
             {
-                MessageBoxHelper.ShowMessage(Resources.UserNameNotNull);
+                MessageBoxHelper.ShowMessage(Properties.Resources.UserNameNotNull);
                 return;
             }
             if (string.IsNullOrWhiteSpace(this.txtAccountPwd.Text))
             {
-                MessageBoxHelper.ShowMessage(Resources.UserPwdNotNull);
+                MessageBoxHelper.ShowMessage(Properties.Resources.UserPwdNotNull);
                 return;
             }
             // The account is saved before the dialog closes, so a later read of the stored account

@@ -1,6 +1,5 @@
 using JSON.GTA.ControlLibrary;
 using JSON.GTA.Logistics;
-using JSON.GTA.Win32;
 using System;
 using System.IO;
 using System.Windows;

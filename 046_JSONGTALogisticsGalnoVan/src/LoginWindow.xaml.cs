@@ -1,6 +1,5 @@
 using JSON.GTA.ControlLibrary;
 using JSON.GTA.Logistics.GalnoVan.Properties;
-using JSON.GTA.Win32;
 using System;
 using System.Windows;
 using System.Windows.Controls;

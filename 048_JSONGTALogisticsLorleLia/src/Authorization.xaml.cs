@@ -106,10 +106,7 @@ namespace JSON.GTA.Logistics.LorleLia
                     {
                         string bodyText = CreateAccessTokenData();
                         client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-                        // The token endpoint is joined with a leading slash while the authorize
-                        // and logout addresses append "oauth/" directly, so the base URL format
-                        // affects both forms.
-                        string result = Encoding.UTF8.GetString( client.UploadData(Helper.GetAccreditUrl() + "/oauth/token",
+                        string result = Encoding.UTF8.GetString( client.UploadData(Helper.GetAccreditUrl() + "oauth/token",
                             Encoding.UTF8.GetBytes(bodyText)));
                         if (!string.IsNullOrWhiteSpace(result))
                         {

@@ -670,7 +670,7 @@ namespace JSON.GTA.Logistics.LorleLia
             return false;
         }
 
-        private string GetTrackCode(string orderCode)
+        internal static string GetTrackCode(string orderCode)
         {
             using (WebClient client = new WebClient())
             {

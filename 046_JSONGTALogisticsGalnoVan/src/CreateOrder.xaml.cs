@@ -1,0 +1,123 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using JSON.GTA.API.Contract;
+using JSON.GTA.ControlLibrary;
+using JSON.GTA.Utilities;
+
+namespace JSON.GTA.Logistics.GalnoVan
+{
+    /// <summary>
+    /// 下单窗口
+    /// </summary>
+    public partial class CreateOrder : BaseWindow
+    {
+        private readonly ViewModels _viewModels;
+
+        public CreateOrder(ReadOnlyCollection<LogisticsOrder2> datas, ShopType type)
+        {
+            InitializeComponent();
+            this.DataContext = _viewModels = new ViewModels(this, datas, type);
+        }
+
+        /// <summary>
+        /// 显示下单窗口，在界面线程上打开
+        /// </summary>
+        public static bool ShowDialog(ReadOnlyCollection<LogisticsOrder2> datas, ShopType type)
+        {
+            if (Application.Current.IsUIThread())
+            {
+                return new CreateOrder(datas, type).ShowDialog() == true;
+            }
+            return (bool)Application.Current.Dispatcher.Invoke(new Func<ReadOnlyCollection<LogisticsOrder2>, ShopType, bool>(ShowDialog), datas, type);
+        }
+
+        private void SubmitSingle_Click(object sender, RoutedEventArgs e)
+        {
+            if (Helper.ValidationLogin() && MessageBoxHelper.Confirm(Confirms.SubmitCurrentItem))
+            {
+                ThreadProxy.Execute(_viewModels.Submit, (GalnoVanOrder)((Button)sender).Tag, DefaultCallback);
+            }
+        }
+
+        private void SubmitAll_Click(object sender, RoutedEventArgs e)
+        {
+            if (Helper.ValidationLogin() && MessageBoxHelper.Confirm(Confirms.SubmitAllItems))
+            {
+                ThreadProxy.Execute(_viewModels.Submit, _viewModels.Orders.ToArray(), DefaultCallback);
+            }
+        }
+
+        private void DefaultCallback(ThreadProxyCallbackResult obj)
+        {
+            if (obj.HasError)
+            {
+                MessageBoxHelper.ShowMessage(obj.Error);
+                return;
+            }
+            if ((bool)obj.Result && MessageBoxHelper.Confirm(Confirms.RemoveSubmitted))
+            {
+                foreach (var item in _viewModels.Orders.Where(o => o.IsSubmitted).ToArray())
+                {
+                    _viewModels.Orders.Remove(item);
+                }
+                if (_viewModels.Orders.Count == 0)
+                {
+                    this.DialogResult = true;
+                }
+            }
+        }
+
+        private void ResetSingle_Click(object sender, RoutedEventArgs e)
+        {
+            if (MessageBoxHelper.Confirm(Confirms.ResetCurrentItem))
+            {
+                ((GalnoVanOrder)((Button)sender).Tag).reset();
+            }
+        }
+
+        private void RemoveSingle_Click(object sender, RoutedEventArgs e)
+        {
+            if (MessageBoxHelper.Confirm(Confirms.RemoveCurrentItem))
+            {
+                _viewModels.Orders.Remove((GalnoVanOrder)((Button)sender).Tag);
+                if (_viewModels.Orders.Count == 0)
+                {
+                    this.DialogResult = true;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 统一设置销售时间
+        /// </summary>
+        private void SalesTime_Click(object sender, RoutedEventArgs e)
+        {
+            DateTime? value = DateTime.Now;
+            if (InputDateTime.ShowInputDialog("销售时间", ref value) && value.HasValue)
+            {
+                foreach (var order in _viewModels.Orders)
+                {
+                    order.SalesTiem = value.Value;
+                }
+            }
+        }
+
+        private void SetAccount_Click(object sender, RoutedEventArgs e)
+        {
+            LoginWindow.ShowWindow();
+        }
+
+        private void MappingWays_Click(object sender, RoutedEventArgs e)
+        {
+            _viewModels.MappingWays();
+        }
+
+        private void Exit_Click(object sender, RoutedEventArgs e)
+        {
+            this.Close();
+        }
+    }
+}
