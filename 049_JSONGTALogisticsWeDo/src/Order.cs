@@ -366,9 +366,7 @@ namespace JSON.GTA.Logistics.WeDo
         {
             get
             {
-                // Asks for "ChannelCode", which falls into the default case and never reports a
-                // missing channel; only the "Channel" key checks it.
-                string[] errorLines = new string[] { this["RefrenceId"], this["ChannelCode"], this["Weight"], this["TotalValue"], this["RecvAddress"] };
+                string[] errorLines = new string[] { this["RefrenceId"], this["Channel"], this["Weight"], this["TotalValue"], this["RecvAddress"] };
                 return string.Join(Environment.NewLine, errorLines.Where(e => !string.IsNullOrWhiteSpace(e)));
             }
         }

@@ -41,7 +41,7 @@ namespace JSON.GTA.Logistics.Winit
                 try
                 {
                     // PostAccountId is appended to the URL without encoding.
-                    var resultStr = Encoding.UTF8.GetString(wc.DownloadData(Helper.GetUrl()+"parcels/"+package.PostAccountId));
+                    var resultStr = Encoding.UTF8.GetString(wc.DownloadData(Helper.GetUrl()+"/parcels/"+package.PostAccountId));
                     if (!string.IsNullOrWhiteSpace(resultStr)) {
                         var json = JObject.Parse(resultStr);
                         if (json.Value<bool>("Succeeded"))

@@ -201,7 +201,7 @@ namespace JSON.GTA.Logistics.WinitMinPacket
         {
             string input = null;
             // A cancelled input dialog leaves every order untouched.
-            if (JSON.GTA.ControlLibrary.InputDialog.ShowInputDialog(string.Format(Resources.SellerIDTitle ), out input))
+            if (JSON.GTA.ControlLibrary.InputDialog.ShowInputDialog(string.Format(Properties.Resources.SellerIDTitle ), ref input))
             {
                 foreach (var order in _viewModel.Orders)
                 {
@@ -216,7 +216,7 @@ namespace JSON.GTA.Logistics.WinitMinPacket
             // Tag names the operation.
             var type = (e.OriginalSource as MenuItem).Tag as string;
             double value = 0;
-            if (InputDialog.ShowInputDialog(string.Format("统一设置包裹重量为：{0}", Converter(type)), out value))
+            if (InputDialog.ShowInputDialog(string.Format("统一设置包裹重量为：{0}", Converter(type)), ref value))
             {
                 foreach (var item in _viewModel.Orders)
                 {
@@ -231,7 +231,7 @@ namespace JSON.GTA.Logistics.WinitMinPacket
             int value = 0;
             // value is an int here, so the int overload of Calc is used and Divide truncates.
             // Example: 5 / 2 gives 2.
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclarePiecesTitleFormat, Converter(type)), out value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePiecesTitleFormat, Converter(type)), ref value))
             {
                 foreach (var item in _viewModel.Orders)
                 {
@@ -257,7 +257,7 @@ namespace JSON.GTA.Logistics.WinitMinPacket
         {
             var type = (e.OriginalSource as MenuItem).Tag as string;
             double value = 0;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclarePiecesTitleFormat, Converter(type)), out value))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclarePiecesTitleFormat, Converter(type)), ref value))
             {
                 foreach (var item in _viewModel.Orders)
                 {
@@ -283,7 +283,7 @@ namespace JSON.GTA.Logistics.WinitMinPacket
         private void DeclareNameCn_Click(object sender, RoutedEventArgs e)
         {
             string text = null;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclareEnNameSetAsTitle ), out text))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclareEnNameSetAsTitle ), ref text))
             {
                 foreach (var item in _viewModel.Orders)
                 {
@@ -297,7 +297,7 @@ namespace JSON.GTA.Logistics.WinitMinPacket
         private void DeclareNameEn_Click(object sender, RoutedEventArgs e)
         {
             string text = null;
-            if (InputDialog.ShowInputDialog(string.Format(Resources.DeclareEnNameSetAsTitle), out text))
+            if (InputDialog.ShowInputDialog(string.Format(Properties.Resources.DeclareEnNameSetAsTitle), ref text))
             {
                 foreach (var item in _viewModel.Orders)
                 {
@@ -320,15 +320,15 @@ namespace JSON.GTA.Logistics.WinitMinPacket
             switch (type)
             {
                 case "Add":
-                    return Resources.AddTitle;
+                    return Properties.Resources.AddTitle;
                 case "Subtract":
-                    return Resources.SubtractTitle;
+                    return Properties.Resources.SubtractTitle;
                 case "Multiply":
-                    return Resources.MultiplyTitle;
+                    return Properties.Resources.MultiplyTitle;
                 case "Divide":
-                    return Resources.DivideTitle;
+                    return Properties.Resources.DivideTitle;
                 case "Replace":
-                    return Resources.ReplaceTitle;
+                    return Properties.Resources.ReplaceTitle;
             }
             return null;
         }

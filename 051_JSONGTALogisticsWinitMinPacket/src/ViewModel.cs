@@ -392,9 +392,9 @@ namespace JSON.GTA.Logistics.WinitMinPacket
         #endregion
 
         #region DeliveryWays
-        private ReadOnlyCollection<Winit.MyTypes> _deliveryWays;
+        private ReadOnlyCollection<MyTypes> _deliveryWays;
 
-        public ReadOnlyCollection<Winit.MyTypes> DeliveryWays
+        public ReadOnlyCollection<MyTypes> DeliveryWays
         {
             get { return _deliveryWays; }
             set
@@ -439,9 +439,9 @@ namespace JSON.GTA.Logistics.WinitMinPacket
             IsWaiting = false;
         }
 
-        public void GetAddess(WinitOrder order, string productCode, string type)
+        public void GetAddess(WinitOrder order, string productCode, string pickupWay)
         {
-            var postData = GetPostDataJson(productCode, type);
+            var postData = GetPostDataJson(productCode, pickupWay);
             var strPostData = GetPostDataJsonStr(postData, "ums.address.getByPickupService");
             var poststring = string.Empty;
             using (WebClient client = new WebClient())

@@ -1,6 +1,4 @@
-using JSON.GTA.Contract;
 using JSON.GTA.ControlLibrary;
-using JSON.GTA.Logistics.YiwuYop.Api;
 
 namespace JSON.GTA.Logistics.VelmeTor
 {

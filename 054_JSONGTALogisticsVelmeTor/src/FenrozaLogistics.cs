@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using System.Collections.ObjectModel;
-using JSON.GTA.Properties;
 using System.IO;
 using System.Windows;
 using JSON.GTA.Utilities;

@@ -1,4 +1,3 @@
-using JSON.GTA.Contract;
 using JSON.GTA.ControlLibrary;
 using System;
 using System.Collections.Generic;

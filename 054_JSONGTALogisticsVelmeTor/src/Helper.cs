@@ -43,7 +43,7 @@ namespace JSON.GTA.Logistics.VelmeTor
                 case LogisticsCompany.KingTransSmall:
                     return "http://bsd.kingtrans.cn/APIPrice?action=getPrice";
                 case LogisticsCompany.FFANFull:
-                    return "http://bab.kingtrans.cn/WebCOrder?";
+                    return "http://bab.kingtrans.cn/APIPrice?action=getPrice";
                 case LogisticsCompany.FFANSmall:
                     return "http://sc.kingtrans.cn/APIPrice?action=getPrice";
                 case LogisticsCompany.FFANAir:

@@ -1,6 +1,5 @@
 using JSON.GTA.ControlLibrary;
 using JSON.GTA.Utilities;
-using JSON.GTA.Properties;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,4 +1,3 @@
-using JSON.GTA.Logistics.TELBEDEX.Model;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
@@ -16,7 +15,7 @@ namespace JSON.GTA.Logistics.TELBEDEX
         {
             // Passes only when exactly one key is stored; a null result, no keys or several keys
             // all fall through to the login dialog.
-            string[] keyMap = LogisticsClientHelper.Read(LogisticsCompany.Marschroute);
+            string[] keyMap = LogisticsClientHelper.Read(LogisticsCompany.TELBEDEX);
             if (keyMap != null && keyMap.Length == 1)
             {
                 return true;
@@ -77,6 +76,25 @@ namespace JSON.GTA.Logistics.TELBEDEX
             return dic;
         }
         public static Dictionary<string, List<Place>> PlaceDic = null;
+
+        /// <summary>
+        /// 已获取的各城市网点（PlaceDic，键为城市名）转成的 CityMap 列表；尚未获取时为空列表
+        /// </summary>
+        public static List<CityMap> GetCityMaps()
+        {
+            var maps = new List<CityMap>();
+            if (PlaceDic != null)
+            {
+                foreach (var city in PlaceDic)
+                {
+                    foreach (Place place in city.Value)
+                    {
+                        maps.Add(new CityMap(place.PlaceName, place.Address, city.Key, place.DeliveryId.ToString(), long.Parse(place.CityId), place.PlaceID, place.Schedule));
+                    }
+                }
+            }
+            return maps;
+        }
 
     }
 }

@@ -15,7 +15,7 @@ namespace JSON.GTA.Logistics.TELBEDEX
         private InputTakenDialog()
         {
             this.InitializeComponent();
-            string[] strArray = LogisticsClientHelper.Read(LogisticsCompany.YunKuaiDa);
+            string[] strArray = LogisticsClientHelper.Read(LogisticsCompany.TELBEDEX);
             // The stored code is used only when exactly one value was saved; otherwise the box
             // starts empty with focus.
             if ((strArray == null) || (strArray.Length != 1))
@@ -43,7 +43,7 @@ namespace JSON.GTA.Logistics.TELBEDEX
                 return;
             }
             // The trimmed text is saved, so surrounding spaces never reach the stored code.
-            LogisticsClientHelper.Save(LogisticsCompany.YunKuaiDa, new string[] { this.key.Text.Trim() });
+            LogisticsClientHelper.Save(LogisticsCompany.TELBEDEX, new string[] { this.key.Text.Trim() });
             base.DialogResult = true;
         }
 

@@ -1,4 +1,4 @@
-using JSON.GTA.BasicLibrary;
+using JSON.LogisticsDock;
 using JSON.GTA.BLL;
 using JSON.GTA.ControlLibrary;
 using JSON.GTA.Commands;
@@ -140,7 +140,7 @@ namespace JSON.GTA.Logistics.TELBEDEX
                 {
                     // The credentials are read again for every new key. datas[0] is placed in the
                     // URL path.
-                    string[] datas = JSON.GTA.BLL.LogisticsClientHelper.Read(LogisticsCompany.俄罗斯基加开普勒);
+                    string[] datas = LogisticsClientHelper.Read(LogisticsCompany.TELBEDEX);
                     string cityRu = string.Empty;
                     if (Helper.LableRuCityDic.TryGetValue(state, out cityRu))
                     {
@@ -443,7 +443,7 @@ namespace JSON.GTA.Logistics.TELBEDEX
                         }
                     }
                     string str = null;
-                    string[] datas = JSON.GTA.BLL.LogisticsClientHelper.Read(LogisticsCompany.俄罗斯基加开普勒);
+                    string[] datas = LogisticsClientHelper.Read(LogisticsCompany.TELBEDEX);
                     using (var web = new WebClient())
                     {
                         try
@@ -489,8 +489,8 @@ namespace JSON.GTA.Logistics.TELBEDEX
                             }
                             comments += obj.Value<string>("comment");
                             order.ErrorMessage = new TranslatorBLL()
-                                .Translate(comments, Translators.TransloatorLanguages.Chinese,
-                                Translators.TransloatorLanguages.Russian);
+                                .Translate(comments, Translators.TransloatorLanguages.Russian,
+                                Translators.TransloatorLanguages.Chinese);
                         }
                     }
                 }
@@ -528,8 +528,8 @@ namespace JSON.GTA.Logistics.TELBEDEX
                         }
                         comments += obj.Value<string>("comment");
                         order.ErrorMessage = new TranslatorBLL()
-                            .Translate(comments, Translators.TransloatorLanguages.Chinese,
-                            Translators.TransloatorLanguages.Russian);
+                            .Translate(comments, Translators.TransloatorLanguages.Russian,
+                            Translators.TransloatorLanguages.Chinese);
                         return false;
                     }
                     return false;
