@@ -66,7 +66,7 @@ namespace JSON.GTA.Logistics.SoldaLio
 			OrderTotals.Clear();
 			for (int i = 0; i < _logisticsOrderInfos.Count; i++)
 			{
-				var freight = _logisticsOrderInfos[i].ActualFreight == null ? 0 : (double)_logisticsOrderInfos[i].FreezeFreight.Value;
+				var freight = _logisticsOrderInfos[i].ActualFreight == null ? 0 : (double)_logisticsOrderInfos[i].ActualFreight.Value;
 				var label = string.Empty;
 				switch (this.DispalyType)
 				{

@@ -1,5 +1,4 @@
 using JSON.GTA.API.Contract;
-using JSON.GTA.Entity.Logistics;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -158,7 +158,7 @@ namespace JSON.GTA.Logistics.View
 
         public System.Collections.ObjectModel.ObservableCollection<JSON.GTA.Logistics.View.SubmitLogisticsOrdersHeader> LogisticsOrdersHeaders { get; private set; }
 
-        public FrmLogisticsOrderSubmitViewModel(List<JSON.GTA.API.Contract.LogisticsRule> logisticsRules, List<JSON.GTA.Logistics.View.LogisticsOrder2> logisticsOrders, JSON.GTA.API.Contract.ShopType shopType, Dispatcher dispatcher, Action<bool> close)
+        public FrmLogisticsOrderSubmitViewModel(List<JSON.GTA.API.Contract.LogisticsRule> logisticsRules, List<JSON.GTA.Logistics.LogisticsOrder2> logisticsOrders, JSON.GTA.API.Contract.ShopType shopType, Dispatcher dispatcher, Action<bool> close)
         {
             this._dispatcher = dispatcher;
 
@@ -169,7 +169,7 @@ namespace JSON.GTA.Logistics.View
             Initialize(logisticsRules, logisticsOrders, shopType, dispatcher, close);
         }
 
-        void Initialize(List<JSON.GTA.API.Contract.LogisticsRule> logisticsRules, List<JSON.GTA.Logistics.View.LogisticsOrder2> logisticsOrders, JSON.GTA.API.Contract.ShopType shopType, Dispatcher dispatcher, Action<bool> close)
+        void Initialize(List<JSON.GTA.API.Contract.LogisticsRule> logisticsRules, List<JSON.GTA.Logistics.LogisticsOrder2> logisticsOrders, JSON.GTA.API.Contract.ShopType shopType, Dispatcher dispatcher, Action<bool> close)
         {
             Func<Dictionary<JSON.GTA.API.Contract.LogisticsRule, List<LogisticsOrder>>> action = () =>
             {
@@ -238,7 +238,7 @@ namespace JSON.GTA.Logistics.View
             ProgressMessage = string.Empty;
         }
 
-        Dictionary<JSON.GTA.API.Contract.LogisticsRule, List<LogisticsOrder>> FilterLogisticsOrder(List<JSON.GTA.API.Contract.LogisticsRule> logisticsRules, List<JSON.GTA.Logistics.View.LogisticsOrder2> logisticsOrders)
+        Dictionary<JSON.GTA.API.Contract.LogisticsRule, List<LogisticsOrder>> FilterLogisticsOrder(List<JSON.GTA.API.Contract.LogisticsRule> logisticsRules, List<JSON.GTA.Logistics.LogisticsOrder2> logisticsOrders)
         {
             var dic = new Dictionary<JSON.GTA.API.Contract.LogisticsRule, List<LogisticsOrder>>();
             var defaultLogisticsRule = new JSON.GTA.API.Contract.LogisticsRule();

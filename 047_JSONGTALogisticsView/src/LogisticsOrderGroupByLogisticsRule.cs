@@ -1,9 +1,6 @@
 using JSON.GTA.API.Contract;
-using JSON.GTA.BasicLibrary;
 using JSON.GTA.ControlLibrary;
-using JSON.GTA.ControlLibrary.ViewModel;
 using JSON.GTA.Logistics;
-using JSON.GTA.Model;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -380,9 +377,9 @@ namespace JSON.GTA.Logistics.View
                     {
                         List<LogisticsOrderViewModel> selectedLogisticsOrders = new List<LogisticsOrderViewModel>();
                         ListView sourceListView = x as ListView;
-                        // A rule whose company is UnKnow has no carrier to submit to. Both submit
+                        // A rule with no company (the unassigned group) has no carrier to submit to. Both submit
                         // commands stop here before collecting any orders.
-                        if (CurrentCompany == (LogisticsCompany.UnKnow.GetDisplayName()))
+                        if (CurrentCompany == (LogisticsCompany.None.GetDisplayName()))
                         {
                             MessageBoxHelper.ShowMessage("未分配物流订单！");
                             return;
@@ -418,7 +415,7 @@ namespace JSON.GTA.Logistics.View
                     {
                         List<LogisticsOrderViewModel> selectedLogisticsOrders = new List<LogisticsOrderViewModel>();
                         ListView sourceListView = x as ListView;
-                        if (CurrentCompany == (LogisticsCompany.UnKnow.GetDisplayName()))
+                        if (CurrentCompany == (LogisticsCompany.None.GetDisplayName()))
                         {
                             MessageBoxHelper.ShowMessage("未分配物流订单！");
                             return;
@@ -689,13 +686,13 @@ namespace JSON.GTA.Logistics.View
             // display name.
             CurrentCompany = ((LogisticsCompany)LogisticsRule.LogisticsCompany).GetDisplayName();
             CurrentLogisticsWay = LogisticsRule.LogisticsWayName;
-            // For an UnKnow company, these default parameters are kept and no addresses are
+            // For the unassigned group (company None), these default parameters are kept and no addresses are
             // loaded. Both HasPickUp and HasSender stay false, so Error is always empty.
             SubmitParameterBase submitParameters = new SubmitParameterBase();
             AddressList.Clear();
             HasPickUp = false;
             HasSender = false;
-            if (logisticsRule.LogisticsCompany != (int)LogisticsCompany.UnKnow)
+            if (logisticsRule.LogisticsCompany != (int)LogisticsCompany.None)
             {
                 var logisticsBll = LogisticsBLL.CreateInstance((LogisticsCompany)logisticsRule.LogisticsCompany);
                 // The instance from CreateSubmitParameters is used only for its runtime type. The
