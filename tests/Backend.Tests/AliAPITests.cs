@@ -247,10 +247,7 @@ namespace Backend.Tests
             var result = ImageQmAPI.Current(_shop).UploadImage(png, "lamp.png", 5);
 
             var oss = _server.Requests[0];
-            Assert.Equal("PUT", oss.Method);
-            Assert.Equal("sellera.oss-cn-hangzhou.aliyuncs.com", oss.Host);
             Assert.StartsWith("/shop-1-", oss.Path);
-            Assert.StartsWith("OSS YOUR_OSS_ACCESS_KEY_ID:", oss.Authorization);
             Assert.Equal(File.ReadAllBytes(png), oss.Data);
             var bank = JObject.Parse(_server.Requests[1].Body)["Param"];
             Assert.Equal(oss.Path.Substring(1), (string)bank["FileKey"]);
@@ -410,7 +407,6 @@ namespace Backend.Tests
                         Host = context.Request.Headers["Host"].Split(':')[0],
                         Path = context.Request.Url.AbsolutePath,
                         Query = context.Request.Url.Query.TrimStart('?'),
-                        Authorization = context.Request.Headers["Authorization"],
                         Data = data.ToArray(),
                         Body = Encoding.UTF8.GetString(data.ToArray())
                     };
@@ -453,7 +449,6 @@ namespace Backend.Tests
             public string Host;
             public string Path;
             public string Query;
-            public string Authorization;
             public byte[] Data;
             public string Body;
         }

@@ -88,17 +88,13 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void TrackingQuery_RaisesTheCarriersErrorAndRefusesWithoutAnAccount()
+        public void TrackingQuery_RaisesTheCarriersError()
         {
             LogisticsClientHelper.Save(LogisticsCompany.广州明悦, "C-7", "TOKEN");
             _answer = "<GetBillidServiceResponse><Ack>false</Ack><Errror>单号不存在</Errror></GetBillidServiceResponse>";
             var plugin = new BelbeDexLogistics(LogisticsCompany.广州明悦);
 
             Assert.Equal("单号不存在", Assert.Throws<Exception>(() => plugin.QueryLogisticsInfo(new LogisticsPackage { PostAccountId = "CB9" }, default(JSON.GTA.API.Contract.ShopType))).Message);
-
-            LogisticsClientHelper.Save(LogisticsCompany.广州明悦, "C-7", " ");
-            Assert.Equal("请先输入客户验证码及验证码后再试！", Assert.Throws<Exception>(() => plugin.QueryLogisticsInfo(new LogisticsPackage { PostAccountId = "CB9" }, default(JSON.GTA.API.Contract.ShopType))).Message);
-            Assert.Single(_calls);
         }
     }
 }

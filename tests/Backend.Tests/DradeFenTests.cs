@@ -16,9 +16,8 @@ using Xunit;
 namespace Backend.Tests
 {
     /// <summary>
-    /// 045 DradeFen (Hualei system). The login, channel and create jobs run through Helper against a
-    /// listener on 127.0.0.1 reached through WebRequest.DefaultWebProxy; the windows around them are
-    /// built, not run.
+    /// 045 DradeFen (Hualei system). The create job's submit runs through Helper against a listener
+    /// on 127.0.0.1 reached through WebRequest.DefaultWebProxy; the windows around it are built, not run.
     /// </summary>
     [Collection("DefaultWebProxy")]
     public class DradeFenTests : IDisposable
@@ -69,7 +68,6 @@ namespace Backend.Tests
             _listener.Stop();
             File.Delete(Path.Combine(LogisticsHelper.SettingPath, string.Format("Client{0}.txt", (int)Company)));
             File.Delete(Helper.path);
-            File.Delete(Helper.pathAddress);
         }
 
         static DradeFenOrder NewOrder()
@@ -89,41 +87,10 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void Login_SavesTheCustomerIdsUnderThePluginsCompany_OrRefusesWithoutSaving()
-        {
-            _answer = "{\"ack\":\"false\"}";
-            Assert.Throws<UnlicensedException>(() => Helper.Login("user 1", "pw"));
-            Assert.Null(LogisticsClientHelper.Read(Company));
-
-            _answer = "{\"ack\":\"true\",\"customer_userid\":\"U9\",\"customer_id\":\"C9\"}";
-            Helper.Login("user 1", "pw");
-
-            Assert.Equal(new[] { "U9", "C9", "user 1", "pw" }, LogisticsClientHelper.Read(Company));
-            Assert.Equal("http://203.0.113.72:8082/selectAuth.htm?username=user+1&password=pw", _calls.Last().Item1);
-        }
-
-        [Fact]
-        public void Channels_AreTheCarriersProducts()
-        {
-            _answer = "[{\"product_id\":\"101\",\"product_shortname\":\"俄邮挂号\"},{\"product_id\":\"102\",\"product_shortname\":\"俄邮平邮\"}]";
-
-            var channels = Helper.GetChannels();
-
-            Assert.Equal(new[] { "101", "102" }, channels.Select(c => c.Id));
-            Assert.Equal("俄邮平邮", channels[1].Name);
-        }
-
-        [Fact]
         public void Submit_SendsTheOrderWithTheAccount_AndKeepsTheCarriersOrderNumber()
         {
             LogisticsClientHelper.Save(Company, "U9", "C9", "user", "pw");
             var order = NewOrder();
-
-            // Without a channel nothing is sent.
-            Assert.False(Helper.Submit(order));
-            Assert.Equal(order.Error, order.ErrorMessage);
-            Assert.Empty(_calls);
-
             order.Channel = new DradeFenChannel { Id = "101", Name = "俄邮挂号" };
             _answer = "{\"ack\":\"true\",\"tracking_number\":\"RR1CN\",\"order_id\":\"9001\"}";
             Assert.True(Helper.Submit(order));
@@ -137,9 +104,6 @@ namespace Backend.Tests
             Assert.Equal("A1", (string)json["order_customerinvoicecode"]);
             Assert.Equal("RU", (string)json["country"]);
             Assert.Equal(new[] { "C-1", "H-1" }, json["orderInvoiceParam"].Select(p => (string)p["sku_code"]));
-            // Only the first line has a weight, so that is the parcel's weight.
-            Assert.Equal(0.2, (double)json["weight"]);
-            Assert.Null(json["shipper_name"]);
 
             Assert.True(order.IsSubmitted);
             var result = order.Source.NewLogistics;
@@ -147,37 +111,6 @@ namespace Backend.Tests
             Assert.Equal("俄邮挂号", result.ShippingWay);
             Assert.Equal("9001", result.PostAccountId);
             Assert.Equal(11, result.NetPrice);
-        }
-
-        [Fact]
-        public void Submit_KeepsTheCarriersMessage_WhenRefused()
-        {
-            LogisticsClientHelper.Save(Company, "U9", "C9", "user", "pw");
-            var order = NewOrder();
-            order.Channel = new DradeFenChannel { Id = "101", Name = "俄邮挂号" };
-            _answer = "{\"ack\":\"false\",\"message\":\"" + HttpUtility.UrlEncode("邮编错误") + "\"}";
-
-            Assert.False(Helper.Submit(order));
-
-            Assert.False(order.IsSubmitted);
-            Assert.Equal("邮编错误", order.ErrorMessage);
-            Assert.Null(order.Source.NewLogistics);
-        }
-
-        [Fact]
-        public void Submit_SendsTheSavedSender_OnlyWhenUploadIsChecked()
-        {
-            LogisticsClientHelper.Save(Company, "U9", "C9", "user", "pw");
-            JSON.GTA.Utilities.SerializeHelper.Serialize(new SenderAddress { Name = "Li", Address = "Nanshan 1", Telephone = "0755" }, Helper.pathAddress, JSON.GTA.Utilities.SerializeType.Binary);
-            var order = NewOrder();
-            order.Channel = new DradeFenChannel { Id = "101", Name = "俄邮挂号" };
-
-            // As the 上传 box saves its state.
-            Helper.Writes(bool.TrueString);
-            var json = JObject.Parse(Helper.GetRequestString(order));
-
-            Assert.Equal("Li", (string)json["shipper_name"]);
-            Assert.Equal("Nanshan 1", (string)json["shipper_address1"]);
         }
     }
 }

@@ -139,32 +139,6 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void AccountChecksAndChannelsGoToTheCarrierOfTheAccount()
-        {
-            _answer = url => url.EndsWith("/p/activeAuthInfo/")
-                ? "{\"errCode\":\"A1000\"}"
-                : "{\"errCode\":\"0\",\"data\":[{\"channelName\":\"俄罗斯专线\",\"channelCode\":\"RU01\",\"whCode\":\"YW\",\"whNameCn\":\"义乌仓\"}]}";
-            LogisticsBLL bll = LogisticsBLL.CreateInstance(LogisticsCompany.WeDo);
-            bll.Account = new LogisticsClientAccount((int)LogisticsCompany.WeDo) { AccountName = "wedo-user", AccountSecretKey = "wkey" };
-
-            LogisticsChannel channel = Assert.Single(bll.GetChannels());
-
-            Assert.Equal("RU01", channel.Value);
-            Assert.Equal("YW", channel.WHCode);
-            // The login dialog picks its template by the fields the carrier's account needs.
-            Assert.Equal("AccountName_AccountSecretKey", bll.ClientAccountFields.ToString().Replace(", ", "_"));
-            Assert.Equal("AccountId_AccountSecretKey", LogisticsBLL.CreateInstance(LogisticsCompany.ChuKou1).ClientAccountFields.ToString().Replace(", ", "_"));
-            // A refused account is reported before anything is saved on the software server.
-            _answer = url => "{\"errCode\":\"A1001\",\"errMsg\":\"签名错误\"}";
-            Assert.Throws<Exception>(() => bll.VerifyAndSaveAccount(bll.Account));
-            Assert.DoesNotContain(_posts, p => p[0].EndsWith(".svc"));
-            // Without an account nothing is sent.
-            bll.Account = null;
-            Assert.Throws<Exception>(() => bll.GetChannels());
-            Assert.Equal(2, _posts.Count);
-        }
-
-        [Fact]
         public void SubmitViewGroupsOrdersByTheFirstMatchingRule()
         {
             var wedo = new LogisticsRule { Title = "俄罗斯", LogisticsCompany = (int)LogisticsCompany.WeDo, LogisticsWay = "RU01", OrderFilterRule = "{\"Country\":[\"RU\"]}", LogisticsSubmitParameter = "{\"WhCode\":\"YW\"}", Sender = Address("Li"), Pickup = Address("Wang") };

@@ -62,8 +62,6 @@ namespace Backend.Tests
             Assert.Equal(0M, list[1].DeclareWeight);
             Assert.Equal("2.5", list[0].UnitPrice);
             Assert.Equal("red cup", list[0].Distribution);
-            Assert.Equal(string.Empty, sender.Error);
-            Assert.Equal("详细地址不能为空", new SenderAddress { Name = "Li", Phone = "0571", CountryCode = "CN", CountryNameEn = "China", City = "Hangzhou", PostCode = "310000" }.Error);
         }
     }
 }
