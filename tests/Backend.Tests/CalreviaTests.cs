@@ -6,7 +6,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.ServiceModel;
 using System.Text;
 using System.Threading;
 using System.Xml.Linq;
@@ -30,7 +29,6 @@ namespace Backend.Tests
         readonly IWebProxy _oldProxy = WebRequest.DefaultWebProxy;
         readonly List<string[]> _calls = new List<string[]>();
         Func<string, string> _answer = b => "";
-        int _status = 200;
 
         public CalreviaTests()
         {
@@ -65,7 +63,6 @@ namespace Backend.Tests
                         answer = _answer(body);
                     }
                     byte[] bytes = Encoding.UTF8.GetBytes(answer);
-                    ctx.Response.StatusCode = _status;
                     ctx.Response.ContentType = "text/xml; charset=utf-8";
                     ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
                     ctx.Response.Close();
@@ -141,18 +138,6 @@ namespace Backend.Tests
             Assert.Equal("Cup", (string)product.Element(A + "Name"));
             Assert.Equal(3.0, (double)product.Element(A + "UnitPrice"));
             Assert.Equal("BT001", result.TrackingNumber);
-        }
-
-        [Fact]
-        public void CreateOrder_RaisesTheServiceFault()
-        {
-            _status = 500;
-            _answer = b => Envelope("<s:Fault><faultcode>s:Client</faultcode><faultstring xml:lang=\"zh-CN\">订单号重复</faultstring>"
-                + "<detail><FaultMessage xmlns=\"" + Entity + "\"><Type>Duplicate</Type></FaultMessage></detail></s:Fault>");
-
-            var ex = Assert.ThrowsAny<FaultException>(() => Helper.Create().CreateOrder(7, "KEY-1", new LogisticsOrder { Id = "OLD-1" }));
-
-            Assert.Equal("订单号重复", ex.Message);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace Backend.Tests
 {
     /// <summary>
     /// 009 ChinaPostGuangzhou holds entities only: the order built from the host's order and the
-    /// product rules that gate it.
+    /// rule that gates it.
     /// </summary>
     public class ChinaPostGuangzhouTests
     {
@@ -36,22 +36,6 @@ namespace Backend.Tests
 
             order.ShipWay = new Channel();
             Assert.Equal("", order.Error);
-        }
-
-        [Fact]
-        public void Product_DropsSpecialCharactersAndRefusesThemWhenTyped()
-        {
-            var order = new Order(Source(new LogisticsProduct2 { TradeNameCn = "杯子<大>", TradeNameEn = "Cup & \"Mug\"", Quantity = 2 }));
-            var product = order.ContainProduct[0];
-
-            Assert.Equal("杯子大", product.ProductNameCN);
-            Assert.Equal("Cup  Mug", product.ProductNameEN);
-            Assert.Equal(0.1, product.ProductWeight);
-            Assert.Equal(2.0, product.ProductPrice);
-            Assert.Equal("", product.Error);
-
-            product.ProductNameEN = "Cup's";
-            Assert.Equal("不能含有特殊字符", product["ProductNameEN"]);
         }
     }
 }

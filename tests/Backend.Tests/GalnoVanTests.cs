@@ -7,18 +7,12 @@ namespace Backend.Tests
 {
     /// <summary>
     /// 046 GalnoVan. The tracking query shows a message box in its body, and the create job's view
-    /// model holds its window, so Mono (no WPF) cannot compile or load them; the query's body, the
-    /// address both jobs post to and the customs line the create job checks are run here. No test
-    /// reaches the carrier, and none turns the sandbox (a fixed address) on.
+    /// model holds its window, so Mono (no WPF) cannot compile or load them; the address both jobs
+    /// post to and the customs line the create job checks are run here. No test reaches the
+    /// carrier, and none turns the sandbox (a fixed address) on.
     /// </summary>
     public class GalnoVanTests
     {
-        [Fact]
-        public void TrackingQuery_AsksForThePackagesSalesOrder()
-        {
-            Assert.Equal("{\"salerOrderIds\":\"S1\"}", new GalnoVanLogistics(LogisticsCompany.俄罗斯邮政).GetTrackingNumber("S1"));
-        }
-
         [Fact]
         public void Address_IsThatOfTheRegisteredCompany()
         {

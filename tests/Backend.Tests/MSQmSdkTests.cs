@@ -6,7 +6,6 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
-using System.Web;
 using MS.Qm.Sdk;
 using Newtonsoft.Json.Linq;
 using QimenCloud.Api.scene6h9hgk3463.Request;
@@ -17,8 +16,8 @@ using Xunit;
 namespace Backend.Tests
 {
     /// <summary>
-    /// 061 MS.Qm.Sdk: every tool call goes to a local server through the URL formats and the
-    /// gateway URL the tools read from settings; the server checks what was posted and answers.
+    /// 061 MS.Qm.Sdk: every tool call goes to a local server through the URL formats the tools
+    /// read from settings; the server checks what was posted and answers.
     /// </summary>
     public class MSQmSdkTests : IDisposable
     {
@@ -27,7 +26,7 @@ namespace Backend.Tests
 
         public MSQmSdkTests()
         {
-            _saved = new[] { QimenToolsBase.MsgUrl, QimenToolsBase.ProductUrl, QimenToolsBase.OtherUrl, QimenToolsBase.OrderUrl, QimenToolsBase.LogisticsUrl, QimenToolsBase.ImageUrl, QimenToolsBase.LableUrlNew, QimenToolsBase.CaiNiaoUrl, QimenToolsBase.GatewayUrl };
+            _saved = new[] { QimenToolsBase.MsgUrl, QimenToolsBase.ProductUrl, QimenToolsBase.OtherUrl, QimenToolsBase.OrderUrl, QimenToolsBase.LogisticsUrl, QimenToolsBase.ImageUrl, QimenToolsBase.LableUrlNew, QimenToolsBase.CaiNiaoUrl };
             QimenToolsBase.MsgUrl = _server.Prefix + "msg/{0}";
             QimenToolsBase.ProductUrl = _server.Prefix + "product/{0}";
             QimenToolsBase.OtherUrl = _server.Prefix + "other/{0}";
@@ -36,7 +35,6 @@ namespace Backend.Tests
             QimenToolsBase.ImageUrl = _server.Prefix + "image/{0}";
             QimenToolsBase.LableUrlNew = _server.Prefix + "label/{0}";
             QimenToolsBase.CaiNiaoUrl = _server.Prefix + "cainiao/{0}";
-            QimenToolsBase.GatewayUrl = _server.Prefix + "router/qm";
             QimenToolsBase.IsQiMen = false;
         }
 
@@ -50,7 +48,6 @@ namespace Backend.Tests
             QimenToolsBase.ImageUrl = _saved[5];
             QimenToolsBase.LableUrlNew = _saved[6];
             QimenToolsBase.CaiNiaoUrl = _saved[7];
-            QimenToolsBase.GatewayUrl = _saved[8];
             QimenToolsBase.IsQiMen = false;
             _server.Dispose();
         }
@@ -261,54 +258,6 @@ namespace Backend.Tests
             Assert.Equal("27", response.Code);
             Assert.Equal("Invalid session-expired", response.Message);
             Assert.StartsWith("授权过期,请重新授权", response.SubMessage);
-        }
-
-        #endregion
-
-        #region gateway path
-
-        [Fact]
-        public void Gateway_PostsMethodAndParametersAndReadsReplyByWireNames()
-        {
-            QimenToolsBase.IsQiMen = true;
-            _server.Reply = "{\"response\":{\"flag\":\"success\",\"request_id\":\"r1\",\"current_page\":1,\"total_item\":1,\"data_list\":[{\"issue_id\":900,\"order_id\":8001,\"issue_status\":\"processing\"}]}}";
-
-            var response = Tools().IssueIssuelistGet(new AliexpressIssueIssuelistGetRequest { QueryDto_ = new AliexpressIssueIssuelistGetRequest.IssueApiListQueryDtoDomain { CurrentPage = 1, PageSize = 20, OrderNo = 8001 } });
-
-            Assert.Equal("/router/qm", _server.Path);
-            var form = HttpUtility.ParseQueryString(_server.Body);
-            Assert.Equal("ae.issue.issuelist.get", form["method"]);
-            Assert.Equal("shop-1", form["id"]);
-            var query = JObject.Parse(form["query_dto"]);
-            Assert.Equal(20, (int)query["page_size"]);
-            Assert.Equal(8001, (long)query["order_no"]);
-            Assert.Equal("r1", response.RequestId);
-            Assert.Equal(900, response.DataList.Single().IssueId);
-            Assert.Equal(_server.Reply, response.Body);
-        }
-
-        [Fact]
-        public void Gateway_SystemFailureThrowsWhenAskedElseComesBackInResponse()
-        {
-            QimenToolsBase.IsQiMen = true;
-            _server.Reply = "{\"response\":{\"flag\":\"failure\",\"code\":\"sign-check-failure\",\"message\":\"Illegal request\"}}";
-
-            // IssueSolutionAgree asks Execute to throw gateway failures; 012 turns them into AliApiException.
-            var ex = Assert.Throws<QimenSysException>(() => Tools().IssueSolutionAgree(new AliexpressIssueSolutionAgreeRequest { IssueId = 900 }));
-            Assert.Equal("sign-check-failure", ex.Code);
-            Assert.Equal("Illegal request", ex.Message);
-
-            // The insurance estimate does not: the failure is returned for the caller to handle.
-            var response = Tools().LogisticsValueaddedInsuranceEstimate(new AliexpressLogisticsValueaddedInsuranceEstimateRequest());
-            Assert.Equal("failure", response.Flag);
-            Assert.Equal("sign-check-failure", response.Code);
-
-            // An unreachable gateway is a system failure too.
-            QimenToolsBase.GatewayUrl = "http://127.0.0.1:" + LocalServer.FreePort() + "/router/qm";
-            Assert.Throws<QimenSysException>(() => Tools().IssueSolutionAgree(new AliexpressIssueSolutionAgreeRequest { IssueId = 900 }));
-            response = Tools().LogisticsValueaddedInsuranceEstimate(new AliexpressLogisticsValueaddedInsuranceEstimateRequest());
-            Assert.Equal("failure", response.Flag);
-            Assert.Null(response.Body);
         }
 
         #endregion

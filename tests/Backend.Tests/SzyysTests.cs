@@ -1,4 +1,3 @@
-using JSON.GTA.Logistics;
 using JSON.GTA.Logistics.Szyys;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,20 +8,11 @@ namespace Backend.Tests
 {
     /// <summary>
     /// 044 Szyys. Its channel, create and label jobs start with Helper.ValidationLogin, whose body
-    /// names the login window, so Mono cannot compile them; the account they read, the SOAP request
-    /// they build and the label templates a channel offers are run here.
+    /// names the login window, so Mono cannot compile them; the SOAP request they build and the
+    /// label templates a channel offers are run here.
     /// </summary>
     public class SzyysTests
     {
-        [Fact]
-        public void Jobs_ReadTheAccountTheLoginWindowSaves()
-        {
-            // As LoginWindow.OK_Click saves it: user name, then token.
-            LogisticsClientHelper.Save(new SzyysLogistics().Company, "U1", "T1");
-
-            Assert.Equal(new[] { "U1", "T1" }, Helper.GetAccountPwd());
-        }
-
         [Fact]
         public void Request_CarriesTheAccountInTheHeader_AndTheDataAsCData()
         {

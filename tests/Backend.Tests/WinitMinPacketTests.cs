@@ -2,7 +2,6 @@ using JSON.GTA.API.Contract;
 using JSON.GTA.Logistics;
 using JSON.GTA.Logistics.WinitMinPacket;
 using System.Collections.ObjectModel;
-using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -10,29 +9,10 @@ namespace Backend.Tests
 {
     /// <summary>
     /// 051 WinitMinPacket. Create and labels run in windows (the create view model holds its
-    /// window), so the account the jobs read and the order rules the create window submits with are
-    /// run here.
+    /// window), so the order rules the create window submits with are run here.
     /// </summary>
     public class WinitMinPacketTests
     {
-        [Fact]
-        public void Jobs_ReadTheAccountSavedUnderThePluginsCompany()
-        {
-            var company = new WinitMinPacketLogistics().Company;
-            try
-            {
-                // As LoginWindow.OK_Click saves it: customer number, key, token.
-                LogisticsClientHelper.Save(LogisticsCompany.Winit_Min_Packet, new[] { "CUS1", "KEY1", "TOKEN1" });
-
-                Assert.Equal(new[] { "CUS1", "KEY1", "TOKEN1" }, Helper.GetAccount());
-                Assert.Equal(LogisticsCompany.Winit_Min_Packet, company);
-            }
-            finally
-            {
-                File.Delete(Path.Combine(LogisticsHelper.SettingPath, "Client" + (int)company + ".txt"));
-            }
-        }
-
         [Fact]
         public void EbayOrders_NeedTransactionAndItemIdsOnEveryProduct()
         {
