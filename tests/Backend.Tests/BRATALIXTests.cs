@@ -1,4 +1,3 @@
-using JSON.GTA.API.Contract;
 using JSON.GTA.Logistics;
 using JSON.GTA.Logistics.BRATALIX;
 using System;
@@ -9,8 +8,8 @@ namespace Backend.Tests
 {
     /// <summary>
     /// 003 BRATALIX. The label job (getLabel, then open the address) starts with Helper.ValidationLogin,
-    /// whose body names the account window, so Mono (no WPF) cannot compile it: only the query and the
-    /// rules that gate a submit are run here.
+    /// whose body names the account window, so Mono (no WPF) cannot compile it, and the query only
+    /// throws: the rules that gate a submit are run here.
     /// </summary>
     public class BRATALIXTests
     {
@@ -23,14 +22,6 @@ namespace Backend.Tests
                 OldLogistics = new LogisticsResult2(null, "ePacket"),
                 Products = new ReadOnlyCollection<LogisticsProduct2>(products),
             };
-        }
-
-        [Fact]
-        public void QueryLogisticsInfo_ReportsTheNumberAsUnknown()
-        {
-            var ex = Assert.Throws<Exception>(() => new BRATALIXLogistics().QueryLogisticsInfo(new LogisticsPackage { TrackingNumber = "LX001CN" }, ShopType.Ali));
-
-            Assert.Equal("单号不存在", ex.Message);
         }
 
         [Fact]

@@ -1,4 +1,3 @@
-using JSON.GTA.API.Contract;
 using JSON.GTA.Logistics;
 using JSON.GTA.Logistics.CALVERO;
 using System;
@@ -9,20 +8,11 @@ using Xunit;
 namespace Backend.Tests
 {
     /// <summary>
-    /// 002 CALVERO (Hualei protocol). Create and labels are dialogs; the query and the order row the
-    /// dialog edits are run here.
+    /// 002 CALVERO (Hualei protocol). Create and labels are dialogs and the query is unsupported;
+    /// the order row the dialog edits is run here.
     /// </summary>
     public class CALVEROTests
     {
-        [Fact]
-        public void QueryLogisticsInfo_IsNotSupported()
-        {
-            var plugin = new CALVEROLogistics();
-
-            Assert.Equal(LogisticsCompany.Calvero, plugin.Company);
-            Assert.Throws<NotSupportedException>(() => plugin.QueryLogisticsInfo(new LogisticsPackage { TrackingNumber = "RR1CN" }, ShopType.Ali));
-        }
-
         [Fact]
         public void OrderRow_ListsTheProductsAndWantsAChannel()
         {

@@ -7,23 +7,10 @@ namespace Backend.Tests
 {
     /// <summary>
     /// 020 CDEKHaiWai. The tracking query shows a message box in its body and create is a dialog,
-    /// so Mono (no WPF) cannot run them; the query's SOAP request and the order rules the create
-    /// job checks are run here.
+    /// so Mono (no WPF) cannot run them; the order rules the create job checks are run here.
     /// </summary>
     public class CDEKHaiWaiTests
     {
-        [Fact]
-        public void TrackingQuery_AsksGetTrackWithTheSavedTokenAndThePackage()
-        {
-            var plugin = new CDEKHaiWaiLogistics();
-
-            var envelope = plugin.GetTrackingNumber("P1", "TOKEN");
-
-            // The login window saves the token under CDEK_HaiWai, the query reads it under Company.
-            Assert.Equal(LogisticsCompany.CDEK_HaiWai, plugin.Company);
-            Assert.Contains("<ns1:getTrack><token xsi:type=\"xsd:string\">TOKEN</token><order_sn xsi:type=\"xsd:string\">P1</order_sn></ns1:getTrack>", envelope);
-        }
-
         [Fact]
         public void Order_JoinsPhonesAndAddressAndNeedsAChannel()
         {

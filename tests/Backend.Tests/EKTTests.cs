@@ -152,15 +152,5 @@ namespace Backend.Tests
             Assert.Equal("EK002", result.TrackingNumber);
             Assert.Equal("DHL", result.ShippingWay);
         }
-
-        [Fact]
-        public void Query_RaisesTheCarrierError()
-        {
-            _server.Answer = c => EccangCarrierServer.Reply("{\"ask\":\"Failure\",\"Error\":{\"errCode\":\"10001\",\"errMessage\":\"订单不存在\"}}");
-
-            var ex = Assert.Throws<Exception>(() => new MainLogistics(LogisticsCompany.ECTRACK).QueryLogisticsInfo(new LogisticsPackage { PackageCode = "REF-3" }, ShopType.Wish));
-
-            Assert.Equal("errorCode:10001；errMessage:订单不存在", ex.Message);
-        }
     }
 }

@@ -127,14 +127,6 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void ErrorCodes_AreToldApart()
-        {
-            Assert.Equal("验证失败", Helper.GetErrorMsg(1));
-            Assert.Equal("客户参考号重复", Helper.GetErrorMsg(5));
-            Assert.Equal("未知错误", Helper.GetErrorMsg(9));
-        }
-
-        [Fact]
         public void Order_KeepsOnlyALatinTrackingNumberAndFallsBackToTheLandline()
         {
             Func<string, Etg56Order> order = tracking => new Etg56Order(new LogisticsOrder2

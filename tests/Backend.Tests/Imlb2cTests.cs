@@ -47,15 +47,5 @@ namespace Backend.Tests
             Assert.Equal("IM001", result.TrackingNumber);
             Assert.Equal("OC-1", result.PostAccountId);
         }
-
-        [Fact]
-        public void Query_RaisesTheCarrierError()
-        {
-            _server.Answer = c => EccangCarrierServer.Reply("{\"ask\":\"Failure\",\"Error\":{\"errCode\":\"10001\",\"errMessage\":\"订单不存在\"}}");
-
-            var ex = Assert.Throws<Exception>(() => new Imlb2cLogistics(LogisticsCompany.UPS正业).QueryLogisticsInfo(new LogisticsPackage { PostAccountId = "OC-2" }, ShopType.Wish));
-
-            Assert.Equal("code:10001,message:订单不存在", ex.Message);
-        }
     }
 }

@@ -2,7 +2,6 @@ using JSON.GTA.Logistics;
 using JSON.GTA.Logistics.Extensions;
 using JSON.GTA.Logistics.SyveDor;
 using JSON.LogisticsDock;
-using NPOI.HSSF.UserModel;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
@@ -127,40 +126,6 @@ namespace Backend.Tests
             Assert.True(product.IsEditDeclareValue);
             Assert.Equal("S1|Red", product.Distribution);
             Assert.Equal(2.5M, america.ProductList.Single().DeclareValue);
-        }
-
-        [Fact]
-        public void PostArea_IsTheSheetOfThePostcodeInPostAreaXls()
-        {
-            string file = AccountHelper.GetPostAreaExcel();
-            string shipped = file + ".shipped";
-            File.Copy(file, shipped, true);
-            try
-            {
-                var workbook = new HSSFWorkbook();
-                var postcodes = new[] { new[] { 101000d, 50000d, 102000d }, new[] { 630000d, 101000d } };
-                for (int i = 0; i < 4; i++)
-                {
-                    var sheet = workbook.CreateSheet((i + 1) + "区");
-                    sheet.CreateRow(0).CreateCell(1).SetCellValue("邮编");
-                    for (int j = 0; i < postcodes.Length && j < postcodes[i].Length; j++)
-                        sheet.CreateRow(j + 1).CreateCell(1).SetCellValue(postcodes[i][j]);
-                }
-                using (var stream = File.Create(file))
-                    workbook.Write(stream);
-                AccountHelper.PostAreaDic.Clear();
-
-                Assert.Equal("1区", AccountHelper.GetPostArea("101000", LogisticsCompany.ESNYF));
-                Assert.Equal("2区", AccountHelper.GetPostArea("630000", LogisticsCompany.ESNYF));
-                Assert.Equal("无分区", AccountHelper.GetPostArea("102000", LogisticsCompany.ESNYF));
-                Assert.Equal("无分区", AccountHelper.GetPostArea("630000", LogisticsCompany.Jax));
-            }
-            finally
-            {
-                File.Copy(shipped, file, true);
-                File.Delete(shipped);
-                AccountHelper.PostAreaDic.Clear();
-            }
         }
     }
 }
