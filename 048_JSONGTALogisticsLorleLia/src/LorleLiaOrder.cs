@@ -179,12 +179,7 @@ namespace JSON.GTA.Logistics.LorleLia
         public string ErrorMessage
         {
             get { return _errorMessage; }
-            set { if (_errorMessage != value) { _errorMessage = value; OnPropertyChanged("ErrorMessage"); OnPropertyChanged("HasErrorMessage"); } }
-        }
-
-        public bool HasErrorMessage
-        {
-            get { return !string.IsNullOrWhiteSpace(ErrorMessage); }
+            set { if (_errorMessage != value) { _errorMessage = value; OnPropertyChanged("ErrorMessage"); } }
         }
 
         public bool IsSubmitted

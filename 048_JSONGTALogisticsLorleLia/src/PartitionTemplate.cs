@@ -1,7 +1,7 @@
 namespace JSON.GTA.Logistics.LorleLia
 {
     /// <summary>
-    /// 模块区域（分区模板）；区段由代码的首字母确定
+    /// 模块区域（分区模板）
     /// </summary>
     public class PartitionTemplate
     {
@@ -13,7 +13,6 @@ namespace JSON.GTA.Logistics.LorleLia
             EnName = enName;
             Sort = sort;
             Status = status;
-            PartitionType = code != null && code.StartsWith("I") ? PartitionType.I : PartitionType.E;
         }
 
         public string Id { get; private set; }

@@ -36,8 +36,6 @@ namespace Backend.Tests
                 var info = (DatabaseInfo)property.GetValue(null);
                 property.SetValue(null, new DatabaseInfo(Path.Combine(Dir, Path.GetFileName(info.FilePath.Replace('\\', '/'))), info.Password));
             }
-            JSON.GTA.DAL.CountryCodeDAL.CreateInstance().GetCountryCodes(); // creates the country table
-            Exec(DatabaseInfo.LogisticsDB.ConnectionString, "insert into CountryCode values('US','United States','美国')");
             string commonDb = NewShop().CommonDBConnStr.Split('=', ';')[1];
             File.Delete(commonDb);
             AppDomain.CurrentDomain.ProcessExit += (sender, e) =>

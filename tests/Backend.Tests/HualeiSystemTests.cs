@@ -3,66 +3,20 @@ using JSON.GTA.Logistics;
 using JSON.GTA.Logistics.HualeiSystem;
 using Newtonsoft.Json.Linq;
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Collections.Specialized;
 using System.IO;
-using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Threading;
 using Xunit;
 
 namespace Backend.Tests
 {
     /// <summary>
     /// 008 HualeiSystem: one plug-in for the carriers on a Hualei system, registered per company.
-    /// Create, labels and login are dialogs; the request the submit posts, the login request and the
-    /// rules behind them are run here. The carrier is a listener on 127.0.0.1 reached through
-    /// WebRequest.DefaultWebProxy.
+    /// Create, labels and login are dialogs; the request the submit posts is built here.
     /// </summary>
-    [Collection("DefaultWebProxy")]
     public class HualeiSystemTests : IDisposable
     {
-        readonly HttpListener _listener = new HttpListener();
-        readonly IWebProxy _oldProxy = WebRequest.DefaultWebProxy;
-        readonly List<string> _urls = new List<string>();
-        string _answer = "";
-
-        public HualeiSystemTests()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            _listener.Prefixes.Add("http://+:" + port + "/");
-            _listener.Start();
-            new Thread(Serve) { IsBackground = true }.Start();
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
-        }
-
-        void Serve()
-        {
-            try
-            {
-                while (true)
-                {
-                    var ctx = _listener.GetContext();
-                    lock (_urls) _urls.Add(ctx.Request.RawUrl);
-                    byte[] bytes = System.Text.Encoding.UTF8.GetBytes(_answer);
-                    ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    ctx.Response.Close();
-                }
-            }
-            catch (Exception) when (!_listener.IsListening)
-            {
-            }
-        }
-
         public void Dispose()
         {
-            WebRequest.DefaultWebProxy = _oldProxy;
-            _listener.Stop();
             File.Delete(Path.Combine(LogisticsHelper.SettingPath, "Client" + (int)LogisticsCompany.ChukouyiEU + ".txt"));
         }
 
@@ -77,18 +31,6 @@ namespace Backend.Tests
                 TradeNameCN = "杯子",
                 Products = new ReadOnlyCollection<LogisticsProduct2>(products),
             };
-        }
-
-        [Fact]
-        public void Login_AsksTheRegisteredCompanysServer()
-        {
-            new HualeiSystemLogistics(LogisticsCompany.ChukouyiEU);
-            _answer = "{\"ack\":\"true\",\"customer_id\":\"CID\",\"customer_userid\":\"UID\"}";
-
-            var reply = Helper.CreateUrl(Helper.authAccount, new NameValueCollection { { "username", "a@b" }, { "password", "p&w" } });
-
-            Assert.Equal("UID", (string)reply["customer_userid"]);
-            Assert.Equal("http://203.0.113.71:8082/selectAuth.htm?username=a%40b&password=p%26w", _urls.Single());
         }
 
         [Fact]
@@ -128,14 +70,6 @@ namespace Backend.Tests
 
             Assert.Equal(0.8, (double)json["weight"], 6);
             Assert.Equal(0.0, (double)json["orderInvoiceParam"][0]["invoice_amount"]);
-        }
-
-        [Fact]
-        public void Order_CannotBeSubmittedWithoutAChannel()
-        {
-            var order = new HualeiSystemOrder(Source(), ShopType.Ali);
-
-            Assert.Equal("请选择物流渠道", order.Error);
         }
     }
 }

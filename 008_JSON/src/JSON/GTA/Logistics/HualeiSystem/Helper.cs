@@ -10,7 +10,7 @@ using Newtonsoft.Json.Linq;
 namespace JSON.GTA.Logistics.HualeiSystem
 {
     /// <summary>
-    /// 华磊系统接口：地址按插件注册的物流公司，帐号验证，下单请求。
+    /// 华磊系统接口：地址，帐号验证，下单请求。
     /// </summary>
     public static class Helper
     {
@@ -25,19 +25,9 @@ namespace JSON.GTA.Logistics.HualeiSystem
         public static bool IsForecast;
 
         /// <summary>
-        /// 当前物流公司的服务器地址（不含端口）
+        /// 服务器地址（不含端口）
         /// </summary>
-        public static string PrintServerUri
-        {
-            get
-            {
-                switch (Company)
-                {
-                    case LogisticsCompany.ChukouyiEU: return "http://203.0.113.71";
-                    default: return "http://203.0.113.70";
-                }
-            }
-        }
+        public static string PrintServerUri { get { return "http://203.0.113.70"; } }
 
         /// <summary>
         /// 渠道列表
