@@ -3,8 +3,11 @@ using JSON.GTA.Utilities;
 using Newtonsoft.Json;
 using System.Collections;
 using System.Collections.Generic;
+using System.Text;
+using System.Web;
 using System.Windows;
 using System.Windows.Controls;
+using System.Xml;
 namespace JSON.GTA.Logistics.DalviTia
 {
     /// <summary>
@@ -144,6 +147,22 @@ namespace JSON.GTA.Logistics.DalviTia
         private string CreateLable(string jsonStr, string[] datas)
         {
             var result = string.Empty;
+            using (var webClient = new System.Net.WebClient())
+            {
+                // Signed as the create request is: MD5 of the encoded data, datas[1] and datas[2].
+                var dataStr = HttpUtility.UrlEncode(jsonStr);
+                string postString = $"data={dataStr}&token={datas[1]}&loginName={datas[0]}&ciphertext={Helper.Getmd5(dataStr + datas[1] + datas[2])}";
+                webClient.Headers["Content-Type"] = "application/x-www-form-urlencoded; charset=UTF-8";
+                var xml = new XmlDocument();
+                xml.XmlResolver = null;
+                xml.LoadXml(Encoding.UTF8.GetString(webClient.UploadData(Helper.GetUrl() + "printService", Encoding.UTF8.GetBytes(postString))));
+                // Only code 9092400 gives the label address; any other code raises the carrier's msg.
+                if (xml.GetElementInnerText("code") != "9092400")
+                {
+                    throw new System.Exception(xml.GetElementInnerText("msg"));
+                }
+                result = xml.GetElementInnerText("labeladdress");
+            }
             return result;
         }
         #endregion

@@ -52,5 +52,14 @@ namespace JSON.GTA.Logistics.YunTu
             else
                 return "https://api.canhold.com.cn/api/Erp/PostOutStoreOrder";
         }
+
+        /// <summary>
+        /// The print service that the label request names in its url element; it also lists the
+        /// channels.
+        /// </summary>
+        public static string PrintServiceUri()
+        {
+            return "http://labels.print-service.example:9595/";
+        }
     }
 }

@@ -107,7 +107,7 @@ namespace JSON.GTA.Logistics.YunTu
                 string html = null;
                 try
                 {
-                    HttpWebRequest request = WebRequest.Create(Helper.CreadOrderUri()) as HttpWebRequest;
+                    HttpWebRequest request = WebRequest.Create(Helper.PrintServiceUri()) as HttpWebRequest;
                     request.Method = "post";
                     request.ContentType = "application/x-www-form-urlencoded";
                     request.KeepAlive = false;
@@ -164,7 +164,7 @@ namespace JSON.GTA.Logistics.YunTu
                 using (XmlWriter xw = XmlWriter.Create(ms, setting))
                 {
                     xw.WriteStartElement("GeOrdertPrintServiceRequest");
-                    xw.WriteElementString("authtoken", strs[1]);
+                    // The login window saves the customer code alone, so it is the only account field sent.
                     xw.WriteElementString("clientid", strs[0]);
                     // All tracking numbers go in one request, joined by commas.
                     xw.WriteElementString("corpbillid", string.Join(",", Corpbillids));

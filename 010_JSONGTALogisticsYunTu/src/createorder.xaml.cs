@@ -265,6 +265,45 @@ namespace JSON.GTA.Logistics.YunTu {
             }
 
             private void owner_Loaded(object sender, RoutedEventArgs e) {
+                IsWaiting = true;
+                WaitMessage = "正在获取物流渠道信息……";
+                ThreadProxy.Execute<Channels[]>(GetChannels, GetChannelsCallback, null);
+            }
+
+            /// <summary>
+            /// Asks the print service for the channel list with the saved customer code
+            /// (Helper.GetLoginXml) and pairs each channelname with its channelid by position.
+            /// </summary>
+            private Channels[] GetChannels() {
+                if (!Helper.ValidationLogin()) {
+                    throw new Exception("请先登录后，再获取物流渠道！");
+                }
+                using (var client = new System.Net.WebClient()) {
+                    client.Headers["Content-Type"] = "application/x-www-form-urlencoded";
+                    var doc = new System.Xml.XmlDocument();
+                    doc.XmlResolver = null;
+                    doc.LoadXml(Encoding.UTF8.GetString(client.UploadData(Helper.PrintServiceUri(), Encoding.UTF8.GetBytes("xml=" + Helper.GetLoginXml(Helper.GetCusPas())))));
+                    if (doc.GetElementInnerText("Ack") == "false") {
+                        throw new Exception(doc.GetElementInnerText("Error"));
+                    }
+                    var names = doc.GetElementsByTagName("channelname");
+                    var ids = doc.GetElementsByTagName("channelid");
+                    var channels = new Channels[ids.Count];
+                    for (int i = 0; i < ids.Count; i++) {
+                        channels[i] = new Channels { Code = ids[i].InnerText, Name = names[i].InnerText };
+                    }
+                    return channels;
+                }
+            }
+
+            private void GetChannelsCallback(ThreadProxyCallbackResult obj) {
+                IsWaiting = false;
+                if (obj.HasError) {
+                    MessageBoxHelper.ShowMessage(obj.Error.Message);
+                    return;
+                }
+                Channelss = new ReadOnlyCollection<Channels>((Channels[])obj.Result);
+                MappingWays();
             }
 
             /// <summary>

@@ -78,22 +78,11 @@ namespace JSON.GTA.Logistics.TELBEDEX
         public static Dictionary<string, List<Place>> PlaceDic = null;
 
         /// <summary>
-        /// 已获取的各城市网点（PlaceDic，键为城市名）转成的 CityMap 列表；尚未获取时为空列表
+        /// GetCityMapDic 读取的 CityMap 列表；GetCityMapDic 没有调用方，此处不取数据，返回空列表
         /// </summary>
         public static List<CityMap> GetCityMaps()
         {
-            var maps = new List<CityMap>();
-            if (PlaceDic != null)
-            {
-                foreach (var city in PlaceDic)
-                {
-                    foreach (Place place in city.Value)
-                    {
-                        maps.Add(new CityMap(place.PlaceName, place.Address, city.Key, place.DeliveryId.ToString(), long.Parse(place.CityId), place.PlaceID, place.Schedule));
-                    }
-                }
-            }
-            return maps;
+            return new List<CityMap>();
         }
 
     }

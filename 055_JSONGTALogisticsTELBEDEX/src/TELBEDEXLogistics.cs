@@ -45,11 +45,11 @@ namespace JSON.GTA.Logistics.TELBEDEX
                 {
                     try
                     {
-                        // The first two stored values fill the second and third placeholders of
-                        // the URI after the method name.
+                        // The one stored value is the key; it fills the URI's placeholder and the
+                        // method follows it, as in the create requests.
                         string[] authorization = LogisticsClientHelper.Read(LogisticsCompany.TELBEDEX);
                         webclient.Headers["Content-Type"] = "application/json";
-                        result = Encoding.UTF8.GetString(webclient.UploadData(string.Format(Helper.FourPXSeasUri, "getDeliveryOrder", authorization[0], authorization[1]), "POST", Encoding.UTF8.GetBytes(_param)));
+                        result = Encoding.UTF8.GetString(webclient.UploadData(string.Format(Helper.FourPXSeasUri, authorization[0]) + "/getDeliveryOrder", "POST", Encoding.UTF8.GetBytes(_param)));
                     }
                     catch (Exception ex)
                     {

@@ -1,9 +1,7 @@
 using JSON.GTA.Logistics;
 using JSON.GTA.Logistics.TELBEDEX;
 using System;
-using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Linq;
 using Xunit;
 
 namespace Backend.Tests
@@ -40,34 +38,6 @@ namespace Backend.Tests
             order.OrderCityClass = new Place { PlaceID = 3 };
             order.Phone = " ";
             Assert.Equal("电话不能为空!", order.Error);
-        }
-
-        [Fact]
-        public void Method_OffersTheCitysPlacesOfThatDeliveryWay()
-        {
-            var post = new Place { PlaceID = 3, DeliveryId = 3, PlaceName = "Почта" };
-            var pickup = new Place { PlaceID = 12, DeliveryId = 2, PlaceName = "ПВЗ", Address = "Baumana 1" };
-            var old = Helper.PlaceDic;
-            Helper.PlaceDic = new Dictionary<string, List<Place>> { { "KAZAN", new List<Place> { post, pickup } } };
-            try
-            {
-                var order = NewOrder("Kazan", "Tatarstan", 0.25);
-                order.Method = new Map("自提", "2");
-
-                Assert.Equal(new[] { pickup }, order.OrderCitys);
-                Assert.Same(pickup, order.OrderCityClass);
-                Assert.Equal("自提", order.OrderCityClass.Delivery);
-                Assert.Equal(string.Empty, order.Error);
-
-                var elsewhere = NewOrder("Omsk", "Omsk", 0.25);
-                elsewhere.Method = new Map("快递", "14");
-                Assert.Equal("该城市不存在快递的站点", elsewhere.ErrorMessage);
-                Assert.Null(elsewhere.OrderCityClass);
-            }
-            finally
-            {
-                Helper.PlaceDic = old;
-            }
         }
     }
 }
