@@ -66,7 +66,8 @@ CREATE TABLE IF NOT EXISTS DHOrderProduct (
     Length REAL,
     Width REAL,
     Height REAL,
-    DeclareJson TEXT
+    DeclareJson TEXT,
+    UNIQUE (OrderId, ProductId)
 );
 CREATE TABLE IF NOT EXISTS DHPackage (
     PackageId INTEGER PRIMARY KEY,

@@ -138,6 +138,25 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void UpdateOrderProductReplacesTheStoredItem()
+        {
+            DHInvoice saved = NewInvoice(11, 21);
+            DHOrderProduct item = saved.ContainOrders[0].ContainProducts[0];
+            // An id past the Int32 range.
+            item.ProductId = 3000000001;
+            _dal.Insert(saved);
+
+            item.Quantity = 5;
+            Assert.True(_dal.UpdateOrderProduct(item, 11));
+
+            DHInvoice invoice = Assert.Single(_dal.GetInvoices(null));
+            DHOrderProduct read = Assert.Single(Assert.Single(invoice.ContainOrders).ContainProducts);
+            Assert.Equal(3000000001, read.ProductId);
+            Assert.Equal(5, read.Quantity);
+            Assert.Same(read, Assert.Single(Assert.Single(invoice.ContainPackages).ContainProducts).OrderProduct);
+        }
+
+        [Fact]
         public void SaveInvoicesMergesOrdersIntoTheNewInvoice_AndRefusesMissingSides()
         {
             _dal.Insert(NewInvoice(11, 21));

@@ -818,8 +818,8 @@ namespace JSON.GTA.DHGate.DAL.Sqlite
         /// <param name="transaction">当前交易</param>
         private void InsertOrderProduct(ReadOnlyCollection<DHOrderProduct> orderProducts, long orderId, SQLiteTransaction transaction)
         {
-            // Each item is always inserted as a new row, never replaced. Inserting the same order
-            // twice therefore duplicates its items.
+            // Each item is always inserted as a new row, never replaced. An item already stored
+            // for the order (same OrderId and ProductId) breaks the table's unique key.
             foreach (DHOrderProduct orderProduct in orderProducts)
             {
                 StringBuilder sbSql = new StringBuilder();
@@ -833,7 +833,7 @@ namespace JSON.GTA.DHGate.DAL.Sqlite
                 sbSql.Append("select last_insert_rowid() from DHOrderProduct;");
                 SQLiteParameter[] param = new SQLiteParameter[]{
                     new SQLiteParameter("@orderId",DbType.Int64){Value=orderId},
-                    new SQLiteParameter("@ProductId",DbType.Int32){Value=orderProduct.ProductId},
+                    new SQLiteParameter("@ProductId",DbType.Int64){Value=orderProduct.ProductId},
                     new SQLiteParameter("@ProductKey",DbType.String,64){Value=orderProduct.ProductKey},
                     new SQLiteParameter("@GrossWeight",DbType.Double){Value=orderProduct.GrossWeight},
                     new SQLiteParameter("@ImageUrl",DbType.String,255){Value= orderProduct.ImageUrl},
@@ -974,16 +974,19 @@ namespace JSON.GTA.DHGate.DAL.Sqlite
                 try
                 {
                     StringBuilder sbSql = new StringBuilder();
-                    // Replacing an item without a SeqId column behaves like an insert unless
-                    // another unique key clashes.
+                    // Without a SeqId column, the row with the same OrderId and ProductId (the
+                    // table's unique key) is replaced, under a new SeqId; shipped items that
+                    // pointed at the old SeqId are moved to the new one.
                     sbSql.Append("replace into DHOrderProduct(");
                     sbSql.Append("orderId,ProductId,ProductKey,GrossWeight,ImageUrl,MeasureId,Lots,ProAttrDTOLst,PackingQuantity,ProductDiscount,ProductName,Quantity,Shipcost,ShippingType,SkuCode,Specification,SupplierPrice,TargetPrice,Length,Width,Height,DeclareJson");
                     sbSql.Append(") values (");
                     sbSql.Append("@orderId,@ProductId,@ProductKey,@GrossWeight,@ImageUrl,@MeasureId,@Lots,@ProAttrDTOLst,@PackingQuantity,@ProductDiscount,@ProductName,@Quantity,@Shipcost,@ShippingType,@SkuCode,@Specification,@SupplierPrice,@TargetPrice,@Length,@Width,@Height,@DeclareJson");
                     sbSql.Append(");");
+                    sbSql.Append("update DHPackageProduct set ProductSeqId=last_insert_rowid() where ProductSeqId=@SeqId;");
                     SQLiteParameter[] param = new SQLiteParameter[]{
+                        new SQLiteParameter("@SeqId",DbType.Int32){Value=orderProduct.SeqId},
                         new SQLiteParameter("@orderId",DbType.Int64){Value=orderId},
-                        new SQLiteParameter("@ProductId",DbType.Int32){Value=orderProduct.ProductId},
+                        new SQLiteParameter("@ProductId",DbType.Int64){Value=orderProduct.ProductId},
                         new SQLiteParameter("@ProductKey",DbType.String,64){Value=orderProduct.ProductKey},
                         new SQLiteParameter("@GrossWeight",DbType.Double){Value=orderProduct.GrossWeight},
                         new SQLiteParameter("@ImageUrl",DbType.String,255){Value= orderProduct.ImageUrl},
@@ -1009,7 +1012,9 @@ namespace JSON.GTA.DHGate.DAL.Sqlite
                     {
                         Helper.AddParameters(cmd, param);
                         // True means SQLite reported at least one changed row.
-                        return cmd.ExecuteNonQuery() > 0;
+                        bool result = cmd.ExecuteNonQuery() > 0;
+                        orderProduct.SeqId = Convert.ToInt32(con.LastInsertRowId);
+                        return result;
                     }
                 }
                 catch
@@ -1577,7 +1582,7 @@ namespace JSON.GTA.DHGate.DAL.Sqlite
                     sbSql.Append(" ErrorMessage=@ErrorMessage ");
                     sbSql.Append(" where PackageId = @PackageId;");
                     SQLiteParameter[] param = new SQLiteParameter[]{
-                        new SQLiteParameter("@PackageId",DbType.Int32){Value=packageId},
+                        new SQLiteParameter("@PackageId",DbType.Int64){Value=packageId},
                         new SQLiteParameter("@DeliveryCount",DbType.Int32){Value=deliveryCount},
                         new SQLiteParameter("@ErrorMessage",DbType.String,500){Value=message}
                     };
