@@ -6,5 +6,7 @@ namespace JSON.GTA.Ebay.Entity
     public class EbayPictures
     {
         public int SeqID { get; set; }
+
+        public string FullURL { get; set; }
     }
 }

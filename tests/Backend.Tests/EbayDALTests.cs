@@ -211,6 +211,26 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void Pictures_SavedPicturesResolveFromTheListing()
+        {
+            EbayImageDAL images = new EbayImageDAL(_shop);
+            EbayPictures remote = new EbayPictures { FullURL = "http://img.example/c.jpg" };
+            EbayPictures local = new EbayPictures { FullURL = Path.Combine(_shop.GetPlatformImagePath(), "b.jpg") };
+            Assert.True(images.SaveImage(remote));
+            Assert.True(images.SaveImage(local));
+            EbayProductDAL dal = new EbayProductDAL(_shop);
+            EbayItemBusinessProduct product = NewProduct(1);
+            product.PictureDetails = new EbayItemPictureDetails { Picture = new[] { local, remote } };
+            dal.SaveEbayProduct(product);
+
+            Assert.Equal(local.FullURL, dal.GetEbayAllProduct().Single().PicturesUrl);
+            Assert.Equal(new[] { local.FullURL, remote.FullURL }, images.GetImagesByID(dal.GetOneItem(1).PictureDetails.URL).Select(p => p.FullURL));
+            Assert.Equal(local.SeqID, images.GetPictures(local.FullURL).SeqID);
+            images.DeleteImage(local.SeqID);
+            Assert.Null(images.GetPictures(local.FullURL));
+        }
+
+        [Fact]
         public void Listings_ShippingTemplatesAndReusableSettingsAreSavedAndRead()
         {
             EbayProductDAL dal = new EbayProductDAL(_shop);
