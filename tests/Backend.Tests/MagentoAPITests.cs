@@ -157,10 +157,13 @@ namespace Backend.Tests
             Assert.Contains("<order_item_id>5</order_item_id><qty>2</qty>", _requests[0]);
             Assert.Contains("<email>1</email><includeComment>0</includeComment>", _requests[0]);
 
-            Reply("salesOrderInvoiceList", Items("", ""));
+            Reply("salesOrderInvoiceList", Items("<ns1:increment_id>200000001</ns1:increment_id><ns1:order_id>1</ns1:order_id><ns1:state>2</ns1:state><ns1:grand_total>12.5</ns1:grand_total>",
+                "<ns1:increment_id>200000002</ns1:increment_id>"));
             Reply("salesOrderInvoiceAddComment", "true");
             MgtOrderInvoiceApi invoices = new MgtOrderInvoiceApi { CurrentShop = _shop };
-            Assert.Equal(2, invoices.GetList().Length);
+            salesOrderInvoiceEntity[] list = invoices.GetList();
+            Assert.Equal(new[] { "200000001", "200000002" }, list.Select(i => i.increment_id));
+            Assert.Equal(new[] { "1", "2", "12.5" }, new[] { list[0].order_id, list[0].state, list[0].grand_total });
             Assert.True(invoices.AddComment("200000001", "thanks", false, true));
         }
 
@@ -177,7 +180,11 @@ namespace Backend.Tests
             Assert.Contains("<shipmentIncrementId>300000001</shipmentIncrementId><carrier>dhl</carrier><title>DHL</title><trackNumber>TN1</trackNumber>", _requests[1]);
 
             Reply("salesOrderShipmentAddComment", "true");
-            Assert.True(new MgtOrderShipmentApi { CurrentShop = _shop }.AddComment("300000001", "on its way", true, false));
+            Reply("salesOrderShipmentList", Items("<ns1:increment_id>300000001</ns1:increment_id><ns1:order_increment_id>100000001</ns1:order_increment_id><ns1:total_qty>1.0000</ns1:total_qty>"));
+            MgtOrderShipmentApi shipments = new MgtOrderShipmentApi { CurrentShop = _shop };
+            Assert.True(shipments.AddComment("300000001", "on its way", true, false));
+            salesOrderShipmentEntity shipment = Assert.Single(shipments.GetList());
+            Assert.Equal(new[] { "300000001", "100000001", "1.0000" }, new[] { shipment.increment_id, shipment.order_increment_id, shipment.total_qty });
         }
 
         [Fact]
@@ -197,24 +204,32 @@ namespace Backend.Tests
         [Fact]
         public void CustomersDirectoryAndCategories_AreReadAndUpdated()
         {
-            Reply("customerCustomerInfo", "");
+            Reply("customerCustomerInfo", "<ns1:customer_id>42</ns1:customer_id><ns1:email>ann@shop.example</ns1:email><ns1:firstname>Ann</ns1:firstname><ns1:group_id>2</ns1:group_id>");
             Reply("customerCustomerUpdate", "true");
             Reply("customerAddressUpdate", "true");
-            Reply("directoryCountryList", Items("", "", ""));
-            Reply("directoryRegionList", Items(""));
+            Reply("directoryCountryList", Items("<ns1:country_id>DE</ns1:country_id><ns1:iso2_code>DE</ns1:iso2_code><ns1:iso3_code>DEU</ns1:iso3_code><ns1:name>Germany</ns1:name>",
+                "<ns1:country_id>FR</ns1:country_id><ns1:name>France</ns1:name>"));
+            Reply("directoryRegionList", Items("<ns1:region_id>12</ns1:region_id><ns1:code>CA</ns1:code><ns1:name>California</ns1:name>"));
             Reply("catalogCategoryTree", "<ns1:category_id>1</ns1:category_id><ns1:name>Root</ns1:name><ns1:level>0</ns1:level><ns1:children>"
                 + Items("<ns1:category_id>2</ns1:category_id><ns1:name>Lamps</ns1:name><ns1:position>3</ns1:position><ns1:level>1</ns1:level><ns1:is_active>1</ns1:is_active>",
                     "<ns1:category_id>3</ns1:category_id><ns1:name>Old</ns1:name><ns1:level>1</ns1:level><ns1:is_active>0</ns1:is_active>") + "</ns1:children>");
+            Reply("customerAddressInfo", "<ns1:customer_address_id>8</ns1:customer_address_id><ns1:city>Leeds</ns1:city><ns1:region_id>3</ns1:region_id><ns1:is_default_billing>true</ns1:is_default_billing>");
             MgtCustomerApi customers = new MgtCustomerApi(_shop);
-            Assert.NotNull(customers.GetInfo(42));
-            Assert.True(customers.Update(42, new customerCustomerEntityToCreate()));
-            Assert.True(new MgtCustomerAddressApi { CurrentShop = _shop }.Update(8, new customerAddressEntityCreate()));
+            customerCustomerEntity customer = customers.GetInfo(42);
+            Assert.Equal(new object[] { 42, "ann@shop.example", "Ann", 2 }, new object[] { customer.customer_id, customer.email, customer.firstname, customer.group_id });
+            Assert.True(customers.Update(42, new customerCustomerEntityToCreate { firstname = "Bob", group_id = 3, group_idSpecified = true }));
+            Assert.True(new MgtCustomerAddressApi { CurrentShop = _shop }.Update(8, new customerAddressEntityCreate { city = "York", street = new[] { "1 Lane" } }));
             MgtDirectoryApi directory = new MgtDirectoryApi { CurrentShop = _shop };
-            Assert.Equal(3, directory.GetCountryList().Length);
-            Assert.Single(directory.GetRegionList("US"));
+            Assert.Equal(new[] { "Germany", "France" }, directory.GetCountryList().Select(c => c.name));
+            directoryRegionEntity region = Assert.Single(directory.GetRegionList("US"));
+            Assert.Equal(new[] { "12", "CA", "California" }, new[] { region.region_id, region.code, region.name });
             MgtCategory tree = new MgtCategoryApi(_shop).GetTree();
+            customerAddressEntityItem address = customers.GetAddress(8);
+            Assert.Equal(new object[] { 8, "Leeds", 3, true }, new object[] { address.customer_address_id, address.city, address.region_id, address.is_default_billing });
             Assert.Contains("<customerId>42</customerId>", _requests[0]);
+            Assert.Contains("<firstname>Bob</firstname><group_id>3</group_id></customerData>", _requests[1]);
             Assert.Contains("<addressId>8</addressId>", _requests[2]);
+            Assert.Contains("<city>York</city><street><complexObjectArray>1 Lane</complexObjectArray></street></addressData>", _requests[2]);
             Assert.Contains("<country>US</country>", _requests[4]);
             Assert.Equal("Root", tree.Name);
             Assert.Equal(new[] { true, false }, tree.Children.Select(c => c.IsActive));

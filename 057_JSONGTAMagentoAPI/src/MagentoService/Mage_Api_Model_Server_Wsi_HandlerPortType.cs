@@ -919,6 +919,188 @@ namespace JSON.GTA.Magento.API.MagentoService {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:Magento")]
     public partial class salesOrderShipmentEntity {
         
+        private string increment_idField;
+        
+        private string parent_idField;
+        
+        private string store_idField;
+        
+        private string created_atField;
+        
+        private string updated_atField;
+        
+        private string is_activeField;
+        
+        private string shipping_address_idField;
+        
+        private string shipping_firstnameField;
+        
+        private string shipping_lastnameField;
+        
+        private string order_idField;
+        
+        private string order_increment_idField;
+        
+        private string order_created_atField;
+        
+        private string total_qtyField;
+        
+        private string shipment_idField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string increment_id {
+            get {
+                return this.increment_idField;
+            }
+            set {
+                this.increment_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string parent_id {
+            get {
+                return this.parent_idField;
+            }
+            set {
+                this.parent_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string store_id {
+            get {
+                return this.store_idField;
+            }
+            set {
+                this.store_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string created_at {
+            get {
+                return this.created_atField;
+            }
+            set {
+                this.created_atField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string updated_at {
+            get {
+                return this.updated_atField;
+            }
+            set {
+                this.updated_atField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public string is_active {
+            get {
+                return this.is_activeField;
+            }
+            set {
+                this.is_activeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public string shipping_address_id {
+            get {
+                return this.shipping_address_idField;
+            }
+            set {
+                this.shipping_address_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
+        public string shipping_firstname {
+            get {
+                return this.shipping_firstnameField;
+            }
+            set {
+                this.shipping_firstnameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=8)]
+        public string shipping_lastname {
+            get {
+                return this.shipping_lastnameField;
+            }
+            set {
+                this.shipping_lastnameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=9)]
+        public string order_id {
+            get {
+                return this.order_idField;
+            }
+            set {
+                this.order_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=10)]
+        public string order_increment_id {
+            get {
+                return this.order_increment_idField;
+            }
+            set {
+                this.order_increment_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=11)]
+        public string order_created_at {
+            get {
+                return this.order_created_atField;
+            }
+            set {
+                this.order_created_atField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=12)]
+        public string total_qty {
+            get {
+                return this.total_qtyField;
+            }
+            set {
+                this.total_qtyField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=13)]
+        public string shipment_id {
+            get {
+                return this.shipment_idField;
+            }
+            set {
+                this.shipment_idField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -928,6 +1110,422 @@ namespace JSON.GTA.Magento.API.MagentoService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:Magento")]
     public partial class salesOrderInvoiceEntity {
+        
+        private string increment_idField;
+        
+        private string parent_idField;
+        
+        private string store_idField;
+        
+        private string created_atField;
+        
+        private string updated_atField;
+        
+        private string is_activeField;
+        
+        private string global_currency_codeField;
+        
+        private string base_currency_codeField;
+        
+        private string store_currency_codeField;
+        
+        private string order_currency_codeField;
+        
+        private string store_to_base_rateField;
+        
+        private string store_to_order_rateField;
+        
+        private string base_to_global_rateField;
+        
+        private string base_to_order_rateField;
+        
+        private string subtotalField;
+        
+        private string base_subtotalField;
+        
+        private string base_grand_totalField;
+        
+        private string discount_amountField;
+        
+        private string base_discount_amountField;
+        
+        private string shipping_amountField;
+        
+        private string base_shipping_amountField;
+        
+        private string tax_amountField;
+        
+        private string base_tax_amountField;
+        
+        private string billing_address_idField;
+        
+        private string billing_firstnameField;
+        
+        private string billing_lastnameField;
+        
+        private string order_idField;
+        
+        private string order_increment_idField;
+        
+        private string order_created_atField;
+        
+        private string stateField;
+        
+        private string grand_totalField;
+        
+        private string invoice_idField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string increment_id {
+            get {
+                return this.increment_idField;
+            }
+            set {
+                this.increment_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string parent_id {
+            get {
+                return this.parent_idField;
+            }
+            set {
+                this.parent_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string store_id {
+            get {
+                return this.store_idField;
+            }
+            set {
+                this.store_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string created_at {
+            get {
+                return this.created_atField;
+            }
+            set {
+                this.created_atField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string updated_at {
+            get {
+                return this.updated_atField;
+            }
+            set {
+                this.updated_atField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public string is_active {
+            get {
+                return this.is_activeField;
+            }
+            set {
+                this.is_activeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public string global_currency_code {
+            get {
+                return this.global_currency_codeField;
+            }
+            set {
+                this.global_currency_codeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
+        public string base_currency_code {
+            get {
+                return this.base_currency_codeField;
+            }
+            set {
+                this.base_currency_codeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=8)]
+        public string store_currency_code {
+            get {
+                return this.store_currency_codeField;
+            }
+            set {
+                this.store_currency_codeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=9)]
+        public string order_currency_code {
+            get {
+                return this.order_currency_codeField;
+            }
+            set {
+                this.order_currency_codeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=10)]
+        public string store_to_base_rate {
+            get {
+                return this.store_to_base_rateField;
+            }
+            set {
+                this.store_to_base_rateField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=11)]
+        public string store_to_order_rate {
+            get {
+                return this.store_to_order_rateField;
+            }
+            set {
+                this.store_to_order_rateField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=12)]
+        public string base_to_global_rate {
+            get {
+                return this.base_to_global_rateField;
+            }
+            set {
+                this.base_to_global_rateField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=13)]
+        public string base_to_order_rate {
+            get {
+                return this.base_to_order_rateField;
+            }
+            set {
+                this.base_to_order_rateField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=14)]
+        public string subtotal {
+            get {
+                return this.subtotalField;
+            }
+            set {
+                this.subtotalField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=15)]
+        public string base_subtotal {
+            get {
+                return this.base_subtotalField;
+            }
+            set {
+                this.base_subtotalField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=16)]
+        public string base_grand_total {
+            get {
+                return this.base_grand_totalField;
+            }
+            set {
+                this.base_grand_totalField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=17)]
+        public string discount_amount {
+            get {
+                return this.discount_amountField;
+            }
+            set {
+                this.discount_amountField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=18)]
+        public string base_discount_amount {
+            get {
+                return this.base_discount_amountField;
+            }
+            set {
+                this.base_discount_amountField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=19)]
+        public string shipping_amount {
+            get {
+                return this.shipping_amountField;
+            }
+            set {
+                this.shipping_amountField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=20)]
+        public string base_shipping_amount {
+            get {
+                return this.base_shipping_amountField;
+            }
+            set {
+                this.base_shipping_amountField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=21)]
+        public string tax_amount {
+            get {
+                return this.tax_amountField;
+            }
+            set {
+                this.tax_amountField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=22)]
+        public string base_tax_amount {
+            get {
+                return this.base_tax_amountField;
+            }
+            set {
+                this.base_tax_amountField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=23)]
+        public string billing_address_id {
+            get {
+                return this.billing_address_idField;
+            }
+            set {
+                this.billing_address_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=24)]
+        public string billing_firstname {
+            get {
+                return this.billing_firstnameField;
+            }
+            set {
+                this.billing_firstnameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=25)]
+        public string billing_lastname {
+            get {
+                return this.billing_lastnameField;
+            }
+            set {
+                this.billing_lastnameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=26)]
+        public string order_id {
+            get {
+                return this.order_idField;
+            }
+            set {
+                this.order_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=27)]
+        public string order_increment_id {
+            get {
+                return this.order_increment_idField;
+            }
+            set {
+                this.order_increment_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=28)]
+        public string order_created_at {
+            get {
+                return this.order_created_atField;
+            }
+            set {
+                this.order_created_atField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=29)]
+        public string state {
+            get {
+                return this.stateField;
+            }
+            set {
+                this.stateField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=30)]
+        public string grand_total {
+            get {
+                return this.grand_totalField;
+            }
+            set {
+                this.grand_totalField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=31)]
+        public string invoice_id {
+            get {
+                return this.invoice_idField;
+            }
+            set {
+                this.invoice_idField = value;
+            }
+        }
         
     }
     
@@ -1123,6 +1721,331 @@ namespace JSON.GTA.Magento.API.MagentoService {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:Magento")]
     public partial class customerCustomerEntity {
         
+        private int customer_idField;
+        
+        private bool customer_idFieldSpecified;
+        
+        private string created_atField;
+        
+        private string updated_atField;
+        
+        private string increment_idField;
+        
+        private int store_idField;
+        
+        private bool store_idFieldSpecified;
+        
+        private int website_idField;
+        
+        private bool website_idFieldSpecified;
+        
+        private string created_inField;
+        
+        private string emailField;
+        
+        private string firstnameField;
+        
+        private string middlenameField;
+        
+        private string lastnameField;
+        
+        private int group_idField;
+        
+        private bool group_idFieldSpecified;
+        
+        private string prefixField;
+        
+        private string suffixField;
+        
+        private string dobField;
+        
+        private string taxvatField;
+        
+        private bool confirmationField;
+        
+        private bool confirmationFieldSpecified;
+        
+        private string password_hashField;
+        
+        private string rp_tokenField;
+        
+        private string rp_token_created_atField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public int customer_id {
+            get {
+                return this.customer_idField;
+            }
+            set {
+                this.customer_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool customer_idSpecified {
+            get {
+                return this.customer_idFieldSpecified;
+            }
+            set {
+                this.customer_idFieldSpecified = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string created_at {
+            get {
+                return this.created_atField;
+            }
+            set {
+                this.created_atField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string updated_at {
+            get {
+                return this.updated_atField;
+            }
+            set {
+                this.updated_atField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string increment_id {
+            get {
+                return this.increment_idField;
+            }
+            set {
+                this.increment_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public int store_id {
+            get {
+                return this.store_idField;
+            }
+            set {
+                this.store_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool store_idSpecified {
+            get {
+                return this.store_idFieldSpecified;
+            }
+            set {
+                this.store_idFieldSpecified = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public int website_id {
+            get {
+                return this.website_idField;
+            }
+            set {
+                this.website_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool website_idSpecified {
+            get {
+                return this.website_idFieldSpecified;
+            }
+            set {
+                this.website_idFieldSpecified = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public string created_in {
+            get {
+                return this.created_inField;
+            }
+            set {
+                this.created_inField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
+        public string email {
+            get {
+                return this.emailField;
+            }
+            set {
+                this.emailField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=8)]
+        public string firstname {
+            get {
+                return this.firstnameField;
+            }
+            set {
+                this.firstnameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=9)]
+        public string middlename {
+            get {
+                return this.middlenameField;
+            }
+            set {
+                this.middlenameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=10)]
+        public string lastname {
+            get {
+                return this.lastnameField;
+            }
+            set {
+                this.lastnameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=11)]
+        public int group_id {
+            get {
+                return this.group_idField;
+            }
+            set {
+                this.group_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool group_idSpecified {
+            get {
+                return this.group_idFieldSpecified;
+            }
+            set {
+                this.group_idFieldSpecified = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=12)]
+        public string prefix {
+            get {
+                return this.prefixField;
+            }
+            set {
+                this.prefixField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=13)]
+        public string suffix {
+            get {
+                return this.suffixField;
+            }
+            set {
+                this.suffixField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=14)]
+        public string dob {
+            get {
+                return this.dobField;
+            }
+            set {
+                this.dobField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=15)]
+        public string taxvat {
+            get {
+                return this.taxvatField;
+            }
+            set {
+                this.taxvatField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=16)]
+        public bool confirmation {
+            get {
+                return this.confirmationField;
+            }
+            set {
+                this.confirmationField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool confirmationSpecified {
+            get {
+                return this.confirmationFieldSpecified;
+            }
+            set {
+                this.confirmationFieldSpecified = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=17)]
+        public string password_hash {
+            get {
+                return this.password_hashField;
+            }
+            set {
+                this.password_hashField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=18)]
+        public string rp_token {
+            get {
+                return this.rp_tokenField;
+            }
+            set {
+                this.rp_tokenField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=19)]
+        public string rp_token_created_at {
+            get {
+                return this.rp_token_created_atField;
+            }
+            set {
+                this.rp_token_created_atField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -1132,6 +2055,253 @@ namespace JSON.GTA.Magento.API.MagentoService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:Magento")]
     public partial class customerCustomerEntityToCreate {
+        
+        private int customer_idField;
+        
+        private bool customer_idFieldSpecified;
+        
+        private string emailField;
+        
+        private string firstnameField;
+        
+        private string lastnameField;
+        
+        private string passwordField;
+        
+        private int website_idField;
+        
+        private bool website_idFieldSpecified;
+        
+        private int store_idField;
+        
+        private bool store_idFieldSpecified;
+        
+        private int group_idField;
+        
+        private bool group_idFieldSpecified;
+        
+        private string prefixField;
+        
+        private string suffixField;
+        
+        private string dobField;
+        
+        private string taxvatField;
+        
+        private int genderField;
+        
+        private bool genderFieldSpecified;
+        
+        private string middlenameField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public int customer_id {
+            get {
+                return this.customer_idField;
+            }
+            set {
+                this.customer_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool customer_idSpecified {
+            get {
+                return this.customer_idFieldSpecified;
+            }
+            set {
+                this.customer_idFieldSpecified = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string email {
+            get {
+                return this.emailField;
+            }
+            set {
+                this.emailField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string firstname {
+            get {
+                return this.firstnameField;
+            }
+            set {
+                this.firstnameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string lastname {
+            get {
+                return this.lastnameField;
+            }
+            set {
+                this.lastnameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string password {
+            get {
+                return this.passwordField;
+            }
+            set {
+                this.passwordField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public int website_id {
+            get {
+                return this.website_idField;
+            }
+            set {
+                this.website_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool website_idSpecified {
+            get {
+                return this.website_idFieldSpecified;
+            }
+            set {
+                this.website_idFieldSpecified = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public int store_id {
+            get {
+                return this.store_idField;
+            }
+            set {
+                this.store_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool store_idSpecified {
+            get {
+                return this.store_idFieldSpecified;
+            }
+            set {
+                this.store_idFieldSpecified = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
+        public int group_id {
+            get {
+                return this.group_idField;
+            }
+            set {
+                this.group_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool group_idSpecified {
+            get {
+                return this.group_idFieldSpecified;
+            }
+            set {
+                this.group_idFieldSpecified = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=8)]
+        public string prefix {
+            get {
+                return this.prefixField;
+            }
+            set {
+                this.prefixField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=9)]
+        public string suffix {
+            get {
+                return this.suffixField;
+            }
+            set {
+                this.suffixField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=10)]
+        public string dob {
+            get {
+                return this.dobField;
+            }
+            set {
+                this.dobField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=11)]
+        public string taxvat {
+            get {
+                return this.taxvatField;
+            }
+            set {
+                this.taxvatField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=12)]
+        public int gender {
+            get {
+                return this.genderField;
+            }
+            set {
+                this.genderField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool genderSpecified {
+            get {
+                return this.genderFieldSpecified;
+            }
+            set {
+                this.genderFieldSpecified = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=13)]
+        public string middlename {
+            get {
+                return this.middlenameField;
+            }
+            set {
+                this.middlenameField = value;
+            }
+        }
         
     }
     
@@ -1143,6 +2313,318 @@ namespace JSON.GTA.Magento.API.MagentoService {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:Magento")]
     public partial class customerAddressEntityItem {
         
+        private int customer_address_idField;
+        
+        private bool customer_address_idFieldSpecified;
+        
+        private string created_atField;
+        
+        private string updated_atField;
+        
+        private string increment_idField;
+        
+        private string cityField;
+        
+        private string companyField;
+        
+        private string country_idField;
+        
+        private string faxField;
+        
+        private string firstnameField;
+        
+        private string lastnameField;
+        
+        private string middlenameField;
+        
+        private string postcodeField;
+        
+        private string prefixField;
+        
+        private string regionField;
+        
+        private int region_idField;
+        
+        private bool region_idFieldSpecified;
+        
+        private string streetField;
+        
+        private string suffixField;
+        
+        private string telephoneField;
+        
+        private bool is_default_billingField;
+        
+        private bool is_default_billingFieldSpecified;
+        
+        private bool is_default_shippingField;
+        
+        private bool is_default_shippingFieldSpecified;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public int customer_address_id {
+            get {
+                return this.customer_address_idField;
+            }
+            set {
+                this.customer_address_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool customer_address_idSpecified {
+            get {
+                return this.customer_address_idFieldSpecified;
+            }
+            set {
+                this.customer_address_idFieldSpecified = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string created_at {
+            get {
+                return this.created_atField;
+            }
+            set {
+                this.created_atField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string updated_at {
+            get {
+                return this.updated_atField;
+            }
+            set {
+                this.updated_atField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string increment_id {
+            get {
+                return this.increment_idField;
+            }
+            set {
+                this.increment_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string city {
+            get {
+                return this.cityField;
+            }
+            set {
+                this.cityField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public string company {
+            get {
+                return this.companyField;
+            }
+            set {
+                this.companyField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public string country_id {
+            get {
+                return this.country_idField;
+            }
+            set {
+                this.country_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
+        public string fax {
+            get {
+                return this.faxField;
+            }
+            set {
+                this.faxField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=8)]
+        public string firstname {
+            get {
+                return this.firstnameField;
+            }
+            set {
+                this.firstnameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=9)]
+        public string lastname {
+            get {
+                return this.lastnameField;
+            }
+            set {
+                this.lastnameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=10)]
+        public string middlename {
+            get {
+                return this.middlenameField;
+            }
+            set {
+                this.middlenameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=11)]
+        public string postcode {
+            get {
+                return this.postcodeField;
+            }
+            set {
+                this.postcodeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=12)]
+        public string prefix {
+            get {
+                return this.prefixField;
+            }
+            set {
+                this.prefixField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=13)]
+        public string region {
+            get {
+                return this.regionField;
+            }
+            set {
+                this.regionField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=14)]
+        public int region_id {
+            get {
+                return this.region_idField;
+            }
+            set {
+                this.region_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool region_idSpecified {
+            get {
+                return this.region_idFieldSpecified;
+            }
+            set {
+                this.region_idFieldSpecified = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=15)]
+        public string street {
+            get {
+                return this.streetField;
+            }
+            set {
+                this.streetField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=16)]
+        public string suffix {
+            get {
+                return this.suffixField;
+            }
+            set {
+                this.suffixField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=17)]
+        public string telephone {
+            get {
+                return this.telephoneField;
+            }
+            set {
+                this.telephoneField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=18)]
+        public bool is_default_billing {
+            get {
+                return this.is_default_billingField;
+            }
+            set {
+                this.is_default_billingField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool is_default_billingSpecified {
+            get {
+                return this.is_default_billingFieldSpecified;
+            }
+            set {
+                this.is_default_billingFieldSpecified = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=19)]
+        public bool is_default_shipping {
+            get {
+                return this.is_default_shippingField;
+            }
+            set {
+                this.is_default_shippingField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool is_default_shippingSpecified {
+            get {
+                return this.is_default_shippingFieldSpecified;
+            }
+            set {
+                this.is_default_shippingFieldSpecified = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -1152,6 +2634,254 @@ namespace JSON.GTA.Magento.API.MagentoService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:Magento")]
     public partial class customerAddressEntityCreate {
+        
+        private string cityField;
+        
+        private string companyField;
+        
+        private string country_idField;
+        
+        private string faxField;
+        
+        private string firstnameField;
+        
+        private string lastnameField;
+        
+        private string middlenameField;
+        
+        private string postcodeField;
+        
+        private string prefixField;
+        
+        private int region_idField;
+        
+        private bool region_idFieldSpecified;
+        
+        private string regionField;
+        
+        private string[] streetField;
+        
+        private string suffixField;
+        
+        private string telephoneField;
+        
+        private bool is_default_billingField;
+        
+        private bool is_default_billingFieldSpecified;
+        
+        private bool is_default_shippingField;
+        
+        private bool is_default_shippingFieldSpecified;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string city {
+            get {
+                return this.cityField;
+            }
+            set {
+                this.cityField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string company {
+            get {
+                return this.companyField;
+            }
+            set {
+                this.companyField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string country_id {
+            get {
+                return this.country_idField;
+            }
+            set {
+                this.country_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string fax {
+            get {
+                return this.faxField;
+            }
+            set {
+                this.faxField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=4)]
+        public string firstname {
+            get {
+                return this.firstnameField;
+            }
+            set {
+                this.firstnameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=5)]
+        public string lastname {
+            get {
+                return this.lastnameField;
+            }
+            set {
+                this.lastnameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=6)]
+        public string middlename {
+            get {
+                return this.middlenameField;
+            }
+            set {
+                this.middlenameField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=7)]
+        public string postcode {
+            get {
+                return this.postcodeField;
+            }
+            set {
+                this.postcodeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=8)]
+        public string prefix {
+            get {
+                return this.prefixField;
+            }
+            set {
+                this.prefixField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=9)]
+        public int region_id {
+            get {
+                return this.region_idField;
+            }
+            set {
+                this.region_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool region_idSpecified {
+            get {
+                return this.region_idFieldSpecified;
+            }
+            set {
+                this.region_idFieldSpecified = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=10)]
+        public string region {
+            get {
+                return this.regionField;
+            }
+            set {
+                this.regionField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlArrayAttribute(Order=11)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("complexObjectArray", IsNullable=false)]
+        public string[] street {
+            get {
+                return this.streetField;
+            }
+            set {
+                this.streetField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=12)]
+        public string suffix {
+            get {
+                return this.suffixField;
+            }
+            set {
+                this.suffixField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=13)]
+        public string telephone {
+            get {
+                return this.telephoneField;
+            }
+            set {
+                this.telephoneField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=14)]
+        public bool is_default_billing {
+            get {
+                return this.is_default_billingField;
+            }
+            set {
+                this.is_default_billingField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool is_default_billingSpecified {
+            get {
+                return this.is_default_billingFieldSpecified;
+            }
+            set {
+                this.is_default_billingFieldSpecified = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=15)]
+        public bool is_default_shipping {
+            get {
+                return this.is_default_shippingField;
+            }
+            set {
+                this.is_default_shippingField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlIgnoreAttribute()]
+        public bool is_default_shippingSpecified {
+            get {
+                return this.is_default_shippingFieldSpecified;
+            }
+            set {
+                this.is_default_shippingFieldSpecified = value;
+            }
+        }
         
     }
     
@@ -1163,6 +2893,58 @@ namespace JSON.GTA.Magento.API.MagentoService {
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:Magento")]
     public partial class directoryCountryEntity {
         
+        private string country_idField;
+        
+        private string iso2_codeField;
+        
+        private string iso3_codeField;
+        
+        private string nameField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string country_id {
+            get {
+                return this.country_idField;
+            }
+            set {
+                this.country_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string iso2_code {
+            get {
+                return this.iso2_codeField;
+            }
+            set {
+                this.iso2_codeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string iso3_code {
+            get {
+                return this.iso3_codeField;
+            }
+            set {
+                this.iso3_codeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=3)]
+        public string name {
+            get {
+                return this.nameField;
+            }
+            set {
+                this.nameField = value;
+            }
+        }
+        
     }
     
     /// <remarks/>
@@ -1172,6 +2954,45 @@ namespace JSON.GTA.Magento.API.MagentoService {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:Magento")]
     public partial class directoryRegionEntity {
+        
+        private string region_idField;
+        
+        private string codeField;
+        
+        private string nameField;
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=0)]
+        public string region_id {
+            get {
+                return this.region_idField;
+            }
+            set {
+                this.region_idField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=1)]
+        public string code {
+            get {
+                return this.codeField;
+            }
+            set {
+                this.codeField = value;
+            }
+        }
+        
+        /// <remarks/>
+        [System.Xml.Serialization.XmlElementAttribute(Order=2)]
+        public string name {
+            get {
+                return this.nameField;
+            }
+            set {
+                this.nameField = value;
+            }
+        }
         
     }
     
