@@ -38,8 +38,6 @@ namespace JSON.GTA.Logistics.View
             {
                 case LogisticsCompany.ChuKou1:
                     return new ChuKou1LogisticsBLL();
-                case LogisticsCompany.WeDo:
-                    return new WedoLogisticsBLL();
                 default:
                     return new LogisticsBLL(company);
             }
@@ -295,54 +293,6 @@ namespace JSON.GTA.Logistics.View
                     locations.Add(channel.WHCode, channel.WHName);
             }
             return locations;
-        }
-    }
-
-    /// <summary>
-    /// 沃德：账号为账户名与授权码，订单需寄件人、揽件人地址和沃德的下单参数
-    /// </summary>
-    public class WedoLogisticsBLL : LogisticsBLL
-    {
-        public WedoLogisticsBLL()
-            : base(LogisticsCompany.WeDo)
-        {
-        }
-
-        public override ClientAccountFields ClientAccountFields
-        {
-            get { return ClientAccountFields.AccountName | ClientAccountFields.AccountSecretKey; }
-        }
-
-        public override bool HasPackup
-        {
-            get { return true; }
-        }
-
-        public override bool HasSender
-        {
-            get { return true; }
-        }
-
-        public override SubmitParameterBase CreateSubmitParameters()
-        {
-            return new WedoSubmitParameter();
-        }
-
-        protected override LogisticsOrderLDO CreateOrderLDO(LogisticsOrder order)
-        {
-            var parameter = order.SubmitParameters as WedoSubmitParameter ?? new WedoSubmitParameter();
-            LogisticsOrderLDO ldo = base.CreateOrderLDO(order);
-            foreach (var address in new[] { ldo.Sender, ldo.Pickup }.Where(p => p != null))
-                address.Company = parameter.Company;
-            return new WedoLogisticsOrderLDO(ldo)
-            {
-                SalesOrderId = string.Empty,
-                Currency = parameter.Currency,
-                PackageType = parameter.PackageType,
-                ReturnWay = parameter.ReturnWay,
-                PickWay = parameter.PickWay,
-                WhCode = parameter.WhCode
-            };
         }
     }
 }

@@ -79,50 +79,6 @@ namespace JSON.GTA.Logistics.View
     }
 
     /// <summary>
-    /// 沃德下单参数（值从1起，与沃德接口一致）
-    /// </summary>
-    public class WedoSubmitParameter : SubmitParameterBase
-    {
-        public WedoSubmitParameter()
-        {
-            Currency = "USD";
-            PackageType = 2;
-            ReturnWay = 1;
-            PickWay = 1;
-        }
-
-        /// <summary>
-        /// 申报币种
-        /// </summary>
-        public string Currency { get; set; }
-
-        /// <summary>
-        /// 包装类型：1 文件包，2 包裹
-        /// </summary>
-        public int PackageType { get; set; }
-
-        /// <summary>
-        /// 是否退件
-        /// </summary>
-        public int ReturnWay { get; set; }
-
-        /// <summary>
-        /// 揽收方式
-        /// </summary>
-        public int PickWay { get; set; }
-
-        /// <summary>
-        /// 仓库代码
-        /// </summary>
-        public string WhCode { get; set; }
-
-        /// <summary>
-        /// 寄件、揽件公司名称
-        /// </summary>
-        public string Company { get; set; }
-    }
-
-    /// <summary>
     /// 物流渠道
     /// </summary>
     public class LogisticsChannel

@@ -78,6 +78,9 @@ namespace JSON.LogisticsDock
         /// <returns></returns>
         protected override string CreateSubmitData(LogisticsOrderLDO order)
         {
+            if (_isEUB)
+                return CreateSubmitDataEUB(order);
+
             NiumenLogisticsOrderLDO niumenOrder = order as NiumenLogisticsOrderLDO;
 
             if (niumenOrder == null)
@@ -658,7 +661,7 @@ namespace JSON.LogisticsDock
                 _timestamp = ToTimestamp();
                 string postDataStr = JsonConvert.SerializeObject(new
                 {
-                    RequestName = "RecList",
+                    cmd = "RecList",
                     icID = Account.Id,
                     TimeStamp = _timestamp,
                     MD5 = Md5,

@@ -201,6 +201,33 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void NiumenEubSubmitOrderPostsEPostUpload()
+        {
+            NiumenServer("{\"ReturnValue\":1,\"OK\":1,\"ErrList\":[{\"cNo\":\"LN1\"}]}");
+
+            var result = LogisticsApi.CreateLogisticsService(LogisticsCompanyLDO.NysagawaEUB, true).SubmitOrder(NiumenAccount, NiumenOrder());
+
+            Assert.Equal("LN1", result.TrackNo);
+            JObject body = Assert.Single(Posts).Json;
+            Assert.Equal("EPostUpload", body.Value<string>("cmd"));
+            Assert.Equal("ORDER-1", body.Value<string>("cNo"));
+            Assert.Equal(3, body.Value<int>("cItemCount"));
+        }
+
+        [Fact]
+        public void NiumenQueryLogisticsInfoSendsItsCommandAsCmd()
+        {
+            NiumenServer("{\"ReturnValue\":1,\"RecList\":[{\"cNo\":\"RU1\"}]}");
+
+            var result = LogisticsApi.CreateLogisticsService(LogisticsCompanyLDO.Nysagawa, false).QueryLogisticsInfo(NiumenAccount, "ORDER-1");
+
+            Assert.Equal("RU1", result.TrackNo);
+            JObject body = Assert.Single(Posts).Json;
+            Assert.Equal("RecList", body.Value<string>("cmd"));
+            Assert.Equal("ORDER-1", body.Value<string>("cqNum"));
+        }
+
+        [Fact]
         public void DafeiGuojiSubmitsToItsOwnSubmitAddress()
         {
             NiumenServer("{\"ReturnValue\":1,\"OK\":1,\"ErrList\":[{\"cNo\":\"DF1\"}]}");

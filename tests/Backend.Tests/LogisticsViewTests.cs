@@ -102,47 +102,10 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void SubmitThroughLogisticsBLLPostsTheOrderToTheCarrierAndKeepsTheTrackingNumber()
-        {
-            _answer = url => "{\"errCode\":\"0\",\"data\":{\"trackNumber\":\"WD0001\"}}";
-            LogisticsOrder2 source = Order("ORDER-2", "RU");
-            var order = new LogisticsOrder(source, LogisticsCompany.WeDo)
-            {
-                LogisticsWay = "RU01",
-                SubmitParameters = new WedoSubmitParameter { WhCode = "YW", Company = "Shop" },
-                Sender = Address("Li"),
-                Pickup = Address("Wang"),
-            };
-            LogisticsBLL bll = LogisticsBLL.CreateInstance(LogisticsCompany.WeDo);
-            bll.Account = new LogisticsClientAccount((int)LogisticsCompany.WeDo) { AccountName = "wedo-user", AccountSecretKey = "wkey" };
-            bll.LogisticsRule = new LogisticsRule { LogisticsWayName = "俄罗斯专线" };
-
-            LogisticsSubmitReslut result = bll.Sumbit(order);
-
-            Assert.Equal("WD0001", result.Result.TrackingNumber);
-            Assert.Equal("俄罗斯专线", result.Result.ShippingWay);
-            Assert.Same(source, result.Order);
-            Assert.True(source.IsSubmited);
-            Assert.Equal("WD0001", source.NewLogistics.TrackingNumber);
-            string[] post = Assert.Single(_posts);
-            Assert.Equal("http://api.wedoexpress.com/p/createOrder/", post[0]);
-            JObject content = JObject.Parse((post[1].Split('&').First(p => p.StartsWith("content=")).Substring(8)));
-            Assert.Equal("ORDER-2", content.Value<string>("tradeNumber"));
-            Assert.Equal("RU01", content.Value<string>("shippingMethod"));
-            Assert.Equal("YW", content.Value<string>("whCode"));
-            Assert.Equal("Wang", content["pickupInfo"].Value<string>("name"));
-            Assert.Equal("Cup", content["goods"][0].Value<string>("enName"));
-
-            // The carrier's refusal reaches the caller, which shows it on the order.
-            _answer = url => "{\"errCode\":\"B2001\",\"errMsg\":\"渠道不可用\"}";
-            Assert.Equal("(B2001)渠道不可用", Assert.Throws<Exception>(() => bll.Sumbit(order)).Message);
-        }
-
-        [Fact]
         public void SubmitViewGroupsOrdersByTheFirstMatchingRule()
         {
             var wedo = new LogisticsRule { Title = "俄罗斯", LogisticsCompany = (int)LogisticsCompany.WeDo, LogisticsWay = "RU01", OrderFilterRule = "{\"Country\":[\"RU\"]}", LogisticsSubmitParameter = "{\"WhCode\":\"YW\"}", Sender = Address("Li"), Pickup = Address("Wang") };
-            var chukou1 = new LogisticsRule { Title = "出口易", LogisticsCompany = (int)LogisticsCompany.ChuKou1, LogisticsWay = "US01", OrderFilterRule = "{\"Country\":[\"RU\",\"US\"]}" };
+            var chukou1 = new LogisticsRule { Title = "出口易", LogisticsCompany = (int)LogisticsCompany.ChuKou1, LogisticsWay = "US01", OrderFilterRule = "{\"Country\":[\"RU\",\"US\"]}", LogisticsSubmitParameter = "{}" };
             var orders = new List<LogisticsOrder2> { Order("1", "RU"), Order("2", "US"), Order("3", "DE"), Order("4", "US") };
             // The view model's own start hands the grouping to the UI thread through Dispatcher.Invoke(Action),
             // which Mono's WindowsBase lacks: the grouping is called as that start calls it.
@@ -161,7 +124,7 @@ namespace Backend.Tests
             LogisticsOrder ru = groups[wedo][0];
             Assert.Equal(LogisticsCompany.WeDo, ru.Company);
             Assert.Equal("RU01", ru.LogisticsWay);
-            Assert.Equal("YW", Assert.IsType<WedoSubmitParameter>(ru.SubmitParameters).WhCode);
+            Assert.IsType<Chukou1SubmitParameter>(groups[chukou1][0].SubmitParameters);
             Assert.Same(wedo.Sender, ru.Sender);
 
             // The group of unassigned orders needs no carrier, addresses or parameters.
@@ -169,15 +132,12 @@ namespace Backend.Tests
                 groups[unassigned].Select(o => new LogisticsOrderViewModel(o)).ToList(), ShopType.Ali, null);
             Assert.Equal("", unassignedGroup.Error);
             Assert.Empty(_posts);
-            // A carrier's group loads the addresses from the software server; the carrier needs a
-            // sender and a pickup, and the rule's are not there any more.
+            // A carrier's group loads the addresses from the software server and takes its carrier's parameters.
             _answer = url => "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><GetAddressesResponse xmlns=\"http://tempuri.org/\"><GetAddressesResult/></GetAddressesResponse></s:Body></s:Envelope>";
-            var wedoGroup = new LogisticsOrderGroupByLogisticsRule(wedo, new SubmitLogisticsOrdersHeader(wedo, 1),
-                groups[wedo].Select(o => new LogisticsOrderViewModel(o)).ToList(), ShopType.Ali, null);
-            Assert.Equal("YW", Assert.IsType<WedoSubmitParameter>(wedoGroup.SubmitParameters).WhCode);
+            var chukou1Group = new LogisticsOrderGroupByLogisticsRule(chukou1, new SubmitLogisticsOrdersHeader(chukou1, 2),
+                groups[chukou1].Select(o => new LogisticsOrderViewModel(o)).ToList(), ShopType.Ali, null);
+            Assert.IsType<Chukou1SubmitParameter>(chukou1Group.SubmitParameters);
             Assert.Equal("http://api.vendor.example/LogisticsService.svc", Assert.Single(_posts)[0]);
-            Assert.Contains("寄件人地址不能为空", wedoGroup.Error);
-            Assert.Contains("揽件地址不能为空", wedoGroup.Error);
         }
 
         [Fact]
