@@ -38,6 +38,8 @@ namespace JSON.GTA.Logistics.View
             {
                 case LogisticsCompany.ChuKou1:
                     return new ChuKou1LogisticsBLL();
+                case LogisticsCompany.SmtOnlineDelivery:
+                    return new SmtOnlineDeliveryLogisticsBLL();
                 default:
                     return new LogisticsBLL(company);
             }
@@ -293,6 +295,22 @@ namespace JSON.GTA.Logistics.View
                     locations.Add(channel.WHCode, channel.WHName);
             }
             return locations;
+        }
+    }
+
+    /// <summary>
+    /// 速卖通线上发货：下单参数带是否上门揽收
+    /// </summary>
+    public class SmtOnlineDeliveryLogisticsBLL : LogisticsBLL
+    {
+        public SmtOnlineDeliveryLogisticsBLL()
+            : base(LogisticsCompany.SmtOnlineDelivery)
+        {
+        }
+
+        public override SubmitParameterBase CreateSubmitParameters()
+        {
+            return new SmtOnlineDeliverySubmitParameter();
         }
     }
 }

@@ -182,6 +182,7 @@ namespace JSON.GTA.Logistics
         CDEK_HaiWai = 166,
         NanJingChuKou = 167,
         CDEKSystem = 168,
+        SmtOnlineDelivery = 169,
         SFect = 206,
         SFExpress = 219,
     }
