@@ -125,7 +125,10 @@ namespace JSON.GTA.Logistics.DranoRo
                         }
                         order2.Message = string.Empty;
                         order2.IsSubmited = true;
-                        return new LogisticsResult2(billId, order.PostType.Name, totalPrice, null, corpBillId);
+                        // The create dialog's form, which the query and labels read: carrier bill, channel code and
+                        // the order type the dialog gives the company's orders (快件订单 for DranoRo2-5, else 仓储订单).
+                        string orderType = new[] { LogisticsCompany.DranoRo2, LogisticsCompany.DranoRo3, LogisticsCompany.DranoRo4, LogisticsCompany.DranoRo5 }.Contains(this.Company) ? "1" : "3";
+                        return new LogisticsResult2(billId, order.PostType.Name, totalPrice, null, string.Join(",", new[] { corpBillId, order.PostType.Value, orderType }.Where(t => !string.IsNullOrWhiteSpace(t))));
                     }
                     else
                     {

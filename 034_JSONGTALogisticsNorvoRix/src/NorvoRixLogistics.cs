@@ -182,7 +182,9 @@ namespace JSON.GTA.Logistics.NorvoRix
                         }
                         order2.Message = string.Empty;
                         order2.IsSubmited = true;
-                        return new LogisticsResult2(text, order.PostType.Name, orderProductVal, null, text3);
+                        // The create dialog's "label|carrier bill" form, which the query ([1]) and the labels ([0]) split;
+                        // this reply names no label address, so its bill id stands first.
+                        return new LogisticsResult2(text, order.PostType.Name, orderProductVal, null, text + "|" + text3);
                     }
                     else
                     {

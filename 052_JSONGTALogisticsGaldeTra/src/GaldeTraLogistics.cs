@@ -171,41 +171,41 @@ namespace JSON.GTA.Logistics.GaldeTra
         {
             // The API takes a list of orders under the token, but only this one order is ever
             // added.
-            var container = new { securityId = Common.Current.LableToken, OrderList = new ArrayList() };
+            var container = new { Token = Common.Current.LableToken, OrderList = new ArrayList() };
 
             var main = new
             {
-                customerOrderNo = order.CustomerOrderNo,//小铺订单号
-                shippingMethod = order2.ThirdChannel.ChannelCode,//挂号方式--Transport_Code
-                description = "",
-                remark = "",
-                receiver = order.ReceiverName,
-                street = order.Address1,
-                street2 = order.Address2,
-                city = order.City,
-                state = order.State,
-                country = order.Country,
-                telephone = order.Phone,
-                postcode = order.Zip,
-                email = order.Email,
-                idCardName = "",
+                CustomOrderNum = order.CustomerOrderNo,//小铺订单号
+                PostType = order2.ThirdChannel.ChannelCode,//挂号方式--Transport_Code
+                FirstName = "",
+                LastName = "",
+                ReceiverName = order.ReceiverName,
+                Address1 = order.Address1,
+                Address2 = order.Address2,
+                City = order.City,
+                State = order.State,
+                Country = order.Country,
+                Phone = order.Phone,
+                Zip = order.Zip,
+                Email = order.Email,
+                BuyerNotesToSeller = "",
                 OrderItemList = new ArrayList(),
-                OrderCustoms = new { customsCurrency = "USD", goodsType = order.GoodsType == null ? "O" : order.GoodsType.Value, CustomsItemList = new ArrayList() }
+                OrderCustoms = new { Currency = "USD", GoodsType = order.GoodsType == null ? "O" : order.GoodsType.Value, CustomsItemList = new ArrayList() }
             };
 
             container.OrderList.Add(main);
 
             foreach (var item in order.ProductList)
             {
-                var orderItem = new { productCName = item.ProductName, picture = item.ProductImage, productUrl = item.ProductUrl, itemCode = item.ItemCode, num = item.Num };
+                var orderItem = new { Name = item.ProductName, ImageUrl = item.ProductImage, TradeUrl = item.ProductUrl, ItemCode = item.ItemCode, Qty = item.Num };
 
                 var customsItem = new
                 {
-                    itemAmount = item.Num,
-                    goodsType = item.PkgEnName,
-                    declareName = item.PkgCnName,
-                    weight = item.Weight,
-                    declarePrice = item.UnitPrice//单价
+                    Qty = item.Num,
+                    ValueEN = item.PkgEnName,
+                    ValueCN = item.PkgCnName,
+                    Weight = item.Weight,
+                    DeclaredValue = item.UnitPrice//单价
                 };
 
                 main.OrderItemList.Add(orderItem);

@@ -203,6 +203,7 @@ namespace JSON.GTA.Logistics.VelmeTor
             if (Helper.VerifyLogin(this.Company))
             {
                 FenrozaOrder fenrozaOrder = new FenrozaOrder(order);
+                fenrozaOrder.Channel = new FenrozaChannel { Id = order.ThirdChannel.ChannelCode, Name = order.ThirdChannel.ChannelName };
                 return submit(fenrozaOrder);
             }
             else

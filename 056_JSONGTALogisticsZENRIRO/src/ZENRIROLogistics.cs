@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -67,7 +69,8 @@ namespace JSON.GTA.Logistics.ZENRIRO
         }
         public LogisticsResult2 SubmitSingle(LogisticsOrder2 order, JSON.GTA.API.Contract.ShopType shopType)
         {
-            return GetSubmitData(new Entity.SJOrder(order), order);
+            // Declared as 其他 and returned, as the create dialog's orders start.
+            return GetSubmitData(new Entity.SJOrder(order) { DeclareType = new Entity.SJPostType("其他 ", "4"), IsReturn = new Entity.SJPostType("退回", "Y") }, order);
         }
         private LogisticsResult2 GetSubmitData(Entity.SJOrder order, LogisticsOrder2 order2)
         {
@@ -76,20 +79,19 @@ namespace JSON.GTA.Logistics.ZENRIRO
                 using (WebClient wc = new WebClient())
                 {
                     order.ErrorMessage = string.Empty;
-                    wc.Headers[HttpRequestHeader.ContentType] = "text/json; charset=utf-8";
-                    wc.Headers["SOAPAction"] = "";
+                    // The create dialog's call: createorder through the ServiceEntrance SOAP operation, whose
+                    // result is JSON text.
+                    wc.Headers[HttpRequestHeader.ContentType] = "text/xml; charset=utf-8";
+                    wc.Headers["SOAPAction"] = "http://tempuri.org/ServiceEntrance";
                     var json = CreateData(order);
-                    string result = Encoding.UTF8.GetString(wc.UploadData(string.Format(Common.GetSubmitUri(), "submitOrderForecast"), "POST", Encoding.UTF8.GetBytes(json)));
+                    string result = Encoding.UTF8.GetString(wc.UploadData(Common.GetSubmitUri(), "POST", Encoding.UTF8.GetBytes(json)));
                     XmlDocument xml = new XmlDocument();
                     xml.XmlResolver = null;
                     xml.LoadXml(result);
-                    if (xml.GetElementInnerText("Ack").ToString() == "执行成功！")
+                    JObject response = JObject.Parse(xml.GetElementsByTagName("ServiceEntranceResult")[0].InnerText);
+                    if (response["success"].Value<string>() == "1")
                     {
-                        string cainiaowaybill = xml.GetElementInnerText("billid");
-                        string cainiaosortcode = xml.GetElementInnerText("refernumb");
-                        string waybillcode = xml.GetElementInnerText("corpbillid");
-                        string cainiaopackageCode = xml.GetElementInnerText("country");
-                        string txLogisticID = xml.GetElementInnerText("channelid");
+                        string cainiaowaybill = response["data"]["shipping_method_no"].Value<string>();
                         double pkgWeight = 0;
                         double? forecastCost = 0;
                         foreach (var productItem in order.ProductList)
@@ -99,11 +101,11 @@ namespace JSON.GTA.Logistics.ZENRIRO
                         }
                         order2.Message = string.Empty;
                         order2.IsSubmited = true;
-                        return new LogisticsResult2(cainiaowaybill, order.PostType.Name, pkgWeight, null, waybillcode, null, null, null);
+                        return new LogisticsResult2(cainiaowaybill, order.PostType.Name, pkgWeight, null, cainiaowaybill, null, null, null);
                     }
                     else
                     {
-                        order2.Message = xml.GetElementInnerText("Error");
+                        order2.Message = response.Value<string>("cnmessage") + "/" + response.Value<string>("enmessage");
                     }
                 }
             }
@@ -117,53 +119,83 @@ namespace JSON.GTA.Logistics.ZENRIRO
         }
         private string CreateData(Entity.SJOrder order)
         {
+            // The create dialog's createorder data, with the sender saved for the company.
+            SendAddressInfo info = Common.ReadAddess();
+            var data = new
+            {
+                reference_no = order.CustomerOrderNo,
+                shipping_method = order.PostType.Value,
+                country_code = "",
+                order_weight = order.TotalWeight,
+                order_pieces = "1",
+                mail_cargo_type = order.DeclareType.Value,
+                is_return = order.IsReturn.Value,
+                order_info = "",
+                buyer_id = "",
+                shipper = new
+                {
+                    shipper_name = info.SendContact,
+                    shipper_company = "",
+                    shipper_countrycode = info.SendCountry,
+                    shipper_street = info.SendAddress,
+                    shipper_city = info.SendCity,
+                    shipper_province = info.SendProvince,
+                    shipper_district = "",
+                    shipper_postcode = info.SendPostCode,
+                    shipper_areacode = "",
+                    shipper_telephone = info.SendTel,
+                    shipper_mobile = "",
+                    shipper_email = ""
+                },
+                consignee = new
+                {
+                    consignee_name = order.ReceiverName,
+                    consignee_company = order.CompanyName,
+                    consignee_countrycode = order.Country,
+                    consignee_street = (order.Address1 + " " + order.Address2),
+                    consignee_city = order.City,
+                    consignee_province = order.State,
+                    consignee_district = "",
+                    consignee_postcode = order.Zip,
+                    consignee_telephone = order.Tel,
+                    consignee_mobile = order.TelandPhone,
+                    consignee_email = order.Email,
+                    consignee_areacode = "",
+                    consignee_certificatetype = "",
+                    consignee_certificatecode = "",
+                    consignee_doorplate = ""
+                },
+                invoice = new System.Collections.ArrayList()
+            };
+            foreach (JSON.GTA.Logistics.ZENRIRO.Entity.SJOrderProduct item in order.ProductList)
+            {
+                var invoiceItem = new
+                {
+                    sku = item.ItemCode,
+                    invoice_enname = item.PkgEnName,
+                    invoice_cnname = item.PkgCnName,
+                    invoice_quantity = item.Num,
+                    unit_code = item.Unit.Value,
+                    hs_code = item.HaikwanCode,
+                    invoice_unitcharge = item.UnitPrice,
+                    invoice_note = item.Distribution,
+                    invoice_url = "",
+                    invoice_info = ""
+                };
+                data.invoice.Add(invoiceItem);
+            }
             StringBuilder sb = new StringBuilder();
             sb.Append("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
-            sb.Append("<CreateAndPreAlertOrderService>");
-            sb.AppendFormat("<authtoken>{0}</authtoken>", XmlText(Common.Current.AccountPassword));
-            sb.AppendFormat("<clientid>{0}</clientid>", XmlText(Common.Current.AccountId));
-            sb.Append("<CreateAndPreAlertOrderRequestArray>");
-            {
-                sb.Append("<CreateAndPreAlertOrderRequest>");
-                sb.AppendFormat("<billid>{0}</billid>", XmlText(order.TrackNum));
-                sb.AppendFormat("<refernumb >{0}</refernumb >", XmlText(order.CustomerOrderNo));
-                sb.AppendFormat("<channelid>{0}</channelid>", XmlText(order.Source.ThirdChannel.ChannelCode));
-                sb.AppendFormat("<recname>{0}</recname>", XmlText(order.ReceiverName));
-                sb.AppendFormat("<recaddr1>{0}</recaddr1>", XmlText(order.Address1));
-                sb.AppendFormat("<recaddr2>{0}</recaddr2>", XmlText(order.Address2));
-                sb.AppendFormat("<rectel>{0}</rectel>", XmlText(order.Phone));
-                sb.AppendFormat("<reccorp>{0}</reccorp>", XmlText(order.CompanyName));
-                sb.AppendFormat("<recprovince>{0}</recprovince>", XmlText(order.State));
-                sb.AppendFormat("<reccity>{0}</reccity>", XmlText(order.City));
-                sb.AppendFormat("<recpost>{0}</recpost>", XmlText(order.Zip));
-                sb.AppendFormat("<recemail>{0}</recemail>", XmlText(order.Email));
-                sb.AppendFormat("<country>{0}</country>", XmlText(order.Country));
-                sb.AppendFormat("<weight>{0}</weight>", XmlText(order.TotalWeight));
-                {
-                    sb.Append("<DeclareInvoiceArray>");
-                    foreach (JSON.GTA.Logistics.ZENRIRO.Entity.SJOrderProduct item in order.ProductList)
-                    {
-                        sb.Append("<DeclareInvoice>");
-                        sb.AppendFormat("<itemcont>{0}</itemcont>", XmlText(item.PkgCnName));
-                        sb.AppendFormat("<itemcustoms>{0}</itemcustoms>", XmlText(item.PkgEnName));
-                        sb.AppendFormat("<itempeihuo>{0}</itempeihuo>", XmlText(item.Distribution));
-                        sb.AppendFormat("<itemvalue>{0}</itemvalue>", XmlText(item.UnitPrice));
-                        sb.AppendFormat("<itemnum>{0}</itemnum>", XmlText(item.Num));
-                        sb.AppendFormat("<itemprodno>{0}</itemprodno>", XmlText(item.HaikwanCode));
-                        sb.AppendFormat("<itemphnote>{0}</itemphnote>", "");
-                        sb.AppendFormat("<itemunit>{0}</itemunit>", XmlText(item.Unit.Value));
-                        sb.AppendFormat("<itemsbprice>{0}</itemsbprice>", XmlText(item.UnitPrice));
-                        sb.AppendFormat("<itemweight>{0}</itemweight>", XmlText(item.Weight));
-                        sb.AppendFormat("<itemimgurl>{0}</itemimgurl>", XmlText(item.ProductUrl));
-                        sb.AppendFormat("<itemsku >{0}</itemsku >", XmlText(item.ItemCode));
-                        sb.Append("</DeclareInvoice>");
-                    }
-                    sb.Append("</DeclareInvoiceArray>");
-                }
-                sb.Append("</CreateAndPreAlertOrderRequest>");
-            }
-            sb.Append("</CreateAndPreAlertOrderRequestArray>");
-            sb.Append("</CreateAndPreAlertOrderService>");
+            sb.Append("<s:Envelope xmlns:s =\"http://schemas.xmlsoap.org/soap/envelope/\">");
+            sb.Append("<s:Body>");
+            sb.Append(" <ServiceEntrance xmlns=\"http://tempuri.org/\" xmlns:i =\"http://www.w3.org/2001/XMLSchema-instance\">");
+            sb.AppendFormat("<appToken>{0}</appToken>", XmlText(Common.Current.AccountId));
+            sb.AppendFormat("<appKey>{0}</appKey>", XmlText(Common.Current.AccountPassword));
+            sb.AppendFormat("<serviceMethod>{0}</serviceMethod>", "createorder");
+            sb.AppendFormat("<paramsJson>{0}</paramsJson>", XmlText(JsonConvert.SerializeObject(data)));
+            sb.Append("</ServiceEntrance>");
+            sb.Append("</s:Body>");
+            sb.Append("</s:Envelope>");
             return sb.ToString();
         }
 

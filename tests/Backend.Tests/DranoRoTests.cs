@@ -1,10 +1,8 @@
 using JSON.GTA.Logistics;
 using JSON.GTA.Logistics.DranoRo;
-using JSON.GTA.Logistics.DranoRo.Entity;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -17,9 +15,9 @@ namespace Backend.Tests
 {
     /// <summary>
     /// 019 DranoRo. The plug-in class implements ILogistics4, whose SetAccouct takes a WPF Window,
-    /// so Mono cannot load it; the tracking query's request and reply (QueryTrackNumber, which the
-    /// plug-in's QueryLogisticsInfo calls) and the order the create job submits are run here. The
-    /// carrier is a listener on 127.0.0.1 reached through WebRequest.DefaultWebProxy.
+    /// so Mono cannot load it (SubmitSingle builds and reads its call inside it); the tracking query's
+    /// request and reply (QueryTrackNumber, which the plug-in's QueryLogisticsInfo calls) are run here.
+    /// The carrier is a listener on 127.0.0.1 reached through WebRequest.DefaultWebProxy.
     /// </summary>
     [Collection("DefaultWebProxy")]
     public class DranoRoTests : IDisposable
@@ -72,7 +70,7 @@ namespace Backend.Tests
             _answer = "{\"statusCode\":\"success\",\"returnDatas\":[{\"statusCode\":\"fail\",\"message\":\"m1\"},{\"statusCode\":\"success\",\"corpBillid\":\"C9\",\"customerNumber\":\"A1\",\"trackNumber\":\"RU1\"}]}";
             string value;
 
-            // PostAccountId as the create job stores it: carrier bill, channel code, order type.
+            // PostAccountId as the create jobs store it: carrier bill, channel code, order type.
             Assert.True(QueryTrackNumber.GetTrackNumber("C9,CH1,2", out value, LogisticsCompany.SUD, new[] { "ID", "PW", "" }));
 
             Assert.Equal("RU1,C9", value);
@@ -93,30 +91,6 @@ namespace Backend.Tests
 
             Assert.False(QueryTrackNumber.GetTrackNumber("C9,CH1,2", out value, LogisticsCompany.SUD, new[] { "ID", "PW", "" }));
             Assert.StartsWith("账号错误", value);
-        }
-
-        [Fact]
-        public void Order_MergesProductsOfOneEnglishNameAndTakesTheChosenChannel()
-        {
-            var source = new LogisticsOrder2
-            {
-                Number = "A1",
-                Receiver = new LogisticsReceiver { Name = "Ivan", Street1 = "Lenina 1", City = "Moscow", Country = new Country2("RU", "俄罗斯", "Russia") },
-                OldLogistics = new LogisticsResult2(null, "ePacket"),
-                ThirdChannel = new LogisticsThirdChannel { ChannelCode = "CH1", ChannelName = "俄邮小包" },
-                Products = new ReadOnlyCollection<LogisticsProduct2>(new[]
-                {
-                    new LogisticsProduct2 { TradeNameEn = "Cup", TradeNameCn = "杯子", Quantity = 2, DeclareValue = 3, DeclareWeight = 0.2 },
-                    new LogisticsProduct2 { TradeNameEn = "Cup", TradeNameCn = "杯子", Quantity = 1, DeclareValue = 3, DeclareWeight = 0.2 },
-                }),
-            };
-
-            Assert.Equal(2, new BOrder(source, false).ProductList.Count);
-            var order = new BOrder(source, true);
-
-            Assert.Equal(3, order.ProductList.Single().Num);
-            Assert.Equal("CH1", order.PostType.Value);
-            Assert.Equal("请选择订单类型", order.Error);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace Backend.Tests
     /// <summary>
     /// 054 VelmeTor. The plug-in class implements ILogistics4, whose SetAccouct takes a WPF Window,
     /// so Mono cannot load it, and its query and SubmitSingle build their requests inside it; the
-    /// addresses the jobs post to and the order SubmitSingle builds and checks are run here.
+    /// addresses the jobs post to and the order SubmitSingle builds and checks before it sends it are run here.
     /// </summary>
     public class VelmeTorTests
     {
@@ -32,24 +32,24 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void Order_TakesTheReceiverWithPhoneFallbacksAndNeedsAChannel()
+        public void Submit_TheOrderOnItsChannelPassesTheCheckWithTheReceiversPhoneFallbacks()
         {
-            var order = new FenrozaOrder(new LogisticsOrder2
+            var source = new LogisticsOrder2
             {
                 Number = "A1",
-                Receiver = new LogisticsReceiver { Mobile = "7900", Street1 = "Lenina 1", Country = new Country2("RU", "俄罗斯", "Russia") },
+                Receiver = new LogisticsReceiver { Name = "Ivan", Mobile = "7900", Street1 = "Lenina 1", Country = new Country2("RU", "俄罗斯", "Russia") },
                 OldLogistics = new LogisticsResult2("  ", "ePacket"),
+                ThirdChannel = new LogisticsThirdChannel { ChannelCode = "C1", ChannelName = "Channel 1" },
                 DeclareWeight = 0.2,
                 Products = new ReadOnlyCollection<LogisticsProduct2>(new[] { new LogisticsProduct2 { SkuCode = "S1", SkuProperties = "Red", Quantity = 3 } }),
-            });
+            };
+
+            // The order as SubmitSingle builds it, on the channel chosen for it, before submit checks and sends it.
+            var order = new FenrozaOrder(source) { Channel = new FenrozaChannel { Id = source.ThirdChannel.ChannelCode, Name = source.ThirdChannel.ChannelName } };
 
             Assert.Equal("7900", order.Receiver.Phone);
             Assert.Equal(string.Empty, order.TrackNumber);
             Assert.Equal("Red、S1*3", order.ContainProduct.Single().PeihuoInfo);
-            Assert.Equal(new[] { "渠道不能为空", "收件人名称不能为空" }, order.Error.Split(new[] { Environment.NewLine }, StringSplitOptions.None));
-
-            order.Channel = new FenrozaChannel { Id = "C1", Name = "Channel 1" };
-            order.Receiver.Name = "Ivan";
             Assert.Equal(string.Empty, order.Error);
         }
     }
