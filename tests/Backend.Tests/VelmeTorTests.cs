@@ -32,7 +32,7 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void Submit_TheOrderOnItsChannelPassesTheCheckWithTheReceiversPhoneFallbacks()
+        public void Order_TakesTheReceiverWithPhoneFallbacksAndPassesTheCheckOnItsChannel()
         {
             var source = new LogisticsOrder2
             {
@@ -44,7 +44,7 @@ namespace Backend.Tests
                 Products = new ReadOnlyCollection<LogisticsProduct2>(new[] { new LogisticsProduct2 { SkuCode = "S1", SkuProperties = "Red", Quantity = 3 } }),
             };
 
-            // The order as SubmitSingle builds it, on the channel chosen for it, before submit checks and sends it.
+            // The order on the channel chosen for it, as submit checks it before sending.
             var order = new FenrozaOrder(source) { Channel = new FenrozaChannel { Id = source.ThirdChannel.ChannelCode, Name = source.ThirdChannel.ChannelName } };
 
             Assert.Equal("7900", order.Receiver.Phone);
