@@ -517,7 +517,7 @@ namespace JSON.GTA.Logistics.ZENRIRO
             }
         }
 
-        private class ViewModel : INotifyPropertyChanged
+        internal class ViewModel : INotifyPropertyChanged
         {
             private System.Collections.ObjectModel.ReadOnlyCollection<LogisticsOrder2> _datas;
             private JSON.GTA.API.Contract.ShopType _shopType;
@@ -1002,7 +1002,7 @@ namespace JSON.GTA.Logistics.ZENRIRO
                             throw new System.Exception("寄件人地址为空");
                         }
                         string text = System.String.Empty;
-                        string submitData = this.GetSubmitData(this.CreateData(item, sendAddressInfo), item.Identify);
+                        string submitData = this.GetSubmitData(CreateData(item, sendAddressInfo), item.Identify);
                         using (WebClient webClient = new WebClient())
                         {
                             if ((int)this._owner._company == 206)
@@ -1132,7 +1132,7 @@ namespace JSON.GTA.Logistics.ZENRIRO
             /// tool does not collect, and order_pieces is always "1". PostType, DeclareType,
             /// IsReturn and each product Unit must be non-null, or this throws.
             /// </summary>
-            private string CreateData(SJOrder order, SendAddressInfo info)
+            internal static string CreateData(SJOrder order, SendAddressInfo info)
             {
                 var data = new
                 {

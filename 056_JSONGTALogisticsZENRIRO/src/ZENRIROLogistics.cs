@@ -1,4 +1,3 @@
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
@@ -120,70 +119,7 @@ namespace JSON.GTA.Logistics.ZENRIRO
         private string CreateData(Entity.SJOrder order)
         {
             // The create dialog's createorder data, with the sender saved for the company.
-            SendAddressInfo info = Common.ReadAddess();
-            var data = new
-            {
-                reference_no = order.CustomerOrderNo,
-                shipping_method = order.PostType.Value,
-                country_code = "",
-                order_weight = order.TotalWeight,
-                order_pieces = "1",
-                mail_cargo_type = order.DeclareType.Value,
-                is_return = order.IsReturn.Value,
-                order_info = "",
-                buyer_id = "",
-                shipper = new
-                {
-                    shipper_name = info.SendContact,
-                    shipper_company = "",
-                    shipper_countrycode = info.SendCountry,
-                    shipper_street = info.SendAddress,
-                    shipper_city = info.SendCity,
-                    shipper_province = info.SendProvince,
-                    shipper_district = "",
-                    shipper_postcode = info.SendPostCode,
-                    shipper_areacode = "",
-                    shipper_telephone = info.SendTel,
-                    shipper_mobile = "",
-                    shipper_email = ""
-                },
-                consignee = new
-                {
-                    consignee_name = order.ReceiverName,
-                    consignee_company = order.CompanyName,
-                    consignee_countrycode = order.Country,
-                    consignee_street = (order.Address1 + " " + order.Address2),
-                    consignee_city = order.City,
-                    consignee_province = order.State,
-                    consignee_district = "",
-                    consignee_postcode = order.Zip,
-                    consignee_telephone = order.Tel,
-                    consignee_mobile = order.TelandPhone,
-                    consignee_email = order.Email,
-                    consignee_areacode = "",
-                    consignee_certificatetype = "",
-                    consignee_certificatecode = "",
-                    consignee_doorplate = ""
-                },
-                invoice = new System.Collections.ArrayList()
-            };
-            foreach (JSON.GTA.Logistics.ZENRIRO.Entity.SJOrderProduct item in order.ProductList)
-            {
-                var invoiceItem = new
-                {
-                    sku = item.ItemCode,
-                    invoice_enname = item.PkgEnName,
-                    invoice_cnname = item.PkgCnName,
-                    invoice_quantity = item.Num,
-                    unit_code = item.Unit.Value,
-                    hs_code = item.HaikwanCode,
-                    invoice_unitcharge = item.UnitPrice,
-                    invoice_note = item.Distribution,
-                    invoice_url = "",
-                    invoice_info = ""
-                };
-                data.invoice.Add(invoiceItem);
-            }
+            string json = MainWindow.ViewModel.CreateData(order, Common.ReadAddess());
             StringBuilder sb = new StringBuilder();
             sb.Append("<?xml version=\"1.0\" encoding=\"utf-8\"?>");
             sb.Append("<s:Envelope xmlns:s =\"http://schemas.xmlsoap.org/soap/envelope/\">");
@@ -192,7 +128,7 @@ namespace JSON.GTA.Logistics.ZENRIRO
             sb.AppendFormat("<appToken>{0}</appToken>", XmlText(Common.Current.AccountId));
             sb.AppendFormat("<appKey>{0}</appKey>", XmlText(Common.Current.AccountPassword));
             sb.AppendFormat("<serviceMethod>{0}</serviceMethod>", "createorder");
-            sb.AppendFormat("<paramsJson>{0}</paramsJson>", XmlText(JsonConvert.SerializeObject(data)));
+            sb.AppendFormat("<paramsJson>{0}</paramsJson>", XmlText(json));
             sb.Append("</ServiceEntrance>");
             sb.Append("</s:Body>");
             sb.Append("</s:Envelope>");
