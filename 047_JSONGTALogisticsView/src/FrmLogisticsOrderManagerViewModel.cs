@@ -166,6 +166,7 @@ namespace JSON.GTA.Logistics.View
                 if (!ReferenceEquals(_logisticsOrderItemsViewModel, value))
                 {
                     _logisticsOrderItemsViewModel = value;
+                    LogisticsRule = _logisticsOrderItemsViewModel.LogisticsRule;
                     // The rule stores the company as an int. It is cast to the enum to get its
                     // display name.
                     CurrentCompany = ((LogisticsCompany)_logisticsOrderItemsViewModel.LogisticsRule.LogisticsCompany).GetDisplayName();
@@ -305,9 +306,9 @@ namespace JSON.GTA.Logistics.View
                             List<LogisticsOrderViewModel> logisticsOrders = new List<LogisticsOrderViewModel>();
                             _logisticsOrderViewModelDictionary.TryGetValue(LogisticsRule,out logisticsOrders);
 
-                            // The filter keeps the orders whose IsSubmited flag is false. The
+                            // The filter keeps the orders whose IsSubmited flag is set. The
                             // counts below are taken from this list.
-                            List<LogisticsOrderViewModel> submittedLogisticsOrders = logisticsOrders.Where(p => p.IsSubmited == false).ToList();
+                            List<LogisticsOrderViewModel> submittedLogisticsOrders = logisticsOrders.Where(p => p.IsSubmited).ToList();
 
                             if (submittedLogisticsOrders.Count == 0)
                             {
