@@ -902,7 +902,7 @@ namespace JSON.GTA.Logistics.View
                     // error message is set, and the finished count is not increased.
                     logisticsSubmitReslut = logisticsBLL.Sumbit(logisticsOrderViewModel.LogisticsOrder);
 
-                    logisticsOrderViewModel.IsSubmited = false;
+                    logisticsOrderViewModel.IsSubmited = true;
 
                     if (NotifySubmited != null)
                     {
@@ -937,9 +937,9 @@ namespace JSON.GTA.Logistics.View
             CurrentLogisticsOrdersHeader.TotalCount--;
 
             // 修改当前计数
-            if (!logisticsOrderViewModel.IsSubmited)
+            if (logisticsOrderViewModel.IsSubmited)
             {
-                // The finished count is lowered only for orders whose IsSubmited flag is false,
+                // The finished count is lowered only for orders whose IsSubmited flag is set,
                 // which is the same flag the clear command tests.
                 CurrentLogisticsOrdersHeader.FinishedCount--;
             }

@@ -373,9 +373,9 @@ namespace JSON.GTA.Logistics.View
                             // A throwing submit only records the message on the order and the loop
                             // goes on, so one failed order does not stop the rest.
                             logisticsSubmitReslut = logisticsBLL.Sumbit(item.LogisticsOrder);                            
-                            // IsSubmited is set to false after a successful submit, so the
-                            // setter's clearing of the error message does not run here.
-                            item.IsSubmited = false;
+                            // A successful submit marks the order submitted, and the setter clears
+                            // its earlier error message.
+                            item.IsSubmited = true;
                             if (NotifyReturn != null)
                             {
                                 NotifyReturn(logisticsSubmitReslut);
