@@ -140,8 +140,15 @@ namespace JSON.GTA.ClearSpace
             _fileHelper.LoadFileSender = m;
             // The leading separator is trimmed because Path.Combine(base, "\Logs") would return
             // "\Logs" and drop the base.
-            _fileHelper.ReadFile(System.IO.Path.Combine(_viewModel.Path, m.FilePath.TrimStart(System.IO.Path.DirectorySeparatorChar)),
-                    m.Suffixs.ToArray());
+            try
+            {
+                _fileHelper.ReadFile(System.IO.Path.Combine(_viewModel.Path, m.FilePath.TrimStart(System.IO.Path.DirectorySeparatorChar)),
+                        m.Suffixs.ToArray());
+            }
+            catch (Exception ex)
+            {
+                ShowMessage(ex.Message);
+            }
             ReadFile();
         }
 
@@ -248,7 +255,7 @@ namespace JSON.GTA.ClearSpace
 
                         // The first failure ends the whole run, so later selected entries are not
                         // processed.
-                        return;
+                        break;
                     }
                     //清除列表
                     foreach (var v in deleteLst)
