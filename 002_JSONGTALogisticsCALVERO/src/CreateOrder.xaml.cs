@@ -98,8 +98,8 @@ namespace JSON.GTA.Logistics.CALVERO
             {
                 foreach (var item in _viewModel.Orders)
                 {
-                    // Reads InvoiceAmount.Value, so a null amount on any order throws.
-                    item.InvoiceAmount = Calc(item.InvoiceAmount.Value, value, type);
+                    // A null amount on an order is treated as zero.
+                    item.InvoiceAmount = Calc(item.InvoiceAmount.GetValueOrDefault(), value, type);
                 }
             }
         }
