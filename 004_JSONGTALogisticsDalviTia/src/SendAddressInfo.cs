@@ -227,7 +227,7 @@ namespace JSON.GTA.Logistics.DalviTia
             get
             {
                 // 返回错误时的异常信息
-                return string.Join(Environment.NewLine, new[] { this["SendPostCode"], this["SendAddress"], this["TelOrMobile"] }.Where(e => !string.IsNullOrWhiteSpace(e)));
+                return string.Join(Environment.NewLine, new[] { this["SendContact"], this["SendPostCode"], this["SendAddress"], this["TelOrMobile"] }.Where(e => !string.IsNullOrWhiteSpace(e)));
             }
         }
         public string this[string columnName]
