@@ -105,9 +105,9 @@ namespace JSON.GTA.Logistics.Calrevia
                 {
                     byte[] buffer = new byte[2048];
                     int i;
-                    // Reads until a zero-byte read finds the buffer holding at least ContentLength
-                    // bytes. If the server sends no Content-Length (-1), the first empty read ends
-                    // the loop.
+                    // Reads until a zero-byte read; a buffer then holding fewer than ContentLength
+                    // bytes throws. If the server sends no Content-Length (-1), the first empty read
+                    // ends the loop.
                     while (true)
                     {
                         i = sr.Read(buffer, 0, buffer.Length);
@@ -115,6 +115,8 @@ namespace JSON.GTA.Logistics.Calrevia
                             ms.Write(buffer, 0, i);
                         else if (ms.Length >= resp.ContentLength)
                             break;
+                        else
+                            throw new IOException("The label download ended before all bytes were received.");
                     }
                     return ms.ToArray();
                 }
