@@ -251,6 +251,9 @@ namespace JSON.GTA.Logistics.Weldetor {
                     return Math.Round(source * value, disits);
                 case "Divide":
                     try {
+                        if (value == 0) {
+                            return source;
+                        }
                         return Math.Round(source / value, disits);
                     } catch {
                         return source;
