@@ -32,6 +32,10 @@ namespace JSON.GTA.Logistics.Weldetor
                             var lastXml = new XmlDocument();
                             lastXml.LoadXml(result);
                             Code = lastXml.GetElementInnerText("code");
+                            if (string.IsNullOrWhiteSpace(Code))
+                            {
+                                throw new Exception("账户认证失败！");
+                            }
 
                         }
                         else
