@@ -75,14 +75,14 @@ namespace JSON.GTA.Logistics.YunTu
                 ShopName = Source.CurrentShop.Nickname;
             }
 
-            // Country stays null when the code is not in Country2Collection, and then
-            // Country.NameEN below throws.
+            // Country stays null when the code is not in Country2Collection; the "Country"
+            // column check then reports it.
             this.Country = Country2Collection.Current.FirstOrDefault(p => p.Code == Source.Receiver.Country.Code);
             List<string> addrs = new List<string>();
             addrs.Add(Source.Receiver.Street);
             addrs.Add(ReCity);
             addrs.Add(ReProvince);
-            addrs.Add(Country.NameEN);
+            addrs.Add(Country == null ? null : Country.NameEN);
             // Example: street "1 Main St", city "Leeds", province "West Yorkshire", country
             // "United Kingdom" give "1 Main St、Leeds、West Yorkshire、United Kingdom".
             this.Recfulladdr = string.Join("、", addrs);
