@@ -50,9 +50,9 @@ namespace JSON.GTA.Ali.API
                 d["startDate"] = startDate.ToString("yyyy-MM-dd");
                 d["endDate"] = endDate.ToString("yyyy-MM-dd");
                 d["pageSize"] = pageSizeTemp.ToString();
-                // i counts requests and currentPageTemp the page sent, so starting at page 3 with
-                // 5 pages total still makes 5 requests, asking for pages 3 to 7.
-                for (int i = 0; i < pageCount; currentPageTemp++, i++)
+                // i counts requests and currentPageTemp the page sent; paging stops after the last
+                // page, so starting at page 3 with 5 pages total asks for pages 3 to 5.
+                for (int i = 0; i == 0 || currentPageTemp <= pageCount; currentPageTemp++, i++)
                 {
                     d["currentPage"] = currentPageTemp.ToString();
                     string result = ApiHelper.DownloadString(CurrentShop, apiName, d, 3);
@@ -134,7 +134,7 @@ namespace JSON.GTA.Ali.API
                 d["endDate"] = endDate.ToString("yyyy-MM-dd");
                 // pageSize and pageSizeTemp hold the same value here, so either can be sent.
                 d["pageSize"] = pageSize.ToString();
-                for (int i = 0; i < pageCount; currentPageTemp++, i++)
+                for (int i = 0; i == 0 || currentPageTemp <= pageCount; currentPageTemp++, i++)
                 {
                     d["currentPage"] = currentPageTemp.ToString();
                     string result = ApiHelper.DownloadString(CurrentShop, apiName, d, 3);
@@ -205,7 +205,7 @@ namespace JSON.GTA.Ali.API
                 d["startDate"] = startDate.ToString("yyyy-MM-dd");
                 d["endDate"] = endDate.ToString("yyyy-MM-dd");
                 d["pageSize"] = pageSize.ToString();
-                for (int i = 0; i < pageCount; currentPageTemp++, i++)
+                for (int i = 0; i == 0 || currentPageTemp <= pageCount; currentPageTemp++, i++)
                 {
                     d["currentPage"] = currentPageTemp.ToString();
                     string result = ApiHelper.DownloadString(CurrentShop, apiName, d, 3);
@@ -271,7 +271,7 @@ namespace JSON.GTA.Ali.API
                 d["startDate"] = startDate.ToString("yyyy-MM-dd");
                 d["endDate"] = endDate.ToString("yyyy-MM-dd");
                 d["pageSize"] = pageSize.ToString();
-                for (int i = 0; i < pageCount; currentPageTemp++, i++)
+                for (int i = 0; i == 0 || currentPageTemp <= pageCount; currentPageTemp++, i++)
                 {
                     d["currentPage"] = currentPageTemp.ToString();
                     string result = ApiHelper.DownloadString(CurrentShop, apiName, d, 3);
@@ -335,7 +335,7 @@ namespace JSON.GTA.Ali.API
                d["startDate"] = startDate.ToString("yyyy-MM-dd");
                d["endDate"] = endDate.ToString("yyyy-MM-dd");
                d["pageSize"] = pageSize.ToString();
-               for (int i = 0; i < pageCount; currentPageTemp++, i++)
+               for (int i = 0; i == 0 || currentPageTemp <= pageCount; currentPageTemp++, i++)
                {
                    d["currentPage"] = currentPageTemp.ToString();
                    string result = ApiHelper.DownloadString(CurrentShop, apiName, d, 3);
