@@ -370,8 +370,13 @@ namespace JSON.GTA.Ali.API
             catch (UnauthorizedException)
             {
                 currentShop.AccessToken = string.Empty;
+                if (!AliShopBLL.Current.Login(currentShop))
+                {
+                    throw new UnauthorizedException();
+                }
 
-                return DownloadString(currentShop, methodName, parameters, retryCount);
+                parameters["access_token"] = currentShop.AccessToken;
+                return DownloadString(SmtApiHelper.GenApiUri(methodName, parameters), retryCount);
             }
         }
 #endregion 
@@ -405,8 +410,13 @@ namespace JSON.GTA.Ali.API
             catch (UnauthorizedException)
             {
                 currentShop.AccessToken = string.Empty;
+                if (!AliShopBLL.Current.Login(currentShop))
+                {
+                    throw new UnauthorizedException();
+                }
 
-                return UploadData(currentShop, methodName, parameters, retryCount);
+                parameters["access_token"] = currentShop.AccessToken;
+                return UploadData(SmtApiHelper.GenApiUri(methodName), Encoding.UTF8.GetBytes(SmtApiHelper.GenParameters(methodName, parameters)), "application/x-www-form-urlencoded", retryCount);
             }
         }
 
@@ -436,8 +446,13 @@ namespace JSON.GTA.Ali.API
             catch (UnauthorizedException)
             {
                 currentShop.AccessToken = string.Empty;
+                if (!AliShopBLL.Current.Login(currentShop))
+                {
+                    throw new UnauthorizedException();
+                }
 
-                return UploadData(currentShop, methodName, parameters, datas, retryCount);
+                parameters["access_token"] = currentShop.AccessToken;
+                return UploadData(SmtApiHelper.GenApiUri(methodName, parameters), datas, "application/octet-stream", retryCount);
             }
         }
 
