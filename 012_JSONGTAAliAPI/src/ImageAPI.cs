@@ -205,9 +205,9 @@ namespace JSON.GTA.Ali.API
                             for (int j = 1; j <= loop; j++)
                             {
                                 var response = ApiHelper.GetApiUtls(CurrentShop).ImageBankQueryPhotoBankImageInfo(arrayimagesId.ToArray());
-                                // Matches are only collected when the response has more than two
-                                // entries.
-                                if (response != null && response.Count > 2)
+                                // Matches are only collected when the response has at least one
+                                // entry.
+                                if (response != null && response.Count > 0)
                                 {
                                     // Every filtered name is checked against each batch's
                                     // response, so a name found in several batches is added once
