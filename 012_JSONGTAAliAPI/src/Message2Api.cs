@@ -194,9 +194,9 @@ namespace JSON.GTA.Ali.API
                 var updateParam = new UpDateMsgProcessed
                 {
                     ChannelId = channelId,
-                    IsUntreated = dealStat,
+                    IsUntreated = !dealStat,
                 };
-                // IsUntreated is set straight from dealStat.
+                // IsUntreated is the inverse of dealStat.
                 var data = ApiHelper.GetApiUtls(currentShop).MessageUpDateMsgProcessed(updateParam);
 
                 if (!data.Data)
