@@ -46,12 +46,12 @@ namespace JSON.GTA.Ali.API
         public const int PageSize = 10;
         /// <summary>
         /// Product lookups cached by product ID for the life of the singleton, with no eviction.
-        /// Failed lookups are stored as null and are never retried.
+        /// Failed lookups are not stored, so they are tried again on a later call.
         /// </summary>
         Dictionary<long, AliProduct> _onlineProduct = new Dictionary<long, AliProduct>();
         /// <summary>
-        /// Declaration products cached by SKU code, with the same lifetime and the same null
-        /// caching as the product cache above.
+        /// Declaration products cached by SKU code, with the same lifetime and the same handling
+        /// of failed lookups as the product cache above.
         /// </summary>
         Dictionary<string, Product2> _skuList = new Dictionary<string, Product2>();
         #endregion
@@ -371,14 +371,11 @@ namespace JSON.GTA.Ali.API
                                     try
                                     {
                                         product = ApiClient.GetInventoryClient().GetDeclareProduct(products[j].StoreCode);
-                                    }
-                                    catch { }
-                                    finally
-                                    {
-                                        // Runs even when the call failed, so a null is cached and
-                                        // the SKU is not asked for again.
+                                        // Cached only when the call succeeded, so a failed lookup
+                                        // is asked for again later.
                                         _skuList[products[j].StoreCode] = product;
                                     }
+                                    catch { }
                                 }
                                 else
                                 {
@@ -408,9 +405,11 @@ namespace JSON.GTA.Ali.API
                             {
                                 if (!_onlineProduct.TryGetValue(products[j].ProductID, out product))
                                 {
+                                    bool queried = false;
                                     try
                                     {
                                         product = this.QueryProductInfo(currentShop, products[j].ProductID);
+                                        queried = true;
                                     }
                                     catch { }
                                     finally
@@ -424,9 +423,9 @@ namespace JSON.GTA.Ali.API
                                             var custom = ApiClient.GetProductClient().GetCustomWithoutSource(currentShop.ShopId, products[j].ProductID);
                                             product.Parameter = custom;
                                         }
-                                        // The product is cached including its custom parameters,
-                                        // so later orders skip both calls.
-                                        _onlineProduct[products[j].ProductID] = product;
+                                        // When the product query succeeded, the product is cached
+                                        // including its custom parameters, so later orders skip both calls.
+                                        if (queried) _onlineProduct[products[j].ProductID] = product;
                                     }
                                 }
                                 else
@@ -471,13 +470,10 @@ namespace JSON.GTA.Ali.API
                                 try
                                 {
                                     product = this.QueryProductInfo(currentShop, products[j].ProductID);
-                                }
-                                catch { }
-                                finally
-                                {
-                                    // Caches null on failure, the same as in the other branches.
+                                    // Cached only on success, the same as in the other branches.
                                     _onlineProduct[products[j].ProductID] = product;
                                 }
+                                catch { }
                             }
                             else
                             {
