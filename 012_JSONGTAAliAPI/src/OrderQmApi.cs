@@ -493,7 +493,8 @@ namespace JSON.GTA.Ali.API
 				ApiHelper.LoggerInfo(request.GetApiName(), request.GetParameters(), response);
 
 				ApiHelper.HandleError(response);
-				pageCount = ConvertExt.ToInt32(response.Result.TotalItem, 0);
+				var totalItem = ConvertExt.ToInt32(response.Result.TotalItem, 0);
+				pageCount = (totalItem + pageSize - 1) / pageSize;
 				if (response.Result?.TotalItem > 0)
 				{
 					return response.Result.ResultList.Select(s =>
