@@ -683,7 +683,10 @@ namespace JSON.GTA.Ali.API
                 using (Multitask<long, AliProduct> multiTask = new Multitask<long, AliProduct>(5, productIds, (proId) =>
                 {
                     AliProduct product = this.GetProduct(proId);
-                    aliProducts.Add(product);
+                    lock (aliProducts)
+                    {
+                        aliProducts.Add(product);
+                    }
                     return product;
                 }))
                 {
