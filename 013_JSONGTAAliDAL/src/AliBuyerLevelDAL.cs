@@ -63,6 +63,8 @@ namespace JSON.GTA.Ali.DAL
             DBLock.WaitOne();
             // The static lock is taken before the connection opens, so level writes are serialized
             // across all instances. The finally block releases it.
+            try
+            {
             using (SQLiteConnection conn = new SQLiteConnection(DatabaseInfo.AliBuyerLevel.ConnectionString))
             {
                 conn.Open();
@@ -85,10 +87,14 @@ namespace JSON.GTA.Ali.DAL
                     finally
                     {
                         conn.Close();
-                        //释放对表的锁
-                        DBLock.Set();
                     }
                 }
+            }
+            }
+            finally
+            {
+                //释放对表的锁
+                DBLock.Set();
             }
         }
 
