@@ -112,6 +112,8 @@ namespace JSON.GTA.Ali.DAL
         {
             // The lock is held for the whole batch and released in the finally block.
             DBLock.WaitOne();
+            try
+            {
             using (SQLiteConnection conn = new SQLiteConnection(CurrentShop.ProductConnectionString))
             {
                 conn.Open();
@@ -174,9 +176,13 @@ namespace JSON.GTA.Ali.DAL
                     finally
                     {
                         conn.Close();
-                        DBLock.Set();
                     }
                 }
+            }
+            }
+            finally
+            {
+                DBLock.Set();
             }
         }
 
