@@ -38,6 +38,8 @@ namespace JSON.GTA.Ali.DAL
             // below always sets it again, so an exception in SetIssueInfo does not leave later
             // saves waiting forever.
             DBLock.WaitOne();
+            try
+            {
             using (SQLiteConnection dbCon = new SQLiteConnection(DatabaseInfo.IssueDB.ConnectionString))
             {
                 dbCon.Open();
@@ -57,9 +59,13 @@ namespace JSON.GTA.Ali.DAL
                     finally
                     {
                         dbCon.Close();
-                        DBLock.Set();
                     }
                 }
+            }
+            }
+            finally
+            {
+                DBLock.Set();
             }
         }
 
