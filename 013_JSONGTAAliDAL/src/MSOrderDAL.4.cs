@@ -273,7 +273,7 @@ namespace JSON.GTA.Ali.DAL
                                 deleteSQL.AppendFormat("delete from ALI_ORDER_PRODUCT where ORDER_ID={0};", order.OrderID);
                             }
                             //合并订单
-                            else
+                            else if (order.MergeFlag)
                             {
                                 // Child OrderIDs are joined with commas. For example, children 101
                                 // and 102 give "in (101,102)". The child order rows themselves are
