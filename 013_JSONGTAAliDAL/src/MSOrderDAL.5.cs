@@ -39,8 +39,9 @@ namespace JSON.GTA.Ali.DAL
                             // the transaction, so a later failure brings the old rows back.
                             String packageProductDelSQL = "delete from ALI_PACKET_PRODUCT where PACKET_ID=" + package.PackageID;
                             SqliteHelper.ExecuteNonQuery(myTrans, CommandType.Text, packageProductDelSQL);
-                            // This parameter array serves both the REPLACE and the INSERT
-                            // statements. The INSERT statement simply does not use @PACKAGEID. A
+                            // This parameter array serves the statements for an existing package
+                            // and the INSERT statement for a new one. The INSERT statement for a
+                            // new one simply does not use @PACKAGEID. A
                             // missing Logistics object is stored as empty display and service
                             // names.
                             SQLiteParameter[] param = {
@@ -76,13 +77,14 @@ namespace JSON.GTA.Ali.DAL
                             if (package.PackageID > 0)
                             {
                                 StringBuilder packagesql = new StringBuilder();
-                                // REPLACE removes any row that clashes on a unique key before it
-                                // inserts. An existing package is therefore written in full, and
-                                // every column comes from this object.
-                                packagesql.AppendLine("REPLACE INTO [ALI_ORDER_PACKET]");
+                                // A missing row is inserted first. The row is then updated in
+                                // place, so columns not listed here, such as the logistics
+                                // company, account and channel, keep their stored values.
+                                packagesql.AppendLine("INSERT OR IGNORE INTO [ALI_ORDER_PACKET]");
                                 packagesql.AppendLine("    ([PACKAGEID], [ORDER_AUTOID], [PACKAGE_CODE], [LOGISTICS_DISPLAY_NAME], [LOGISTICS_SERVICE_NAME], [GOODSSENDTIME], [TRACKINGNUMBER], [TRACKING_WEBSITE], [RECEIVESTATUS], [GmtReceived], [GENERATE_DATETIME], [MEMO], [THIRDPARTY_LOGISTICS], [ERROR_MESSAGE], [SUBMIT_SUCCESS_ORDERS], [ISSUBMIT], [WEIGHT], [FREIGHT], [DeclareValue], [PostAccountId], [PostAccountName], [PostAccountAddress],[ReturnPostOffice],[DeliveryCount],[DRPError],[LogisticsJson])");
                                 packagesql.AppendLine(" VALUES ");
                                 packagesql.AppendLine("    (@PACKAGEID , @ORDER_AUTOID , @PACKAGE_CODE , @LOGISTICS_DISPLAY_NAME , @LOGISTICS_SERVICE_NAME , @GOODSSENDTIME , @TRACKINGNUMBER , @TRACKING_WEBSITE , @RECEIVESTATUS , @GmtReceived, @GENERATE_DATETIME , @MEMO , @THIRDPARTY_LOGISTICS , @ERROR_MESSAGE , @SUBMIT_SUCCESS_ORDERS , @ISSUBMIT , @WEIGHT , @FREIGHT , @DeclareValue , @PostAccountId , @PostAccountName , @PostAccountAddress , @ReturnPostOffice ,@DeliveryCount ,@DRPError,@LogisticsJson);");
+                                packagesql.AppendLine("UPDATE [ALI_ORDER_PACKET] SET [ORDER_AUTOID]=@ORDER_AUTOID, [PACKAGE_CODE]=@PACKAGE_CODE, [LOGISTICS_DISPLAY_NAME]=@LOGISTICS_DISPLAY_NAME, [LOGISTICS_SERVICE_NAME]=@LOGISTICS_SERVICE_NAME, [GOODSSENDTIME]=@GOODSSENDTIME, [TRACKINGNUMBER]=@TRACKINGNUMBER, [TRACKING_WEBSITE]=@TRACKING_WEBSITE, [RECEIVESTATUS]=@RECEIVESTATUS, [GmtReceived]=@GmtReceived, [GENERATE_DATETIME]=@GENERATE_DATETIME, [MEMO]=@MEMO, [THIRDPARTY_LOGISTICS]=@THIRDPARTY_LOGISTICS, [ERROR_MESSAGE]=@ERROR_MESSAGE, [SUBMIT_SUCCESS_ORDERS]=@SUBMIT_SUCCESS_ORDERS, [ISSUBMIT]=@ISSUBMIT, [WEIGHT]=@WEIGHT, [FREIGHT]=@FREIGHT, [DeclareValue]=@DeclareValue, [PostAccountId]=@PostAccountId, [PostAccountName]=@PostAccountName, [PostAccountAddress]=@PostAccountAddress, [ReturnPostOffice]=@ReturnPostOffice, [DeliveryCount]=@DeliveryCount, [DRPError]=@DRPError, [LogisticsJson]=@LogisticsJson WHERE [PACKAGEID]=@PACKAGEID;");
                                 SqliteHelper.ExecuteNonQuery(myTrans, CommandType.Text, packagesql.ToString(), param);
 
                             }
@@ -236,11 +238,12 @@ namespace JSON.GTA.Ali.DAL
             {
                 // The new rowid is written back into packet.ID. A null StoreCode or SKU is stored
                 // as an empty string rather than NULL.
-                String sql = String.Format("INSERT INTO ALI_PACKET_PRODUCT (PACKET_ID ,ORDER_ID ,PRODUCTID ,STORECODE ,SKU,QUANTITY) VALUES ({0},{1},{2},@STORECODE,@SKU,{3});select last_insert_rowid() from ALI_PACKET_PRODUCT;", packet.OwnPacket.PackageID,packet.OrderID,packet.ProductID, packet.Quantity);
+                String sql = String.Format("INSERT INTO ALI_PACKET_PRODUCT (PACKET_ID ,ORDER_ID ,PRODUCTID ,STORECODE ,SKU,QUANTITY,OUTOFSTOCK_NUM) VALUES ({0},{1},{2},@STORECODE,@SKU,{3},@OUTOFSTOCK_NUM);select last_insert_rowid() from ALI_PACKET_PRODUCT;", packet.OwnPacket.PackageID,packet.OrderID,packet.ProductID, packet.Quantity);
                 using (System.Data.SQLite.SQLiteCommand cmd = new System.Data.SQLite.SQLiteCommand(sql, transaction.Connection, transaction))
                 {
                     cmd.Parameters.Add(new SQLiteParameter("@STORECODE", DbType.String) { Value = packet.StoreCode ?? String.Empty });
                     cmd.Parameters.Add(new SQLiteParameter("@SKU", DbType.String) { Value = packet.SKU ?? String.Empty });
+                    cmd.Parameters.Add(new SQLiteParameter("@OUTOFSTOCK_NUM", DbType.Int64) { Value = packet.OutOfStockNum });
                     // The rowid goes through Convert.ToInt32 before it is widened to long.
                     packet.ID = (long)System.Convert.ToInt32(cmd.ExecuteScalar());
                 }
