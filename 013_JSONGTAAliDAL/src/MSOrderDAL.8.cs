@@ -443,7 +443,7 @@ namespace JSON.GTA.Ali.DAL
         /// <summary>
         /// A merged order is archived under its internal ID, because its children's OWNID refers to
         /// that ID. Other orders use the marketplace OrderID. Any exception for a single row is
-        /// swallowed, so that row is skipped and the batch continues.
+        /// passed on to the caller, so the whole batch is rolled back.
         /// </summary>
         private void AddOrderArchive(SQLiteTransaction transaction, AliOrder item, DateTime time)
         {
@@ -457,7 +457,7 @@ namespace JSON.GTA.Ali.DAL
                                     new SQLiteParameter("@MERGEFLAG", DbType.Boolean){Value=item.MergeFlag},
                                     new SQLiteParameter("@OWNID", DbType.Int64){Value=item.OwnID},
                                     new SQLiteParameter("@countryCode", DbType.String){Value=item.CountryCode},
-                                    new SQLiteParameter("@buyerName", DbType.String){Value=item.BuyerInfo.Name},
+                                    new SQLiteParameter("@buyerName", DbType.String){Value=item.BuyerInfo==null?null:item.BuyerInfo.Name},
                                     new SQLiteParameter("@time", DbType.DateTime){Value=time}
                                 };
                 using (var cmd = new SQLiteCommand(sql, transaction.Connection, transaction))
@@ -468,7 +468,9 @@ namespace JSON.GTA.Ali.DAL
                 }
             }
             catch
-            { }
+            {
+                throw;
+            }
         }
 
         /// <summary>
