@@ -212,7 +212,7 @@ namespace JSON.GTA.Ali.DAL
                         var parameters = new SQLiteParameter[]
                         {
                             new SQLiteParameter("@DeclareDetails",DbType.String){Value = SqliteHelper.ToSqlParamterValue(DeclareProduct.Serialize(DeclareArray)).ToString()},
-                            new SQLiteParameter("@PackerId",DbType.Int32){ Value = PacketData.PackageID}
+                            new SQLiteParameter("@PackerId",DbType.Int64){ Value = PacketData.PackageID}
                         };
 
                         cmd.Parameters.Clear();
@@ -228,7 +228,7 @@ namespace JSON.GTA.Ali.DAL
         }
         /// <summary>
         /// Loads every delivery row once, then for each package of each order sums the stored
-        /// ProductDeclareAmount values into DeclareValue; the same list is returned with its items
+        /// ProductDeclareAmount values times ProductNum into DeclareValue; the same list is returned with its items
         /// changed in place.
         /// </summary>
         public List<AliOrder> SetPackageDeclareValue(OnlineShop currentShop, List<AliOrder> datas)
@@ -253,11 +253,9 @@ namespace JSON.GTA.Ali.DAL
                             {
                                 foreach (var pd in details)
                                 {
-                                    // This adds each line's stored amount once, not multiplied by
-                                    // ProductNum, so for a package split by Update the sum is the
-                                    // per-item value times the number of lines. Example: two lines
-                                    // of 20.00 give 40.
-                                    pValue += pd.ProductDeclareAmount;
+                                    // Each line's stored per-item amount is multiplied by its
+                                    // ProductNum. Example: counts 2 and 3 at 20.00 give 100.
+                                    pValue += pd.ProductDeclareAmount * pd.ProductNum;
                                 }
                             }
                         }
