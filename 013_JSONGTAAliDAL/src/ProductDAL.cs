@@ -83,6 +83,8 @@ namespace JSON.GTA.Ali.DAL
 			// admits one writer at a time, and Set in the finally admits the next. Every writer
 			// that takes it must release it on all paths, or later writers block forever.
 			DBLock.WaitOne();
+			try
+			{
 			using (SQLiteConnection connection = createSQLiteConnection())
 			{
 				connection.Open();
@@ -209,11 +211,15 @@ namespace JSON.GTA.Ali.DAL
 					}
 					finally
 					{
-						DBLock.Set();
 						connection.Close();
 
 					}
 				}
+			}
+			}
+			finally
+			{
+				DBLock.Set();
 			}
 		}
 
