@@ -381,9 +381,9 @@ namespace JSON.GTA
         /// <param name="response"></param>
         public static void CheckIsHijacked(this WebResponse response)
         {            
-            // Only a content type equal to "text/html", ignoring case, is inspected. A value
-            // carrying a charset parameter does not match.
-            if (string.Compare(response.ContentType, "text/html", true) == 0)
+            // Only a content type whose media type is "text/html", ignoring case, is inspected. A
+            // value carrying a charset parameter also matches.
+            if (string.Compare((response.ContentType ?? string.Empty).Split(';')[0].Trim(), "text/html", true) == 0)
             {
                 string html = JSON.GTA.Utilities.RequestHelper.GetResponseString(response);
                 // The body is read through RequestHelper. If it contains the marker host anywhere,
