@@ -696,7 +696,7 @@ namespace JSON.GTA.CaiNiaoAPI
                     handover[i].WhCode = jArry[i].Value<string>("whCode");
                     // handoverStatus is converted into the enum; shopId is not returned by the
                     // server and is copied in from the argument.
-                    handover[i].HandoverStatus = jArry[i].Value<JSON.GTA.Entity.CaiNiao.HandoverStatus>("handoverStatus");
+                    handover[i].HandoverStatus = jArry[i]["handoverStatus"].ToObject<JSON.GTA.Entity.CaiNiao.HandoverStatus>();
                     handover[i].ShopId = shopId;
                 }
                 return handover;
