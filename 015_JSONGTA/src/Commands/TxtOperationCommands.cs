@@ -123,8 +123,8 @@ namespace JSON.GTA.Commands
                 TextBox txt = ((o as MenuItem).Parent as ContextMenu).PlacementTarget as TextBox;
                 if (txt != null)
                 {
-                    // This copies the whole Text, not just the selected part.
-                    Clipboard.SetText(txt.Text);
+                    // This copies only the selected part of the Text.
+                    Clipboard.SetText(txt.SelectedText);
                 }
             }
             catch
@@ -139,7 +139,7 @@ namespace JSON.GTA.Commands
                 if (txt != null)
                 {
                     int sl = txt.SelectionStart;
-                    txt.Text = txt.Text.Insert(txt.SelectionStart, Clipboard.GetText());
+                    txt.Text = txt.Text.Remove(sl, txt.SelectionLength).Insert(sl, Clipboard.GetText());
                     // The caret is moved to just after the pasted text; for example, pasting 5
                     // characters at position 3 leaves it at 8.
                     txt.SelectionStart = sl + Clipboard.GetText().Length;
