@@ -413,9 +413,10 @@ namespace JSON.GTA.Distributor
                 {
                     foreach (JToken info in arrayData)
                     {
-                        // A product with no specifications gives null here, and the reads of Stock
-                        // and the prices below would then throw.
-                        JToken productSpecification = info.Value<JArray>("ProductSpecifications").FirstOrDefault();
+                        // A product with no specifications reads as an empty object here, so Stock
+                        // and the prices below default to zero.
+                        JArray specArray = info.Value<JArray>("ProductSpecifications");
+                        JToken productSpecification = (specArray == null ? null : specArray.FirstOrDefault()) ?? new JObject();
                         models.Add(new DRPProductModel
                         {
                             Subject = info.Value<string>("Name"),
@@ -462,8 +463,7 @@ namespace JSON.GTA.Distributor
                 }
                 catch (Exception ex)
                 {
-                    // Errors other than 401 are swallowed, which leaves json empty. An empty reply
-                    // then deserializes to null and the method returns an empty array.
+                    // Errors other than 401 are passed on to the caller.
                     if (ex is UnauthorizedException)
                     {
                         if (!isRefresh && RefreshToken())
@@ -473,6 +473,7 @@ namespace JSON.GTA.Distributor
                         // The refresh either failed or has already been tried once.
                         throw new DRPException(false, "401", "授权过期，或没有授权码");
                     }
+                    throw;
                 }
                 JArray list = JsonConvert.DeserializeObject<JArray>(json);
                 List<DRPProductModel> models = new List<DRPProductModel>();
@@ -901,6 +902,7 @@ namespace JSON.GTA.Distributor
                         }
                         throw new Exception("401");
                     }
+                    return new DRPLogisics[] { new DRPLogisics() { ErrorMessage = ex.Message, DeliveryStatus = DeliveryStatu.Error } };
                 }
                 object result = JsonConvert.DeserializeObject(responseStr);
                 JObject list = result as JObject;
@@ -1001,6 +1003,7 @@ namespace JSON.GTA.Distributor
                         }
                         throw new DRPException(false, "401", "授权过期，或没有授权码。");
                     }
+                    return new DRPLogisics() { ErrorMessage = ex.Message, DeliveryStatus = DeliveryStatu.Error };
                 }
                 JObject info = JsonConvert.DeserializeObject(responseStr) as JObject;
                 DRPLogisics drpModel = new DRPLogisics();
