@@ -206,12 +206,13 @@ namespace JSON.GTA.Entity
         /// <returns></returns>
         public Addresser Clone()
         {
-            // Copies every field except Email and TrademanageId, so the copy loses those two
-            // values.
+            // Copies every field.
             return new Addresser()
             {
                 ID = this.ID,
                 Street = this.Street,
+                Email = this.Email,
+                TrademanageId = this.TrademanageId,
                 Country = this.Country,
                 City = this.City,
                 Province = this.Province,
@@ -231,7 +232,7 @@ namespace JSON.GTA.Entity
         /// <returns></returns>
         public bool Compare(Addresser val)
         {
-            // Email and TrademanageId are left out of this comparison too, so addresses that
+            // Email and TrademanageId are left out of this comparison, so addresses that
             // differ only in those two fields compare as equal.
             return val != null && this.ID == val.ID
                 && this.Street == val.Street
