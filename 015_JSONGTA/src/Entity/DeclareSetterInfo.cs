@@ -410,8 +410,8 @@ namespace JSON.GTA.Entity
             double totalWeight = list.Sum((l) => { return l.DeclaredWeight * GetProductNum(l.Number); });
 
             double mw = GetDeclareWeight(totalWeight);
-            double mv = GetDeclareValue(totalMoney) / totalMoney;
-            double mt = mw / totalWeight;
+            double mv = totalMoney == 0 ? 1 : GetDeclareValue(totalMoney) / totalMoney;
+            double mt = totalWeight == 0 ? 1 : mw / totalWeight;
             foreach (var obj in list)
             {
                 // Built before Number is capped, so the [数量] placeholder shows the original
