@@ -89,16 +89,15 @@ namespace JSON.GTA.Entity
             return x.LogisticsNo == y.LogisticsNo;
         }
         /// <summary>
-        /// The hash combines DRPNo and OriginalNo with XOR. A null field contributes 0, and a null
+        /// The hash is taken from LogisticsNo. A null LogisticsNo hashes to 0, and a null
         /// shipment hashes to 0.
         /// </summary>
         public int GetHashCode(DRPLogisics product)
         {
             if (Object.ReferenceEquals(product, null)) return 0;
-            //先获得每个要进行比较的属性的哈希值，再进行异或操作。
-            int hashDRPNo = product.DRPNo == null ? 0 : product.DRPNo.GetHashCode();
-            int hashOriginalNo = product.OriginalNo == null ? 0 : product.OriginalNo.GetHashCode();
-            return hashDRPNo ^ hashOriginalNo;
+            //获得要进行比较的属性的哈希值。
+            int hashLogisticsNo = product.LogisticsNo == null ? 0 : product.LogisticsNo.GetHashCode();
+            return hashLogisticsNo;
         }
     }
 
