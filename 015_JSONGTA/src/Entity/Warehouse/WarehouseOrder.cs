@@ -255,7 +255,11 @@ namespace JSON.GTA.Entity.Warehouse
                 foreach (string hiddenName in HiddenLogisticsService)
                 {
                     if (this.LogisiticsServices.Contains(l => l.LogisticsServiceId == hiddenName))
-                        this.LogisiticsServices.RemoveForThread(this.LogisiticsServices.FirstOrDefault(l => l.LogisticsServiceId == hiddenName));
+                    {
+                        var hidden = this.LogisiticsServices.FirstOrDefault(l => l.LogisticsServiceId == hiddenName);
+                        this.LogisiticsServices.RemoveForThread(hidden);
+                        this.SearchLogistics.RemoveForThread(hidden);
+                    }
                 }
             }
         }
@@ -362,10 +366,10 @@ namespace JSON.GTA.Entity.Warehouse
                 _logisiticsServices = value;
                 OnPropertyChanged("LogisiticsServices");
 
-                // Each assignment appends the new list to SearchLogistics without clearing it
-                // first. Entries from an earlier list stay until SearchText changes.
+                // Each assignment replaces the contents of SearchLogistics with the new list.
                 if (SearchLogistics == null)
                     SearchLogistics = new ObservableCollection<OnlineLogisticsService>();
+                SearchLogistics.ClearForThread();
                 foreach (OnlineLogisticsService l in value)
                     SearchLogistics.AddForThread(l);
             }
@@ -417,10 +421,12 @@ namespace JSON.GTA.Entity.Warehouse
                             SearchLogistics.AddForThread(l);
                     }
                     // If the old selection drops out of the filtered list, the first match becomes
-                    // the selection. If nothing matches, FirstOrDefaultForThread gives null and
-                    // reading LogisticsServiceId from it throws.
+                    // the selection. If nothing matches, the selection is cleared.
                     if (sel == null || !SearchLogistics.Contains(l => l.LogisticsServiceId == sel))
-                        this.WarehouseCarrierService = SearchLogistics.FirstOrDefaultForThread(l => true).LogisticsServiceId;
+                    {
+                        var first = SearchLogistics.FirstOrDefaultForThread(l => true);
+                        this.WarehouseCarrierService = first == null ? null : first.LogisticsServiceId;
+                    }
                     else
                         this.WarehouseCarrierService = sel;
                 }
@@ -776,6 +782,8 @@ namespace JSON.GTA.Entity.Warehouse
 
         void Value_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
+            if (e.NewItems != null)
+                foreach (DeclareProduct p in e.NewItems) p.PropertyChanged += Item_PropertyChanged;
             OnPropertyChanged("DeclareWeigth");
             OnPropertyChanged("ProductNum");
             OnPropertyChanged("DeclareAmount");
