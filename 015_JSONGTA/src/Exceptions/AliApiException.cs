@@ -64,8 +64,8 @@ namespace JSON.GTA.Exceptions
 
         /// <summary>
         /// This constructor does not chain, so nothing is trimmed and a blank message has no
-        /// fallback. If both texts are null, ErrorMessage stays null. Message then needs a code
-        /// from the switch table, or messageVali fails on the null.
+        /// fallback. If both texts are null, ErrorMessage stays null. Message then treats an
+        /// unmapped null text as empty.
         /// </summary>
         public AliApiException(string methodName, string errorCode, string errorMessage, string errorMessageCn)
         {
@@ -104,7 +104,7 @@ namespace JSON.GTA.Exceptions
                 // The two hint lines are added only when the text has no character in the range
                 // U+4E00 to U+9FBB. For example, an unmapped English message gets both hints, and
                 // any mapped code gets none.
-                if (!messageVali(this.ErrorMessage))
+                if (!messageVali(this.ErrorMessage ?? string.Empty))
                 {
                     messages.Add("请求数据出错,请检查数据重新提交或稍后重试;");
                     messages.Add("有问题可联系QQ客服：800000000");
@@ -694,10 +694,10 @@ namespace JSON.GTA.Exceptions
                     errorMessage = "包裹高度必须在1-700之间。";
                     break;
                 case "7004003":
-                    errorMessage = "包裹高度必须在1-700之间。";
+                    errorMessage = "包裹长度必须在1-700之间。";
                     break;
                 case "7004004":
-                    errorMessage = "包裹高度必须在1-700之间。";
+                    errorMessage = "包裹宽度必须在1-700之间。";
                     break;
                 case "7004006":
                     errorMessage = "包装后重量必须在0.001～500.00之间。";
