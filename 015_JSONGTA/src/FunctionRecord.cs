@@ -80,13 +80,16 @@ namespace JSON.GTA
 
             while (true)
             {
-                if (_records.Any())
+                // The snapshot and the clear happen under one lock, so concurrent Record calls
+                // land either in this batch or the next.
+                List<GtaFuncationRecord> list;
+                lock (_records)
                 {
-                    // The snapshot is taken before the lock, so a Record call landing between
-                    // ToList and Clear is lost.
-                    var list = _records.ToList();
-                    lock (_records)
-                        _records.Clear();
+                    list = _records.ToList();
+                    _records.Clear();
+                }
+                if (list.Any())
+                {
                     pagingUpload(list);
                 }
 
