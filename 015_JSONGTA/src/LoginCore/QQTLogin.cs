@@ -67,8 +67,11 @@ namespace JSON.GTA.LoginCore
                             }
                         }
                     }
-                    // If no name or access_token pair appears, empty strings are returned rather
-                    // than an error.
+                    // If no access_token pair appears, the login is treated as invalid.
+                    if (string.IsNullOrEmpty(accessToken))
+                    {
+                        throw new InvalidLoginException(ProviderName);
+                    }
                     return new API.Contract.ThirdPartyAccount(screenName, string.Empty, accessToken);
                 }
             }
