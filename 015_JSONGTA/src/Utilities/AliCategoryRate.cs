@@ -43,6 +43,10 @@ namespace JSON.GTA.Utilities
                 }
                 _categoryRate = kvList;
             }
+            else
+            {
+                _categoryRate = new List<KeyValuePair<long, double>>();
+            }
 
             //服务器端
             ThreadProxy.Execute<List<KeyValuePair<long, double>>>(() =>
