@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 
@@ -78,8 +79,12 @@ namespace JSON.GTA.Utilities
                 {
                     rows = Regex.Split(csv, "\n");
                 }
-                foreach (string row in rows)
+                foreach (string row in rows.Skip(1))
                 {
+                    if (string.IsNullOrEmpty(row.TrimEnd('\r')))
+                    {
+                        continue;
+                    }
                     string[] values = row.Split(new char[] { '\t' });
                     if (dt.Columns.Count < values.Length)
                     {
@@ -110,7 +115,7 @@ namespace JSON.GTA.Utilities
         {
             content = Regex.Replace(content, @"version.*?\ntitle.*?\n", "", RegexOptions.IgnoreCase);
             Regex r = new Regex(@"^.*\n");
-            string line0 = r.Match(content).Value;
+            string line0 = r.Match(content).Value.TrimEnd('\r', '\n');
             string[] csv_head = line0.Split(new char[] { '\t' });
             return csv_head;
         }
