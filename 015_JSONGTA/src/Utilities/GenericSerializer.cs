@@ -3,6 +3,7 @@ using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Text;
+using System.Collections.Generic;
 
 namespace JSON.GTA.Utilities {
 
@@ -10,6 +11,26 @@ namespace JSON.GTA.Utilities {
     /// 主要用于各种形式的Xml序列化和反序列化
     /// </summary>
     public class GenericSerializer {
+
+        private static readonly Dictionary<string, XmlSerializer> serializerCache = new Dictionary<string, XmlSerializer>();
+
+        private static XmlSerializer GetSerializer(Type type, Type[] extraTypes) {
+            StringBuilder key = new StringBuilder(type.AssemblyQualifiedName);
+            if (extraTypes != null) {
+                foreach (Type extra in extraTypes) {
+                    key.Append('|').Append(extra == null ? string.Empty : extra.AssemblyQualifiedName);
+                }
+            }
+            string cacheKey = key.ToString();
+            lock (serializerCache) {
+                XmlSerializer ser;
+                if (!serializerCache.TryGetValue(cacheKey, out ser)) {
+                    ser = new XmlSerializer(type, extraTypes);
+                    serializerCache.Add(cacheKey, ser);
+                }
+                return ser;
+            }
+        }
 
         # region 字符格式的方法
 
@@ -51,7 +72,7 @@ namespace JSON.GTA.Utilities {
 
             StringWriter stringWriter = null;
             try {
-                XmlSerializer xmlSer = new XmlSerializer(typeof(T), extraTypes);
+                XmlSerializer xmlSer = GetSerializer(typeof(T), extraTypes);
                 stringWriter = new StringWriter();
                 xmlSer.Serialize(stringWriter, obj);
                 stringWriter.Flush();
@@ -110,7 +131,7 @@ namespace JSON.GTA.Utilities {
             }
             StringReader stringReader = null;
             try {
-                XmlSerializer xmlSer = new XmlSerializer(typeof(T), extraTypes);
+                XmlSerializer xmlSer = GetSerializer(typeof(T), extraTypes);
                 stringReader = new StringReader(XML);
                 return (T)xmlSer.Deserialize(stringReader);
             }
@@ -150,7 +171,7 @@ namespace JSON.GTA.Utilities {
         /// <param name="extraTypes">指定额外编写的类型。</param>
         public static void Serialize<T>(T obj, XmlWriter writer, Type[] extraTypes) {
 
-            XmlSerializer xmlSer = new XmlSerializer(typeof(T), extraTypes);
+            XmlSerializer xmlSer = GetSerializer(typeof(T), extraTypes);
             xmlSer.Serialize(writer, obj);
         }
 
@@ -175,7 +196,7 @@ namespace JSON.GTA.Utilities {
         /// <returns>返回反序列化后的对象</returns>
         public static T Deserialize<T>(XmlReader reader, Type[] extraTypes) {
 
-            XmlSerializer xmlSer = new XmlSerializer(typeof(T), extraTypes);
+            XmlSerializer xmlSer = GetSerializer(typeof(T), extraTypes);
             return (T)xmlSer.Deserialize(reader);
         }
 
