@@ -122,19 +122,50 @@ namespace JSON.GTA.Utilities {
                         result = socket.Receive(buffer, totalLength, defaultLength - totalLength, SocketFlags.None);
                         totalLength += result;
                         if (isChunked) {
-                            string str = Encoding.ASCII.GetString(buffer, totalLength - result, result);
-                            if (str.EndsWith("\r\n0\r\n")) {
+                            string str = Encoding.ASCII.GetString(buffer, Math.Max(0, totalLength - 7), Math.Min(totalLength, 7));
+                            if (str.EndsWith("\r\n0\r\n\r\n") || str == "0\r\n\r\n") {
                                 break;
                             }
                         }
                     }
                 } catch { 
                 }
+                if (isChunked) {
+                    totalLength = Dechunk(buffer, totalLength);
+                }
                 content = new byte[totalLength];
                 System.Buffer.BlockCopy(buffer, 0, content, 0, totalLength);
                 contentLength = totalLength;
             }
             return content;
+        }
+
+        private static int Dechunk(byte[] buffer, int length) {
+            int read = 0, write = 0;
+            while (read < length) {
+                int lineEnd = read;
+                while (lineEnd + 1 < length && !(buffer[lineEnd] == 0x0d && buffer[lineEnd + 1] == 0x0a)) {
+                    lineEnd++;
+                }
+                if (lineEnd + 1 >= length) {
+                    break;
+                }
+                string sizeLine = Encoding.ASCII.GetString(buffer, read, lineEnd - read);
+                int semi = sizeLine.IndexOf(';');
+                if (semi >= 0) {
+                    sizeLine = sizeLine.Substring(0, semi);
+                }
+                int size;
+                if (!int.TryParse(sizeLine.Trim(), System.Globalization.NumberStyles.HexNumber, null, out size) || size <= 0) {
+                    break;
+                }
+                read = lineEnd + 2;
+                size = Math.Min(size, length - read);
+                System.Buffer.BlockCopy(buffer, read, buffer, write, size);
+                write += size;
+                read += size + 2;
+            }
+            return write;
         }
 
         /// <summary>
