@@ -30,7 +30,7 @@ namespace JSON.GTA
             // HMAC-SHA1 gives 20 bytes, so 40 uppercase hex characters.
             str = BitConverter.ToString(hMACSHA.Hash).Replace("-", string.Empty).ToUpper();
             str = Convert.ToBase64String(Encoding.UTF8.GetBytes(AppContext.OnlineAccount.Id + "丨" + exp + "丨" + str));
-            return $"https://json.vallaren.net/app/taskmarket/soloAccountAlert/limitv8.aspx?operate=set&token={str}";
+            return $"https://json.vallaren.net/app/taskmarket/soloAccountAlert/limitv8.aspx?operate=set&token={Uri.EscapeDataString(str)}";
         }
 }
 }
