@@ -772,9 +772,9 @@ namespace JSON.GTA.DHGate.DAL.Sqlite
             // unique key. UpdateOrder and SaveInvoices rely on this to rewrite existing orders in
             // place.
             sbSql.Append("replace into DHOrder(");
-            sbSql.Append("InvoiceSeqId,Status,StartedDate,OrderKey,OrderId,ProcessingTime,BuyerCoDate,PayConfirmDate,ShippingType,Shipcost,TotalPrice,Save,BuyerId,PayDate,DeliverTime,FirstName,LastName,AddressLine1,AddressLine2,City,State,Country,PostalCode,Tel,Email");
+            sbSql.Append("InvoiceSeqId,Status,StartedDate,OrderKey,OrderId,ProcessingTime,BuyerCoDate,PayConfirmDate,ShippingType,Shipcost,TotalPrice,Save,BuyerId,PayDate,DeliverTime,FirstName,LastName,AddressLine1,AddressLine2,City,State,Country,PostalCode,Tel,Email,Remark");
             sbSql.Append(") values (");
-            sbSql.Append("@InvoiceSeqId,@Status,@StartedDate,@OrderKey,@OrderId,@ProcessingTime,@BuyerCoDate,@PayConfirmDate,@ShippingType,@Shipcost,@TotalPrice,@Save,@BuyerId,@PayDate,@DeliverTime,@FirstName,@LastName,@AddressLine1,@AddressLine2,@City,@State,@Country,@PostalCode,@Tel,@Email");
+            sbSql.Append("@InvoiceSeqId,@Status,@StartedDate,@OrderKey,@OrderId,@ProcessingTime,@BuyerCoDate,@PayConfirmDate,@ShippingType,@Shipcost,@TotalPrice,@Save,@BuyerId,@PayDate,@DeliverTime,@FirstName,@LastName,@AddressLine1,@AddressLine2,@City,@State,@Country,@PostalCode,@Tel,@Email,@Remark");
             sbSql.Append(");");
             SQLiteParameter[] param = new SQLiteParameter[]{
                 new SQLiteParameter("@InvoiceSeqId",DbType.Int64){Value=invoiceSeqID},
@@ -801,7 +801,8 @@ namespace JSON.GTA.DHGate.DAL.Sqlite
                 new SQLiteParameter("@Country",DbType.String,100){ Value=order.Receiver.Country},
                 new SQLiteParameter("@PostalCode",DbType.String,32){ Value=order.Receiver.PostalCode},
                 new SQLiteParameter("@Tel",DbType.String,100){ Value=order.Receiver.Tel},
-                new SQLiteParameter("@Email",DbType.String,255){ Value=order.Receiver.Email}
+                new SQLiteParameter("@Email",DbType.String,255){ Value=order.Receiver.Email},
+                new SQLiteParameter("@Remark",DbType.String){ Value=order.Remark}
             };
             using (SQLiteCommand cmd = new SQLiteCommand(sbSql.ToString(), transaction.Connection, transaction))
             {
