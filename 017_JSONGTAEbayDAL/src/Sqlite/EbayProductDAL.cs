@@ -233,13 +233,23 @@ namespace JSON.GTA.Ebay.DAL.Sqlite
             using (var connection = Helper.CreateProductConnection(CurrentShop))
             {
                 connection.Open();
-                using (SQLiteTransaction transaction = connection.BeginTransaction())
+                // The lock is taken before the transaction begins, and it is released if the
+                // transaction cannot begin, otherwise in finally whether the commit succeeds or
+                // fails. A missing Set would block every later locked call for this shop.
+                AutoResetEvent e = Helper.GetCurrentDBLock(CurrentShop.Nickname);
+                e.WaitOne();
+                SQLiteTransaction transaction;
+                try
                 {
-                    // The lock is taken after the transaction has begun, and it is released in
-                    // finally whether the commit succeeds or fails. A missing Set would block
-                    // every later locked call for this shop.
-                    AutoResetEvent e = Helper.GetCurrentDBLock(CurrentShop.Nickname);
-                    e.WaitOne();
+                    transaction = connection.BeginTransaction();
+                }
+                catch
+                {
+                    e.Set();
+                    throw;
+                }
+                using (transaction)
+                {
                     try
                     {
                         // Row and children go in under one transaction, so a failure in any child
@@ -989,9 +999,9 @@ namespace JSON.GTA.Ebay.DAL.Sqlite
             e.WaitOne();
             using (var connection = Helper.CreateProductConnection(CurrentShop))
             {
-                connection.Open();
                 try
                 {
+                    connection.Open();
                     // The time is written back onto the passed object so the caller sees the
                     // stamped value.
                     product.UpdateTime = DateTime.Now;
@@ -1076,13 +1086,15 @@ namespace JSON.GTA.Ebay.DAL.Sqlite
                 product.ProLoadSeqID);
             builder.AppendFormat("delete from EbayItemPackageDetails where ProLoadSeqID={0};",
                 product.ProLoadSeqID);
-            // Precondition: ShippingDetails must be non-null, because its SeqID is read without a
-            // check. A product loaded by GetProudct from a database with no shipping row leaves
-            // ShippingDetails unset.
-            builder.AppendFormat("delete from EbayShippingServiceOptions where ShippingSeqID={0};",
-                product.ShippingDetails.SeqID);
-            builder.AppendFormat("delete from InternationalShippingServiceOption where ShippingSeqID={0};",
-                product.ShippingDetails.SeqID);
+            // Service options are deleted only when ShippingDetails is set. A product loaded by
+            // GetProudct from a database with no shipping row leaves ShippingDetails unset.
+            if (product.ShippingDetails != null)
+            {
+                builder.AppendFormat("delete from EbayShippingServiceOptions where ShippingSeqID={0};",
+                    product.ShippingDetails.SeqID);
+                builder.AppendFormat("delete from InternationalShippingServiceOption where ShippingSeqID={0};",
+                    product.ShippingDetails.SeqID);
+            }
             builder.AppendFormat("delete from EbayItemShippingDetails where ProLoadSeqID={0};",
                 product.ProLoadSeqID);
             return builder;
@@ -1262,9 +1274,9 @@ namespace JSON.GTA.Ebay.DAL.Sqlite
             e.WaitOne();
             using (var connection = Helper.CreateProductConnection(CurrentShop))
             {
-                connection.Open();
                 try
                 {
+                    connection.Open();
                     using (SQLiteCommand cmd = connection.CreateCommand())
                     {
                         StringBuilder builder = new StringBuilder();
