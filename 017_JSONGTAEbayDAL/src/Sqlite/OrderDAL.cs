@@ -230,8 +230,11 @@ namespace JSON.GTA.Ebay.DAL.Sqlite
             StringBuilder sql = new StringBuilder();
             sql.Append("replace into EbayOrder(");
             sql.Append("InvoiceSeqID,OrderID,CheckoutStatus,PaymentStatus,AmountPaid,BuyerCheckoutMessage,BuyerUserID,LastTimeModified,CreatedTime,EIASToken,OrderStatus,PaidTime,RefundAmount,RefundStatus,ShippedTime,Subtotal,Total,Currency,ShippingServiceCost,ShippingService,AddressID,AddressOwner,CityName,Country,CountryName,ExternalAddressID,Name,Phone,StateOrProvince,Street,Street1,Street2,PostalCode,FirstName,LastName,BuyerEmail,Remark,SellingManagerSalesRecordNumber");
+            sql.Append(",PaypalName,PaypalCityName,PaypalCountry,PaypalPostalCode,PaypalCountryName,PaypalPhone,PaypalProvince,PaypalStreet1,PaypalStreet2,PaypalEmail");
             sql.Append(") values(");
             sql.Append("@InvoiceSeqID,@OrderID,@CheckoutStatus,@PaymentStatus,@AmountPaid,@BuyerCheckoutMessage,@BuyerUserID,@LastTimeModified,@CreatedTime,@EIASToken,@OrderStatus,@PaidTime,@RefundAmount,@RefundStatus,@ShippedTime,@Subtotal,@Total,@Currency,@ShippingServiceCost,@ShippingService,@AddressID,@AddressOwner,@CityName,@Country,@CountryName,@ExternalAddressID,@Name,@Phone,@StateOrProvince,@Street,@Street1,@Street2,@PostalCode,@FirstName,@LastName,@BuyerEmail,@Remark,@SellingManagerSalesRecordNumber");
+            sql.Append(",(select PaypalName from EbayOrder where OrderID=@OrderID),(select PaypalCityName from EbayOrder where OrderID=@OrderID),(select PaypalCountry from EbayOrder where OrderID=@OrderID),(select PaypalPostalCode from EbayOrder where OrderID=@OrderID),(select PaypalCountryName from EbayOrder where OrderID=@OrderID)");
+            sql.Append(",(select PaypalPhone from EbayOrder where OrderID=@OrderID),(select PaypalProvince from EbayOrder where OrderID=@OrderID),(select PaypalStreet1 from EbayOrder where OrderID=@OrderID),(select PaypalStreet2 from EbayOrder where OrderID=@OrderID),(select PaypalEmail from EbayOrder where OrderID=@OrderID)");
             sql.Append(");");
 
             SQLiteParameter[] ps = new SQLiteParameter[] { 
@@ -303,9 +306,9 @@ namespace JSON.GTA.Ebay.DAL.Sqlite
             }
             StringBuilder sql = new StringBuilder();
             sql.Append("Replace into EbayPackage(");
-            sql.Append("InvoiceSeqID,PackageID,TrackingNumber,ShippingType,ShippingCarrierUsed,ShippingRemark,LocalShippingRemark,GrossWeight,ShippingServiceCost,IsAlreadyUpload,UploadErrorMessage");
+            sql.Append("InvoiceSeqID,PackageID,TrackingNumber,ShippingType,ShippingCarrierUsed,ShippingRemark,LocalShippingRemark,GrossWeight,ShippingServiceCost,IsAlreadyUpload,UploadErrorMessage,TradePrice,TradeName,TradeNameCN,LogisticsCompany,PostAccountId,PostAccountName,PostAccountAddress,ReturnPostOffice");
             sql.Append(") values(");
-            sql.Append("@InvoiceSeqID,@PackageID,@TrackingNumber,@ShippingType,@ShippingCarrierUsed,@ShippingRemark,@LocalShippingRemark,@GrossWeight,@ShippingServiceCost,@IsAlreadyUpload,@UploadErrorMessage");
+            sql.Append("@InvoiceSeqID,@PackageID,@TrackingNumber,@ShippingType,@ShippingCarrierUsed,@ShippingRemark,@LocalShippingRemark,@GrossWeight,@ShippingServiceCost,@IsAlreadyUpload,@UploadErrorMessage,@TradePrice,@TradeName,@TradeNameCN,@LogisticsCompany,@PostAccountId,@PostAccountName,@PostAccountAddress,@ReturnPostOffice");
             sql.Append(");");
 
             SQLiteParameter[] ps = new SQLiteParameter[] { 
@@ -319,7 +322,15 @@ namespace JSON.GTA.Ebay.DAL.Sqlite
                         new SQLiteParameter("@GrossWeight",DbType.Double){Value=package.GrossWeight},
                         new SQLiteParameter("@ShippingServiceCost",DbType.Double){Value=package.ShippingServiceCost},                        
                         new SQLiteParameter("@UploadErrorMessage",DbType.String,500){Value=package.UploadErrorMessage},
-                        new SQLiteParameter("@IsAlreadyUpload",DbType.Int32){Value=isAlreadyUpload}
+                        new SQLiteParameter("@IsAlreadyUpload",DbType.Int32){Value=isAlreadyUpload},
+                        new SQLiteParameter("@TradePrice",DbType.Double){Value=package.TradePrice},
+                        new SQLiteParameter("@TradeName",DbType.String){Value=package.TradeName},
+                        new SQLiteParameter("@TradeNameCN",DbType.String){Value=package.TradeNameCN},
+                        new SQLiteParameter("@LogisticsCompany",DbType.String,50){Value=package.LogisticsCompany},
+                        new SQLiteParameter("@PostAccountId",DbType.String,50){Value=package.AccountID},
+                        new SQLiteParameter("@PostAccountName",DbType.String,200){Value=package.AccountName},
+                        new SQLiteParameter("@PostAccountAddress",DbType.String,500){Value=package.AccountAddress},
+                        new SQLiteParameter("@ReturnPostOffice",DbType.String,200){Value=package.ReturnPostOffice}
             };
 
             using (SQLiteCommand command = new SQLiteCommand(sql.ToString(), transaction.Connection, transaction))
@@ -2260,10 +2271,10 @@ namespace JSON.GTA.Ebay.DAL.Sqlite
                         else
                         {
                             //更新包裹物品数量
-                            sql = @"Replace into EbayPackageProduct(EbayProductID,PackageCode,Quantity,ShippingStatus,Message) values(@EbayProductID,@PackageCode,@Quantity,@ShippingStatus,@Message);";
+                            sql = @"update EbayPackageProduct set Quantity=@Quantity,ShippingStatus=@ShippingStatus,Message=@Message where EbayProductID=@EbayProductID;insert into EbayPackageProduct(EbayProductID,PackageCode,Quantity,ShippingStatus,Message) select @EbayProductID,@PackageCode,@Quantity,@ShippingStatus,@Message where @PackageCode is not null and not exists(select 1 from EbayPackageProduct where EbayProductID=@EbayProductID);";
                             ps = new SQLiteParameter[] {
                                 new SQLiteParameter("@EbayProductID",DbType.String,50){Value=item.OrderLineItemID ?? string.Empty},
-                                new SQLiteParameter("@PackageCode",DbType.String,50){Value=invoice.ContainPackage[0].PackageId ?? string.Empty},
+                                new SQLiteParameter("@PackageCode",DbType.String,50){Value=invoice.ContainPackage.Length > 0 ? (object)(invoice.ContainPackage[0].PackageId ?? string.Empty) : DBNull.Value},
                                 new SQLiteParameter("@Quantity",DbType.Int32){Value=item.QuantityPurchased},
                                 new SQLiteParameter("@ShippingStatus",DbType.Int32){Value=0},
                                 new SQLiteParameter("@Message",DbType.String,500){Value=string.Empty}};
