@@ -257,6 +257,8 @@ namespace JSON.GTA.Ebay.DAL.Sqlite
             // it is released in finally even when the query throws.
             System.Threading.AutoResetEvent resetEvent = Helper.GetCurrentDBLock(CurrentShop.Nickname);
             resetEvent.WaitOne();
+            try
+            {
 
             using (SQLiteConnection connection = Helper.CreateProductConnection(CurrentShop))
             {
@@ -294,9 +296,13 @@ namespace JSON.GTA.Ebay.DAL.Sqlite
                 }
                 finally
                 {
-                    resetEvent.Set();
                     connection.Close();
                 }
+            }
+            }
+            finally
+            {
+                resetEvent.Set();
             }
         }
 
