@@ -721,7 +721,7 @@ namespace JSON.GTA.Logistics.DranoRo {
                         }
                     }
                 } catch (Exception ex) {
-                    throw new Exception(ex.Message);
+                    MessageBoxHelper.ShowMessage(ex.Message);
                 }
             }
             public void GetHouse(string id) {
