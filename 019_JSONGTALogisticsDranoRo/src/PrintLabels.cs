@@ -226,7 +226,9 @@ namespace JSON.GTA.Logistics.DranoRo
              )
              );
                 // This call runs synchronously on the UI thread, and exceptions from the network
-                // or from parsing are not caught here.
+                // or from parsing are shown as a message here.
+                try
+                {
                 using (var client = new WebClient())
                 {
                     string result = Encoding.UTF8.GetString(client.UploadData(String.Format(Common.GetSubmitUri(Company), "searchPrintPaper"), Encoding.UTF8.GetBytes(xmlRoot)));
@@ -250,6 +252,11 @@ namespace JSON.GTA.Logistics.DranoRo
                         else
                             MessageBoxHelper.ShowMessage(jsonObj["message"].Value<string>());
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    MessageBoxHelper.ShowMessage(ex.Message);
                 }
             }
             else
