@@ -704,7 +704,7 @@ namespace JSON.GTA.Logistics.CDEKHaiWai
             this.Email = Source.Receiver.Email;
             // With no positive declared weight, 0.1 is allowed per product: 3 products with a
             // declared weight of 0 give 0.3.
-            this.TotalWeight = Source.DeclareWeight <= 0 ? (0.1 * Source.Products.Count) : Source.DeclareWeight;
+            this.TotalWeight = Source.DeclareWeight <= 0 ? (0.1 * (Source.Products != null ? Source.Products.Count : 0)) : Source.DeclareWeight;
             this.Mailno = Source.OldLogistics.TrackingNumber;
             this.Remark = Source.Remark;
             // reset always sets the flag back to 0, which the field comment calls Plan.
