@@ -39,7 +39,7 @@ namespace JSON.GTA.Logistics.CDEKHaiWai
             this.paperSize.ItemsSource = new Dictionary<string, string>() { { "a4","a4"},{"label","label"} };
 
             // Only paper size gets a default; with no label type chosen, SelectedValue is null and
-            // the ToString call in Build_Click throws.
+            // Build_Click returns without starting a request.
             paperSize.SelectedIndex = 0;
             // vm is set before any click can occur, so the callback can always clear the waiting
             // flag.
@@ -86,6 +86,10 @@ namespace JSON.GTA.Logistics.CDEKHaiWai
         }
         private void Build_Click(object sender, System.Windows.RoutedEventArgs e)
         {
+            if (labelSize.SelectedValue == null)
+            {
+                return;
+            }
             // Set before starting the background call and cleared first in the callback, on both
             // success and error paths.
             vm.IsWaiting = true;
