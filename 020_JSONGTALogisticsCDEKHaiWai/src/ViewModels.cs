@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Security;
@@ -296,10 +297,10 @@ namespace JSON.GTA.Logistics.CDEKHaiWai
             xml.Append(string.Format("<street1 xsi:type=\"xsd:string\">{0}</street1>", XmlText(order.Address)));
             xml.Append(string.Format("<city xsi:type=\"xsd:string\">{0}</city>", XmlText(order.City)));
             xml.Append(string.Format("<consignee xsi:type=\"xsd:string\">{0}</consignee>", XmlText(order.Contact)));
-            // Decimals are written with the current culture's format; a comma separator would
-            // change the number the service reads.
-            xml.Append(string.Format("<order_amount xsi:type=\"xsd:decimal\">{0}</order_amount>", order.TotalAmount));
-            xml.Append(string.Format("<weight xsi:type=\"xsd:decimal\">{0}</weight>", order.TotalWeight));
+            // Decimals are written with the invariant culture's format, so the separator is always
+            // a dot.
+            xml.Append(string.Format(CultureInfo.InvariantCulture, "<order_amount xsi:type=\"xsd:decimal\">{0}</order_amount>", order.TotalAmount));
+            xml.Append(string.Format(CultureInfo.InvariantCulture, "<weight xsi:type=\"xsd:decimal\">{0}</weight>", order.TotalWeight));
             xml.Append(string.Format("<currency xsi:type=\"xsd:string\">{0}</currency>", XmlText(order.Currency.Value)));
             xml.Append(string.Format("<email xsi:type=\"xsd:string\">{0}</email>", XmlText(order.Email)));
             xml.Append(string.Format("<street2 xsi:type=\"xsd:string\">{0}</street2>", ""));
@@ -318,7 +319,7 @@ namespace JSON.GTA.Logistics.CDEKHaiWai
                 xml.Append(string.Format("<goods_sn xsi:type=\"xsd:string\">{0}</goods_sn>", XmlText(item.DiPickName)));
                 xml.Append(string.Format("<goods_name xsi:type=\"xsd:string\">{0}</goods_name>", XmlText(item.ProductName)));
                 xml.Append(string.Format("<goods_qty xsi:type=\"xsd:int\">{0}</goods_qty>", item.Count));
-                xml.Append(string.Format("<goods_price xsi:type=\"xsd:decimal\">{0}</goods_price>", item.Amount));
+                xml.Append(string.Format(CultureInfo.InvariantCulture, "<goods_price xsi:type=\"xsd:decimal\">{0}</goods_price>", item.Amount));
                 xml.Append("</item>");
             }
             xml.Append("</orderGoodsInfo>");
@@ -428,9 +429,8 @@ namespace JSON.GTA.Logistics.CDEKHaiWai
                                 client2.Headers["User-Agent"] = "PHP-SOAP/5.6.11";
                                 client2.Headers["Content-Type"] = "text/xml; charset=utf-8";
                                 client2.Headers["SOAPAction"] = "http://ws.ecpperp.com/ois_server.php/confirmOrder";
-                                // confirmOrder is sent with the shop order ID, not the order_sn
-                                // returned by addOrder.
-                                var orderString = SubmitOrder(order.OrderID, users[0]);
+                                // confirmOrder is sent with the order_sn returned by addOrder.
+                                var orderString = SubmitOrder(orderSn, users[0]);
                                 var result2 = Encoding.UTF8.GetString(client2.UploadData(Helper.Create(), Encoding.UTF8.GetBytes(orderString)));
                                 XmlDocument upResultxml2 = new XmlDocument();
                                 upResultxml2.LoadXml(result2);
