@@ -166,9 +166,10 @@ namespace JSON.GTA.Logistics.CDEKSystem
             {
                 IsWaiting = false;
                 this.WaitMessage = string.Empty;
-                // On error, Orders stays null and the window shows no rows.
+                // On error, Orders stays empty and the window shows no rows.
                 if (obj.HasError)
                 {
+                    this.Orders = new ObservableCollection<CDEKSystemOrders>();
                     MessageBoxHelper.ShowDialogMessage(obj.Error.Message, null);
                     return;
                 }
@@ -233,10 +234,9 @@ namespace JSON.GTA.Logistics.CDEKSystem
                                 client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
 
                                 // The body is sent as a form field, with the XML after
-                                // "xml_request=" left as built. Only Street and the item Comment
-                                // are URL-encoded in GetXmlDatas; every other value is
+                                // "xml_request=" URL-encoded. Every value in GetXmlDatas is
                                 // XML-escaped.
-                                result = Encoding.UTF8.GetString(client.UploadData(Helper.SubmitUrl, "POST", Encoding.UTF8.GetBytes("xml_request=" + postData)));
+                                result = Encoding.UTF8.GetString(client.UploadData(Helper.SubmitUrl, "POST", Encoding.UTF8.GetBytes("xml_request=" + HttpUtility.UrlEncode(postData))));
 
                             }
                             catch
@@ -423,8 +423,8 @@ namespace JSON.GTA.Logistics.CDEKSystem
                 else
                 {
                     // Double quotes are replaced by spaces, then the street, city and province
-                    // text is URL-encoded instead of XML-escaped.
-                    builder.AppendFormat("<Address Street=\"{0}\" House=\"{1}\" Flat=\"{2}\" />", HttpUtility.UrlEncode(full_street.Replace("\"", " ")), EscapeAttribute(order.House), EscapeAttribute(order.Flat));
+                    // text is XML-escaped.
+                    builder.AppendFormat("<Address Street=\"{0}\" House=\"{1}\" Flat=\"{2}\" />", EscapeAttribute(full_street.Replace("\"", " ")), EscapeAttribute(order.House), EscapeAttribute(order.Flat));
                 }
 
                 // The package weight is the sum of its item weights, so items of 0.3 and 0.2 give
@@ -437,7 +437,7 @@ namespace JSON.GTA.Logistics.CDEKSystem
                 {
                     //属性里，去掉双引号
                     builder.AppendFormat(@"<Item WareKey=""{0}"" Cost=""{1}"" Payment=""{2}"" Weight=""{3}"" Amount=""{4}"" Comment=""{5}"" />",
-                        EscapeAttribute(item.SkuCode), item.Amount, 0, item.Weight, item.Count, HttpUtility.UrlEncode(item.SkuProperties.Replace("\"", " ")));
+                        EscapeAttribute(item.SkuCode), item.Amount, 0, item.Weight, item.Count, EscapeAttribute(item.SkuProperties.Replace("\"", " ")));
 
                 }
                 builder.Append("</Package>");
