@@ -130,7 +130,7 @@ namespace JSON.GTA.Logistics.CDEKSystem
             if (File.Exists(fileName))
             {
                 //Excel表
-                using (Stream stream = new FileStream(fileName, FileMode.Open))
+                using (Stream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     HSSFWorkbook workBook = new HSSFWorkbook(stream);
 
