@@ -52,7 +52,15 @@ namespace JSON.GTA.Logistics.CDEKSystem
             {
                 XmlDocument x = new XmlDocument();
                 x.XmlResolver = null;
-                x.LoadXml(msg);
+                try
+                {
+                    x.LoadXml(msg);
+                }
+                catch (XmlException)
+                {
+                    MessageBoxHelper.ShowMessage("服务链接失败，请稍后再试或联系星达客服！");
+                    return;
+                }
                 string status = XmlNodeExt.GetElementInnerText(x, "status");
                 if (string.Compare(status, "0") == 0)
                 {
