@@ -38,7 +38,7 @@ namespace JSON.GTA.Logistics.DBang
             {
                 // Save before closing so that a valid address is always written to the file.
                 this.SavePickupAddress();
-                this.Close();
+                this.DialogResult = true;
             }
             else
             {
