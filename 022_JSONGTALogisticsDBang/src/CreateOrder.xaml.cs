@@ -257,7 +257,7 @@ namespace JSON.GTA.Logistics.DBang
                 case "Divide":
                     try
                     {
-                        return Math.Round(source / value, disits);
+                        return value == 0 ? source : Math.Round(source / value, disits);
                     }
                     catch
                     {
