@@ -52,8 +52,8 @@ namespace JSON.GTA.Logistics.DBang
             this.Recaddr = Source.Receiver.Street.Replace('&', ' ');
             this.ReProvince = Source.Receiver.Province;
             this.ReCity = Source.Receiver.City;
-            // Throws if the receiver's country code is not in Country2Collection.
-            this.Country = Country2Collection.Current.FirstOrDefault(p => p.Code == Source.Receiver.Country.Code).Code;
+            // Left null if the receiver's country code is not in Country2Collection.
+            this.Country = Country2Collection.Current.Where(p => p.Code == Source.Receiver.Country.Code).Select(p => p.Code).FirstOrDefault();
             List<string> address = new List<string>();
             address.Add(Source.Receiver.Street);
             address.Add(this.ReCity);
