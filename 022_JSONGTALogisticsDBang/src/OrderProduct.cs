@@ -46,9 +46,8 @@ namespace JSON.GTA.Logistics.DBang
             this.Amount = product.DeclareValue == null ? 1 : product.DeclareValue;
             this.Count = product.Quantity;
             this.Currency = CurrencyCode.USD;
-            // This default pairs "件" with "MTR", while the list from GetUnits pairs "件" with
-            // "PCE".
-            Unit = new MyTypes() { Name = "件", Value = "MTR" };
+            // This default pairs "件" with "PCE", as the list from GetUnits does.
+            Unit = new MyTypes() { Name = "件", Value = "PCE" };
             SourceArea = "CN";
             ItemImgUrl = product.ImageUri;
         }
