@@ -250,6 +250,7 @@ namespace JSON.GTA.Logistics.EKT
                 case "Multiply":
                     return Math.Round(source * value, disits);
                 case "Divide":
+                    if (value == 0) return source;
                     try { return Math.Round(source / value, disits); }
                     catch { return source; }
                 case "Replace":
