@@ -188,9 +188,9 @@ namespace JSON.GTA.Logistics.EKT
                 if (apname != value)
                 {
                     apname = value;
-                    // The event name "Apname" differs from the property name ConsigneeName, so
-                    // bindings to ConsigneeName are not told of changes.
-                    OnPropertyChanged("Apname");
+                    // The event name matches the property name ConsigneeName, so
+                    // bindings to ConsigneeName are told of changes.
+                    OnPropertyChanged("ConsigneeName");
                 }
             }
         }
@@ -280,9 +280,9 @@ namespace JSON.GTA.Logistics.EKT
                 if (refNo != value)
                 {
                     refNo = value;
-                    // The event name "RefNo" differs from the property name CsRefNo, so bindings
-                    // to CsRefNo are not told of changes.
-                    OnPropertyChanged("RefNo");
+                    // The event name matches the property name CsRefNo, so bindings
+                    // to CsRefNo are told of changes.
+                    OnPropertyChanged("CsRefNo");
                 }
             }
         }
