@@ -164,7 +164,8 @@ using System.Windows;using System.Windows.Controls;namespace JSON.GTA.Logistics.
                 // The reply is either a JSON status or the PDF itself; the content type decides
                 // which.
                 var contentType = client.ResponseHeaders[HttpResponseHeader.ContentType];
-                if (contentType == "application/json")
+                var mediaType = contentType == null ? null : contentType.Split(';')[0].Trim();
+                if (string.Equals(mediaType, "application/json", StringComparison.OrdinalIgnoreCase))
                 {
                     var json = JObject.Parse(Encoding.UTF8.GetString(result));
 
@@ -188,7 +189,7 @@ using System.Windows;using System.Windows.Controls;namespace JSON.GTA.Logistics.
                         throw new Exception(cMess);
                     }
                 }
-                else if (contentType == "application/pdf")
+                else if (string.Equals(mediaType, "application/pdf", StringComparison.OrdinalIgnoreCase))
                 {
                     File.WriteAllBytes(fileName, result);
                 }
