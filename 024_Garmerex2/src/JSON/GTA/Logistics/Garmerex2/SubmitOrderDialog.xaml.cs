@@ -100,11 +100,15 @@ namespace JSON.GTA.Logistics.Garmerex2
         }
 
         /// <summary>
-        /// The result is not inspected; success is judged only by each order's IsSubmitted flag, so
-        /// an exception from Submit shows no message and leaves the wait overlay as it was.
+        /// Success is judged only by each order's IsSubmitted flag; an exception from Submit is
+        /// shown as a message.
         /// </summary>
         private void SubmitCallback(ThreadProxyCallbackResult obj)
         {
+            if (obj.HasError)
+            {
+                MessageBoxHelper.ShowDialogMessage(obj.Error.Message);
+            }
             var submitted = _viewModel.Orders.Where(o => o.IsSubmitted).ToArray();
             if (submitted.Length > 0)
             {
@@ -281,6 +285,8 @@ namespace JSON.GTA.Logistics.Garmerex2
                 if (Client.IsVerifyAccount())
                 {
                     IsWaiting = true;
+                    try
+                    {
                     for (var i = 0; i < orders.Length; i++)
                     {
                         WaitMessage = string.Format("正在提交第{0}/{1}个订单……", i + 1, orders.Length);
@@ -297,7 +303,7 @@ namespace JSON.GTA.Logistics.Garmerex2
                             {
                                 // Accepting the account dialog retries the same order with the
                                 // updated account; cancelling stops here and clears the wait
-                                // overlay, since the final IsWaiting reset below is skipped.
+                                // overlay.
                                 if (ClientAccountDialog.ShowDialog(Client))
                                 {
                                     continue;
@@ -311,7 +317,11 @@ namespace JSON.GTA.Logistics.Garmerex2
                             break;
                         }
                     }
-                    IsWaiting = false;
+                    }
+                    finally
+                    {
+                        IsWaiting = false;
+                    }
                 }
             }
         }
