@@ -69,7 +69,9 @@ namespace JSON.GTA.Logistics.Express139
         /// </summary>
         private void DefaultCallback(ThreadProxyCallbackResult obj)
         {
-            if ((bool)obj.Result)
+            if (obj.HasError)
+                DefulatCallback(obj);
+            else if ((bool)obj.Result)
                 RemoveSubmit();
         }
 
