@@ -55,7 +55,12 @@ namespace JSON.GTA.Logistics.Express139.Views
 			}
             // SaveMapping writes nothing when the map is empty, so clearing every row leaves the
             // old file on disk.
-            _viewModels.SaveMapping(_viewModels.ShopType, LogisticsCompany.Express139, _viewModels.SettingMaps);
+            if (!_viewModels.SaveMapping(_viewModels.ShopType, LogisticsCompany.Express139, _viewModels.SettingMaps)
+                && _viewModels.SettingMaps != null && _viewModels.SettingMaps.Count > 0)
+            {
+                MessageBox.Show("保存映射失败。");
+                return false;
+            }
 			DialogResult = true;
 			return true;
 		}
