@@ -275,7 +275,7 @@ namespace JSON.GTA.Logistics.HHExpNew
                         double result;
                         try
                         {
-                            result = Math.Round(source / value, disits);
+                            result = value == 0 ? source : Math.Round(source / value, disits);
                         }
                         catch
                         {
