@@ -46,6 +46,8 @@ namespace JSON.GTA.Logistics.NorvoRix
                 return;
             }
 
+            try
+            {
             using (var web = new System.Net.WebClient())
             {
                 var result = Encoding.UTF8.GetString(web.DownloadData(
@@ -62,6 +64,15 @@ namespace JSON.GTA.Logistics.NorvoRix
                 {
                     MessageBoxHelper.ShowMessage(jsonObj["error"].Value<String>().Replace("Login failed validation", "账号验证失败,请重新输入!"));
                 }
+            }
+            }
+            catch (System.Net.WebException ex)
+            {
+                MessageBoxHelper.ShowMessage(ex.Message);
+            }
+            catch (JsonReaderException ex)
+            {
+                MessageBoxHelper.ShowMessage(ex.Message);
             }
             #endregion
         }
