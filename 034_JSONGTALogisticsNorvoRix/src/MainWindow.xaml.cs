@@ -1142,8 +1142,8 @@ namespace JSON.GTA.Logistics.NorvoRix
 
                 foreach (JCOrderProduct item in order.ProductList)
                 {
-                    // "totalprice" is set to the unit price, not the unit price multiplied by the
-                    // quantity. Currency is always sent as USD.
+                    // "totalprice" is the unit price multiplied by the quantity. Currency is
+                    // always sent as USD.
                     JObject th = new JObject
                     {
                         {"title", item.PkgCnName},
@@ -1151,7 +1151,7 @@ namespace JSON.GTA.Logistics.NorvoRix
                         {"hot", string.IsNullOrWhiteSpace(item.HaikwanCode) ? "" : item.HaikwanCode},
                         {"num", item.Num},
                         {"price", item.UnitPrice},
-                        {"totalprice", item.UnitPrice},
+                        {"totalprice", item.UnitPrice * item.Num},
                         {"currency", "USD"},
                         {"url", ""},
                         {"remark", ""},
