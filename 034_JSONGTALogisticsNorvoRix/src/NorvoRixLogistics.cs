@@ -15,6 +15,7 @@ using System.Windows;
 using System.Web;
 using JSON.GTA.Logistics.NorvoRix.Properties;
 using System.Xml;
+using System.Security;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 
@@ -212,19 +213,19 @@ namespace JSON.GTA.Logistics.NorvoRix
             sb.AppendFormat("<clientid>{0}</clientid>", Common.Current.AccountId);
             sb.Append("<CreateAndPreAlertOrderRequestArray>");
             sb.Append("<CreateAndPreAlertOrderRequest>");
-            sb.AppendFormat("<billid>{0}</billid>", order.TrackNum);
-            sb.AppendFormat("<refernumb >{0}</refernumb >", order.CustomerOrderNo);
-            sb.AppendFormat("<channelid>{0}</channelid>", order.Source.ThirdChannel.ChannelCode);
-            sb.AppendFormat("<recname>{0}</recname>", order.ReceiverName);
-            sb.AppendFormat("<recaddr1>{0}</recaddr1>", order.Address1);
-            sb.AppendFormat("<recaddr2>{0}</recaddr2>", order.Address2);
-            sb.AppendFormat("<rectel>{0}</rectel>", order.Phone);
-            sb.AppendFormat("<reccorp>{0}</reccorp>", order.CompanyName);
-            sb.AppendFormat("<recprovince>{0}</recprovince>", order.State);
-            sb.AppendFormat("<reccity>{0}</reccity>", order.City);
-            sb.AppendFormat("<recpost>{0}</recpost>", order.Zip);
-            sb.AppendFormat("<recemail>{0}</recemail>", order.Email);
-            sb.AppendFormat("<country>{0}</country>", order.Country);
+            sb.AppendFormat("<billid>{0}</billid>", EscapeXml(order.TrackNum));
+            sb.AppendFormat("<refernumb >{0}</refernumb >", EscapeXml(order.CustomerOrderNo));
+            sb.AppendFormat("<channelid>{0}</channelid>", EscapeXml(order.Source.ThirdChannel.ChannelCode));
+            sb.AppendFormat("<recname>{0}</recname>", EscapeXml(order.ReceiverName));
+            sb.AppendFormat("<recaddr1>{0}</recaddr1>", EscapeXml(order.Address1));
+            sb.AppendFormat("<recaddr2>{0}</recaddr2>", EscapeXml(order.Address2));
+            sb.AppendFormat("<rectel>{0}</rectel>", EscapeXml(order.Phone));
+            sb.AppendFormat("<reccorp>{0}</reccorp>", EscapeXml(order.CompanyName));
+            sb.AppendFormat("<recprovince>{0}</recprovince>", EscapeXml(order.State));
+            sb.AppendFormat("<reccity>{0}</reccity>", EscapeXml(order.City));
+            sb.AppendFormat("<recpost>{0}</recpost>", EscapeXml(order.Zip));
+            sb.AppendFormat("<recemail>{0}</recemail>", EscapeXml(order.Email));
+            sb.AppendFormat("<country>{0}</country>", EscapeXml(order.Country));
             sb.AppendFormat("<weight>{0}</weight>", order.TotalWeight);
 
             sb.Append("<DeclareInvoiceArray>");
@@ -233,18 +234,18 @@ namespace JSON.GTA.Logistics.NorvoRix
             {
                 sb.Append("<DeclareInvoice>");
 
-                sb.AppendFormat("<itemcont>{0}</itemcont>", item.PkgCnName);
-                sb.AppendFormat("<itemcustoms>{0}</itemcustoms>", item.PkgEnName);
-                sb.AppendFormat("<itempeihuo>{0}</itempeihuo>", item.Distribution);
+                sb.AppendFormat("<itemcont>{0}</itemcont>", EscapeXml(item.PkgCnName));
+                sb.AppendFormat("<itemcustoms>{0}</itemcustoms>", EscapeXml(item.PkgEnName));
+                sb.AppendFormat("<itempeihuo>{0}</itempeihuo>", EscapeXml(item.Distribution));
                 sb.AppendFormat("<itemvalue>{0}</itemvalue>", item.UnitPrice);
                 sb.AppendFormat("<itemnum>{0}</itemnum>", item.Num);
-                sb.AppendFormat("<itemprodno>{0}</itemprodno>", item.HaikwanCode); //报关编码
+                sb.AppendFormat("<itemprodno>{0}</itemprodno>", EscapeXml(item.HaikwanCode)); //报关编码
                 sb.AppendFormat("<itemphnote>{0}</itemphnote>", "");//配货备注
-                sb.AppendFormat("<itemunit>{0}</itemunit>", item.Unit.Value);//单位名称
+                sb.AppendFormat("<itemunit>{0}</itemunit>", EscapeXml(item.Unit.Value));//单位名称
                 sb.AppendFormat("<itemsbprice>{0}</itemsbprice>", item.UnitPrice);
                 sb.AppendFormat("<itemweight>{0}</itemweight>", item.Weight);
-                sb.AppendFormat("<itemimgurl>{0}</itemimgurl>", item.ProductUrl);
-                sb.AppendFormat("<itemsku >{0}</itemsku >", item.ItemCode);
+                sb.AppendFormat("<itemimgurl>{0}</itemimgurl>", EscapeXml(item.ProductUrl));
+                sb.AppendFormat("<itemsku >{0}</itemsku >", EscapeXml(item.ItemCode));
                 sb.Append("</DeclareInvoice>");
             }
             sb.Append("</DeclareInvoiceArray>");
@@ -253,6 +254,11 @@ namespace JSON.GTA.Logistics.NorvoRix
 
             sb.Append("</CreateAndPreAlertOrderService>");
             return sb.ToString();
+        }
+
+        private static string EscapeXml(object value)
+        {
+            return value == null ? null : SecurityElement.Escape(value.ToString());
         }
 
         #endregion
