@@ -42,8 +42,8 @@ namespace JSON.GTA.Logistics.NorvoRix
     {
       IsShowProgressBar = true;
       ProgressMessage = "正在获取打印标签……";
-      // Without a saved account the request is never built and the progress bar set above stays
-      // on.
+      // Without a saved account the request is never built and the progress bar set above is
+      // turned off again.
       if ( Common.Current.CheckAccount() )
       {
         // The envelope is built here on the UI thread because it reads the combo boxes and check
@@ -52,6 +52,7 @@ namespace JSON.GTA.Logistics.NorvoRix
       }
       else
       {
+        IsShowProgressBar = false;
         MessageBoxHelper.ShowMessage("请先输入客户验证码及验证码后再试！");
       }
     }
@@ -76,8 +77,8 @@ namespace JSON.GTA.Logistics.NorvoRix
     {
       // Sent as lable_file_type; the file type is fixed and no control on the window changes it.
       string cetify = "2";
-      var pagetype = cententtype.SelectedValue;
-      var pagesinze = labelSize.SelectedValue;
+      var pagetype = labelSize.SelectedValue;
+      var pagesinze = cententtype.SelectedValue;
       // Boxes that are checked are sent as "Y", while unchecked or indeterminate ones are sent as
       // "N".
       var postdata = new
