@@ -35,7 +35,12 @@ namespace JSON.GTA.Logistics.NorvoRix
           {
             throw new Exception( resultdata.Value<string>( "error" ) );
           }
-          JArray childresult = resultdata[ "displaydetail" ].Value<JArray>();
+          JArray childresult = resultdata[ "displaydetail" ] as JArray;
+          if ( childresult == null || childresult.Count == 0 )
+          {
+            value = string.Empty;
+            return false;
+          }
           // Only the transfer number of the first displaydetail entry is used.
           value = childresult[ 0 ].Value<string>( "transfernumber" );
           return true;
@@ -43,7 +48,7 @@ namespace JSON.GTA.Logistics.NorvoRix
       }
       catch ( WebException exe )
       {
-        // Only WebException turns into false with its message in value; parse errors and the
+        // Of the exceptions, only WebException turns into false with its message in value; parse errors and the
         // thrown service error reach the caller.
         value = exe.Message;
         return false;
