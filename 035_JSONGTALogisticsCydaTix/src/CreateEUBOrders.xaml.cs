@@ -223,7 +223,8 @@ namespace JSON.GTA.Logistics.CydaTix
                     double result = source;
                     try
                     {
-                        result= Math.Round(source / value, disits);
+                        if (value != 0)
+                            result= Math.Round(source / value, disits);
                     }
                     catch
                     {
