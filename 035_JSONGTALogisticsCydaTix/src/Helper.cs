@@ -15,7 +15,7 @@ namespace JSON.GTA.Logistics.CydaTix
         /// Epoch reference used for the signing timestamp; the result counts milliseconds since
         /// this moment.
         /// </summary>
-        private static readonly DateTime _startDate = new DateTime(1970, 1, 1, 8, 0, 0);
+        private static readonly DateTime _startDate = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         public static readonly string doApp = "http://{0}/cgi-bin/EmsData.dll?DoApp"; //特殊的Api入口
         public static readonly string printTypeUri = "http://{0}/cgi-bin/GInfo.dll?ajxEmsQueryPDFLabel&r={1}";//打印类型
         public static readonly string doApi = "http://{0}/cgi-bin/EmsData.dll?DoApi";
