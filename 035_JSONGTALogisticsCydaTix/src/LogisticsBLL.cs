@@ -330,9 +330,8 @@ namespace JSON.GTA.Logistics.CydaTix
                     // DeclarePrice is appended using the current culture; a comma decimal
                     // separator would break the number.
                     str.Append("\"fxPrice\":" + ct.DeclarePrice + ",");
-	                // Here ?? binds to the whole concatenation, which is never null, so it has no
-	                // effect. HsCode is inserted unquoted as-is.
-	                str.Append("\"cxGCodeA\":" + ct.HsCode ?? "");
+	                // HsCode is written as an escaped JSON string.
+	                str.Append("\"cxGCodeA\":\"" + JsonText(ct.HsCode) + "\"");
                 }
                 else
                 {
