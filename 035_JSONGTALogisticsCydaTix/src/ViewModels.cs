@@ -154,7 +154,10 @@ namespace JSON.GTA.Logistics.CydaTix
                 // there are no channels to map and the dialog closes.
                 if (channels == null || channels.Length < 1)
                 {
-                    _owner.DialogResult = false;
+                    if (_owner.IsOpen())
+                    {
+                        _owner.DialogResult = false;
+                    }
                     return;
                 }
                 Channels = new ReadOnlyCollection<string>(channels);
