@@ -70,7 +70,7 @@ namespace JSON.GTA.Logistics.MitaVik
             TrackNum = Source.OldLogistics.TrackingNumber;
             // ProductList is a new collection over the same item objects. Adding or removing items
             // here does not change OrderProduct, but quantity edits are seen by both.
-            ProductList = new ObservableCollection<JOrderProduct>(OrderProduct);
+            ProductList = OrderProduct == null ? new ObservableCollection<JOrderProduct>() : new ObservableCollection<JOrderProduct>(OrderProduct);
 
         }
         /// <summary>
@@ -441,7 +441,7 @@ namespace JSON.GTA.Logistics.MitaVik
         /// <summary>
         /// 产品列表
         /// </summary>
-        public ObservableCollection<JOrderProduct> ProductList { get { return _productList; } set { if (_productList != value) { _productList = value; this.OnPropertyChanged("_productList"); } } }
+        public ObservableCollection<JOrderProduct> ProductList { get { return _productList; } set { if (_productList != value) { _productList = value; this.OnPropertyChanged("ProductList"); } } }
 
         #endregion
         #region ==============构造==============
@@ -522,9 +522,9 @@ namespace JSON.GTA.Logistics.MitaVik
                 switch (columnName)
                 {
                     case "Model":
-                        // Only the channel's Value is checked. The channel itself must already be
-                        // set before this is read.
-                        if (string.IsNullOrWhiteSpace(this.Model.Value)) { return "运输渠道名称不能为空"; }
+                        // A channel that is not yet chosen, or one with a blank Value, gives the
+                        // message.
+                        if (this.Model == null || string.IsNullOrWhiteSpace(this.Model.Value)) { return "运输渠道名称不能为空"; }
                         break;
                     case "ReferNo":
                         if (string.IsNullOrWhiteSpace(this.ReferNo)) { return "参考号不能为空"; }
