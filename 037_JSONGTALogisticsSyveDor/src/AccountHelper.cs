@@ -96,7 +96,7 @@ namespace JSON.GTA.Logistics.SyveDor
                 string postAreaName = GetPostAreaExcel();
                 if (File.Exists(postAreaName))
                 {
-                    using (Stream sr = new FileStream(postAreaName, FileMode.Open))
+                    using (Stream sr = new FileStream(postAreaName, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
                         NPOI.HSSF.UserModel.HSSFWorkbook hssfWorkbook = new NPOI.HSSF.UserModel.HSSFWorkbook(sr);
                         // Sheets 0 to 3 stand for zones 1 to 4; the workbook must have at least
