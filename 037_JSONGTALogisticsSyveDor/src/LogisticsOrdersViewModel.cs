@@ -327,7 +327,7 @@ namespace JSON.GTA.Logistics.SyveDor
                     string excelpath = GetPostAreaExcel();
                     if (File.Exists(excelpath))
                     {
-                        using (System.IO.FileStream readstream = new System.IO.FileStream(excelpath, System.IO.FileMode.Open))
+                        using (System.IO.FileStream readstream = new System.IO.FileStream(excelpath, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                         {
                             HSSFWorkbook hssfworkbook = new HSSFWorkbook(readstream);
                             ISheet fileSheet = hssfworkbook.GetSheetAt(0);
