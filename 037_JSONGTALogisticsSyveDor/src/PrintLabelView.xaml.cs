@@ -27,8 +27,8 @@ namespace JSON.GTA.Logistics.SyveDor
 
         public PrintLabelView(string[] orderids, LogisticsCompany company)
         {
-            // The ten-slot array is replaced for all companies except the one capped at ten; for
-            // that one, fewer than ten ids leave null slots that are still sent.
+            // The ten-slot array is replaced for all companies; for the one capped at ten it is
+            // replaced by an array sized to the ids kept.
             orderIds = new string[10];
             _company = company;
             Title = string.Format("生成{0}物流标签", _company.GetDisplayName());
@@ -40,6 +40,7 @@ namespace JSON.GTA.Logistics.SyveDor
                 Prompt.Visibility = Visibility.Visible;
                 // At most the first ten ids are kept, e.g. 25 ids give 10.
                 var dival = orderids.Length >= 10 ? 10 : orderids.Length;
+                orderIds = new string[dival];
                 for (int i = 0; i < dival; i++)
                 {
                     orderIds[i] = orderids[i];
