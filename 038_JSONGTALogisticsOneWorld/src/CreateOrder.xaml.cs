@@ -241,7 +241,7 @@ namespace JSON.GTA.Logistics.OneWorld
                     var result = 0.00;
                     try
                     {
-                        result = Math.Round(source / value, disits);
+                        result = value == 0 ? source : Math.Round(source / value, disits);
                     }
                     catch
                     {
