@@ -185,6 +185,8 @@ namespace JSON.GTA.Logistics.Veldevex
                 case "Divide":
                     try
                     {
+                        if (value == 0)
+                            return source;
                         return Math.Round(source / value, disits);
                     }
                     catch
