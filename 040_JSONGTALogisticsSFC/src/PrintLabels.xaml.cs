@@ -66,7 +66,7 @@ namespace JSON.GTA.Logistics.SFC
                         dlg.FileName = DateTime.Now.ToString("'SFC_'yyyyMMdd_HHmmss");
                         if (dlg.ShowDialog() == true)
                         {
-                            using (FileStream fs = new FileStream(dlg.FileName, FileMode.OpenOrCreate, FileAccess.Write))
+                            using (FileStream fs = new FileStream(dlg.FileName, FileMode.Create, FileAccess.Write))
                             {
                                 fs.Write(result, 0, result.Length);
                             }
