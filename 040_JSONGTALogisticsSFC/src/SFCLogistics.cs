@@ -104,12 +104,17 @@ namespace JSON.GTA.Logistics.SFC
                 }
                 catch (WebException exp)
                 {
-                    // The error body is read in one go, sized by the reported content length; an
+                    // The error body is read in full; an
                     // empty body is taken to mean the service cannot be reached.
+                    if (exp.Response == null)
+                    {
+                        order.Source.Message = exp.Message;
+                        return null;
+                    }
                     var stream = exp.Response.GetResponseStream();
-                    byte[] arr = new byte[(int)exp.Response.ContentLength];
-                    stream.Read(arr, 0, arr.Length);
-                    string str = Encoding.UTF8.GetString(arr);
+                    string str;
+                    using (var reader = new System.IO.StreamReader(stream, Encoding.UTF8))
+                        str = reader.ReadToEnd();
                     if (string.IsNullOrWhiteSpace(str))
                         throw new NotFoundServiceException();
                     order.Source.Message = str;
@@ -196,9 +201,9 @@ namespace JSON.GTA.Logistics.SFC
             {
                 detilStr = detilStr + pro.DetaiDescription + "/";
                 qu = qu + pro.DetailQuantity;
-                // Adds worth times quantity, so for a line created in the constructor (worth
-                // already per line) quantity 2 and worth 4 contribute 8.
-                worth = worth + pro.DetailWorth * pro.DetailQuantity;
+                // Adds the line worth as is, since a line created in the constructor already
+                // holds the worth per line.
+                worth = worth + pro.DetailWorth;
                 sb.Append("<goodsDetails>");
                 sb.Append("<detailDescription>" + EscapeXml(pro.DetaiDescription) + "</detailDescription>");
                 sb.Append("<detailQuantity>" + pro.DetailQuantity + "</detailQuantity>");
