@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
+using System.IO;
 using System.Net;
 using System.Security;
 using JSON.GTA.API.Contract;
@@ -244,11 +245,10 @@ namespace JSON.GTA.Logistics.SFC
                     }
                     catch (WebException ex)
                     {
-
+                        if (ex.Response == null)
+                            throw;
                         var stream = ex.Response.GetResponseStream();
-                        var bs = new byte[ex.Response.ContentLength];
-                        stream.Read(bs, 0, bs.Length);
-                        var result = Encoding.UTF8.GetString(bs);
+                        var result = new StreamReader(stream, Encoding.UTF8).ReadToEnd();
 
                         // An error reply with a body is shown to the user and turned into
                         // UnlicensedException, which the callbacks answer with a re-login prompt.
@@ -303,6 +303,8 @@ namespace JSON.GTA.Logistics.SFC
             }
             catch (WebException ex)
             {
+                if (ex.Response == null)
+                    throw;
                 var stream = ex.Response.GetResponseStream();
                 var bs = new byte[ex.Response.ContentLength];
                 stream.Read(bs, 0, bs.Length);
@@ -487,9 +489,14 @@ namespace JSON.GTA.Logistics.SFC
         public bool Submit(SFCOrder order)
         {
             IsWaiting = true;
-            var re = submit(order);
-            IsWaiting = false;
-            return re;
+            try
+            {
+                return submit(order);
+            }
+            finally
+            {
+                IsWaiting = false;
+            }
         }
 
         /// <summary>
@@ -569,6 +576,11 @@ namespace JSON.GTA.Logistics.SFC
                     }
                     catch (WebException ex)
                     {
+                        if (ex.Response == null)
+                        {
+                            order.ErrorMessage = ex.Message;
+                            return false;
+                        }
                         var stream = ex.Response.GetResponseStream();
                         var bs = new byte[ex.Response.ContentLength];
                         stream.Read(bs, 0, bs.Length);
