@@ -244,9 +244,8 @@ namespace JSON.GTA.Logistics.SFTHui
         string  j_shippercode;
 
         /// <summary>
-        /// The change notification uses the name "j_shippercode", which is not the property name.
-        /// Bindings to J_shippercode match property names case-sensitively and will not refresh
-        /// from it.
+        /// The change notification uses the property name "J_shippercode".
+        /// Bindings to J_shippercode match property names case-sensitively.
         /// </summary>
         public string J_shippercode
         {
@@ -261,7 +260,7 @@ namespace JSON.GTA.Logistics.SFTHui
                 if (j_shippercode != value)
                 {
                     j_shippercode = value;
-                    this.OnPropertyChanged("j_shippercode");
+                    this.OnPropertyChanged("J_shippercode");
                 }
             }
         }
