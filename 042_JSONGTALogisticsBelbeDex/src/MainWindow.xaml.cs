@@ -159,7 +159,7 @@ namespace JSON.GTA.Logistics.BelbeDex
                     // and every row's combo box.
                     this.PostTypeList = new ReadOnlyCollection<SXPostType>(obj.Result as List<SXPostType>);
                     // Mapping needs PostTypeList, so it runs only after channels arrive; before
-                    // that PostTypeList is null and manual remapping would throw.
+                    // that PostTypeList is null and manual remapping does nothing.
                     MappingShippingWay();
                 }
             }
@@ -186,6 +186,10 @@ namespace JSON.GTA.Logistics.BelbeDex
             /// </summary>
             public void MappingShippingWay()
             {
+                if (PostTypeList == null)
+                {
+                    return;
+                }
                 // Each distinct shop shipping method is sent once for mapping to a channel name.
                 var logisticsWays = OrderList.Select(o => o.Source.OldLogistics.ShippingWay).Distinct().ToArray();
                 var dict = new LogisticsHelper().Mapping(_shopType, _company, logisticsWays, PostTypeList.Select(o => o.Name).ToArray(), true);
