@@ -139,6 +139,7 @@ namespace JSON.GTA.Logistics.BelbeDex
 			}
 			else
 			{
+				IsShowProgressBar = false;
 				MessageBoxHelper.ShowMessage("请先输入客户验证码及验证码后再试！");
 			}
 		}
@@ -153,7 +154,13 @@ namespace JSON.GTA.Logistics.BelbeDex
 			}
 			else if (obj.Result != null)
 			{
-				LogisticsClientHelper.OpenUri(obj.Result.ToString());
+				var text = obj.Result.ToString();
+				if (!text.StartsWith("http", StringComparison.OrdinalIgnoreCase))
+				{
+					MessageBoxHelper.ShowDialogMessage(text);
+					return;
+				}
+				LogisticsClientHelper.OpenUri(text);
 				DialogResult = true;
 			}
 		}
