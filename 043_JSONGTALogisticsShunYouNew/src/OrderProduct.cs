@@ -16,7 +16,7 @@ namespace JSON.GTA.Logistics.ShunYouNew
             Amount = product.DeclareValue ?? 1;
             Count = product.Quantity;
             Currency = CurrencyCode.USD;
-            Unit = new MyTypes(){Name = "件", Value = "MTR"};
+            Unit = new MyTypes(){Name = "件", Value = "PCE"};
             SourceArea = "CN";
             ItemImgUrl = product.ImageUri;
         }
