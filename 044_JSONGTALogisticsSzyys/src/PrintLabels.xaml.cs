@@ -57,7 +57,7 @@ namespace JSON.GTA.Logistics.Szyys
             if (printTypeList == null)
             {
                 JSON.GTA.ControlLibrary.MessageBoxHelper.ShowMessage("当前渠道没有打印模板");
-                this.Close();
+                this.Loaded += (s, e) => this.Close();
                 return;
             }
             this.labelSize.ItemsSource = printTypeList;
@@ -65,6 +65,10 @@ namespace JSON.GTA.Logistics.Szyys
         private string[] orderIds;
         private void Build_Click(object sender, RoutedEventArgs e)
         {
+            if (this.orderIds == null)
+            {
+                return;
+            }
             string[] param = Helper.GetAccountPwd();
             // Order ids are joined into a bracketed list, for example ids 11 and 12 give
             // "[11,12]".
