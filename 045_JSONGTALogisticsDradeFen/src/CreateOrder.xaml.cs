@@ -439,9 +439,14 @@ namespace JSON.GTA.Logistics.DradeFen
 
         private void ComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            // Assumes the selected item is an DradeFenChannel; the channel id is written to a file
+            // Skips a selection that is not an DradeFenChannel; the channel id is written to a file
             // so the choice is kept.
-            var id = (((sender as ComboBox).SelectedValue) as DradeFenChannel).Id;
+            var channel = ((sender as ComboBox).SelectedValue) as DradeFenChannel;
+            if (channel == null)
+            {
+                return;
+            }
+            var id = channel.Id;
             File.WriteAllText(Helper.FillAddress, id);
         }
     }
