@@ -208,7 +208,10 @@ namespace JSON.GTA.Logistics.GalnoVan
             {
                 if (obj.Error.Message.Contains("未能解析此远程名称"))
                 {
-                    ThreadProxy.Execute(GetWarehouseList, GetLogisticsWayCallback);
+                    if (MessageBoxHelper.Confirm("无法连接到服务器，请检查网络。是否重试？"))
+                    {
+                        ThreadProxy.Execute(GetWarehouseList, GetLogisticsWayCallback);
+                    }
                 }
                 else
                 {
