@@ -180,7 +180,18 @@ namespace JSON.GTA.Logistics.View
 
             action.BeginInvoke((IAsyncResult result) =>
             {
-                Dictionary<JSON.GTA.API.Contract.LogisticsRule, List<LogisticsOrder>> logisticsOrderDictionary = action.EndInvoke(result);
+                Dictionary<JSON.GTA.API.Contract.LogisticsRule, List<LogisticsOrder>> logisticsOrderDictionary;
+
+                try
+                {
+                    logisticsOrderDictionary = action.EndInvoke(result);
+                }
+                catch (Exception ex)
+                {
+                    IsWaitting = false;
+                    _dispatcher.BeginInvoke(new Action(() => MessageBoxHelper.ShowDialogMessage(ex.ToString())));
+                    return;
+                }
 
                 if (!_dispatcher.CheckAccess())
                 {
