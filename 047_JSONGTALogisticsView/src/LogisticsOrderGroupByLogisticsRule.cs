@@ -467,6 +467,7 @@ namespace JSON.GTA.Logistics.View
             {
                 return;
             }
+            _isSubmitting = true;
             int finishedCount = 0;
             Action tempAction = () =>
             {
@@ -521,7 +522,14 @@ namespace JSON.GTA.Logistics.View
             // raised.
             tempAction.BeginInvoke((result) =>
             {
-                tempAction.EndInvoke(result);
+                try
+                {
+                    tempAction.EndInvoke(result);
+                }
+                catch (Exception ex)
+                {
+                    MessageBoxHelper.ShowDialogMessage(ex.ToString());
+                }
                 IsWaitting = false;
                 _isSubmitting = false;
                 ProgressMessage = string.Empty;
@@ -818,7 +826,17 @@ namespace JSON.GTA.Logistics.View
             });
             tempAction.BeginInvoke((result) =>
             {
-                List<LogisticsAddress> logisticsAddresses = tempAction.EndInvoke(result);
+                List<LogisticsAddress> logisticsAddresses;
+                try
+                {
+                    logisticsAddresses = tempAction.EndInvoke(result);
+                }
+                catch (Exception ex)
+                {
+                    IsWaitting = false;
+                    MessageBoxHelper.ShowDialogMessage(ex.ToString());
+                    return;
+                }
                 if (!_dispatcher.CheckAccess())
                 {
                     _dispatcher.Invoke(
