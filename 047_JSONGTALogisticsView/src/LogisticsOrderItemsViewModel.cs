@@ -19,7 +19,7 @@ namespace JSON.GTA.Logistics.View
         #region private member
         /// <summary>
         /// Guards SubmitSelectedLogisticsOrder against a second batch starting while one is
-        /// running; it is set only once validation has passed.
+        /// running; it is set on the calling thread before the batch starts.
         /// </summary>
         private bool IsSubmitting = false;
         /// <summary>
@@ -312,6 +312,7 @@ namespace JSON.GTA.Logistics.View
             {
                 return;
             }
+            this.IsSubmitting = true;
 
             // The whole batch, validation included, runs on a thread-pool thread through the
             // delegate's BeginInvoke, so the message box and property setters here run off the UI
@@ -392,16 +393,26 @@ namespace JSON.GTA.Logistics.View
                 }
             };
             // The callback runs once the batch ends and resets the waiting, submitting and
-            // progress state; when the delegate threw, EndInvoke rethrows and that reset is
-            // skipped.
+            // progress state; when the delegate threw, the error is shown and that reset still
+            // runs.
             async.BeginInvoke(result =>
             {
-                // When validation fails, the action returns before IsSubmitting was set, and this
-                // callback still clears the waiting state and progress.
-                async.EndInvoke(result);
-                this.IsWaitting = false;
-                this.IsSubmitting = false;
-                this.ProgressMessage = string.Empty;
+                // When validation fails, the action returns early, and this
+                // callback still clears the submitting and waiting state and progress.
+                try
+                {
+                    async.EndInvoke(result);
+                }
+                catch (Exception ex)
+                {
+                    MessageBoxHelper.ShowDialogMessage(ex.ToString());
+                }
+                finally
+                {
+                    this.IsWaitting = false;
+                    this.IsSubmitting = false;
+                    this.ProgressMessage = string.Empty;
+                }
             }, null);
         }
     }
