@@ -657,11 +657,10 @@ namespace JSON.GTA.Logistics.View
         {
             get
             {
-                // Validates "Company", "LogisticsClientAccount", "LogisticsChannel", "TitleEx" and
-                // "PriorityLevelEx". The keys "Pickup" and "Sender" fall to the default case of
-                // the indexer, which only recognises "PickupEx" and "SenderEx", so these two
-                // always contribute an empty string. Blank messages are dropped before joining.
-                string[] validationProperties = { this["Company"], this["LogisticsClientAccount"], this["LogisticsChannel"], this["TitleEx"], this["PriorityLevelEx"], this["Pickup"], this["Sender"] };
+                // Validates "Company", "LogisticsClientAccount", "LogisticsChannel", "TitleEx",
+                // "PriorityLevelEx", "PickupEx" and "SenderEx". Blank messages are dropped before
+                // joining.
+                string[] validationProperties = { this["Company"], this["LogisticsClientAccount"], this["LogisticsChannel"], this["TitleEx"], this["PriorityLevelEx"], this["PickupEx"], this["SenderEx"] };
                 return string.Join(Environment.NewLine, validationProperties.Where(e => !String.IsNullOrWhiteSpace(e)));
             }
         }
@@ -946,6 +945,10 @@ namespace JSON.GTA.Logistics.View
                                 _logisticsBLL = LogisticsBLL.CreateInstance(company);
                                 LogisticsParameter = _logisticsBLL.CreateSubmitParameters();
                                 LogisticsParameter = JsonConvert.DeserializeObject(this.LogisticsSubmitParameter, LogisticsParameter.GetType()) as SubmitParameterBase;
+                                if (LogisticsParameter is SmtOnlineDeliverySubmitParameter)
+                                {
+                                    (LogisticsParameter as SmtOnlineDeliverySubmitParameter).NotifyIsPickupChanged += UcLogisticParmAndWayViewModel_NotifyIsPickupChanged;
+                                }
 
                                 if (!_logisticsBLL.HasAccount)//如果没有账户，初始化渠道下拉框默认值
                                 {
@@ -1164,7 +1167,7 @@ namespace JSON.GTA.Logistics.View
             try
             {
                 //南京出口易和其他物流的地址编辑分开
-                if (this.LogisticsCompany != (int)LogisticsCompanyType.NanJingChuKou)
+                if (Company != LogisticsCompanyType.NanJingChuKou)
                 {
                     var window = new SenderLogisticsAddress(addr, _logisticsAddressType == LogisticsAddressType.Domestic);
                     var result = window.ShowDialog();
@@ -1202,7 +1205,7 @@ namespace JSON.GTA.Logistics.View
                 Account = LogisticsClientAccount,
                 CreateTime = CreateTime,
                 IsEnabled = IsEnabled,
-                LogisticsCompany = LogisticsCompany,
+                LogisticsCompany = (int)Company,
                 LogisticsPrintParameter = LogisticsPrintParameter,
                 LogisticsSubmitParameter = LogisticsSubmitParameter,
                 LogisticsWay = this.LogisticsChannel.Value,
