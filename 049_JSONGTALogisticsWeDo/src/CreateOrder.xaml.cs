@@ -40,12 +40,12 @@ namespace JSON.GTA.Logistics.WeDo
 
         private void SubmitSingle_Click(object sender, RoutedEventArgs e)
         {
-            // An address that still has errors after the prompt only produces a message;
-            // submission continues below regardless of the result.
+            // An address that still has errors after the prompt produces a message and
+            // submission stops.
             if (!VerifyAddress(_viewModels.SenderAddr, "寄件人地址信息配置", "WeDoSenderAddress.xml"))
-                MessageBox.Show("寄件人地址信息配置有误！");
+            { MessageBox.Show("寄件人地址信息配置有误！"); return; }
             if (!VerifyAddress(_viewModels.PickUpAddr, "揽件人地址信息配置", "WeDoPickUpAddress.xml"))
-                MessageBox.Show("揽件人地址信息配置有误！");
+            { MessageBox.Show("揽件人地址信息配置有误！"); return; }
 
             //验证登录
             if (Helper.ValidationLogin() && MessageBoxHelper.Confirm(Confirms.SubmitCurrentItem))
@@ -141,8 +141,8 @@ namespace JSON.GTA.Logistics.WeDo
 
         private void SubmitAll_Click(object sender, RoutedEventArgs e)
         {
-            if (!VerifyAddress(_viewModels.SenderAddr, "寄件人地址信息配置", "WeDoSenderAddress.xml")) MessageBox.Show("寄件人地址信息配置有误！");
-            if (!VerifyAddress(_viewModels.PickUpAddr, "揽件人地址信息配置", "WeDoPickUpAddress.xml")) MessageBox.Show("揽件人地址信息配置有误！");
+            if (!VerifyAddress(_viewModels.SenderAddr, "寄件人地址信息配置", "WeDoSenderAddress.xml")) { MessageBox.Show("寄件人地址信息配置有误！"); return; }
+            if (!VerifyAddress(_viewModels.PickUpAddr, "揽件人地址信息配置", "WeDoPickUpAddress.xml")) { MessageBox.Show("揽件人地址信息配置有误！"); return; }
 
             //验证登录
             if (Helper.ValidationLogin() && MessageBoxHelper.Confirm(Confirms.SubmitAllItems))
@@ -698,12 +698,12 @@ namespace JSON.GTA.Logistics.WeDo
             /// <returns>发起请求成功，就返回True，否则返回False</returns>
             public bool Submit(Order[] orders)
             {
-                // Only the last order's result is returned, so an earlier success followed by a
-                // failure reports false and no orders are removed.
+                // Returns true when at least one order was submitted, so submitted orders can be
+                // removed.
                 var result = false;
                 IsWaiting = true;
                 foreach (var order in orders)
-                    result = submit(order);
+                    result = submit(order) | result;
                 IsWaiting = false;
                 return result;
             }
