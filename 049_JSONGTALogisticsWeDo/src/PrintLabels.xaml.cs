@@ -92,7 +92,12 @@ namespace JSON.GTA.Logistics.WeDo
         private void Build_Click(object sender, RoutedEventArgs e)
         {
             PrintParameterLDO parameter = new PrintParameterLDO();
-            // Throws if no label size has been picked, because SelectedValue is null then.
+            // SelectedValue is null if no label size has been picked, so the user is asked to pick one.
+            if (this.labelSize.SelectedValue == null)
+            {
+                MessageBoxHelper.ShowDialogMessage("请选择当前标签格式");
+                return;
+            }
             parameter.Label = this.labelSize.SelectedValue.ToString();
 
             ThreadProxy.Execute<LogisticsAccountLDO, PrintParameterLDO, List<string>, string>(LogisticsApi.CreateLogisticsService(LogisticsCompanyLDO.WeDo, false).PrintLabel, Helper.Account, parameter, this.trackingNumberList.ToList(), PrintLabelCallback);
