@@ -101,9 +101,9 @@ namespace JSON.GTA.Logistics.Winit
                     var result = Encoding.UTF8.GetString(bytes);
                     if (!String.IsNullOrWhiteSpace(result))
                     {
-                        // Only PDF 1.4 headers are recognized; any other PDF version falls through
-                        // to JSON parsing and fails there.
-                        if (result.Contains("%PDF-1.4"))
+                        // Any PDF header is recognized, whatever its version; other replies fall
+                        // through to JSON parsing.
+                        if (result.Contains("%PDF-"))
                         {
                             return bytes;
                         }
