@@ -43,12 +43,12 @@ namespace JSON.GTA.Logistics.WinitMinPacket
                 if (File.Exists(Helper.FileUri))
                 {
                     var val = File.ReadAllLines(Helper.FileUri);
-                    if (val.Where(n => n.Contains(_viewModel.EbayShopName)).Count() == 0) _viewModel.Save(LogisticsCompany.WinitMinPacket, info);
+                    if (val.Where(n => n.Split(',')[0] == _viewModel.EbayShopName).Count() == 0) _viewModel.Save(LogisticsCompany.WinitMinPacket, info);
                     else
                     {
                         for (int i = 0; i < val.Length; i++)
                         {
-                            if (val[i].Contains(_viewModel.EbayShopName))
+                            if (val[i].Split(',')[0] == _viewModel.EbayShopName)
                             {
                                 val[i] = info;
                             }
