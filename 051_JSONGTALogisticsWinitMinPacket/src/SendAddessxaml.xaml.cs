@@ -41,6 +41,7 @@ namespace JSON.GTA.Logistics.WinitMinPacket
         {
         }
     }
+    [Serializable]
     public class SendAddessData : INotifyPropertyChanged, IDataErrorInfo
     {
         #region INotifyPropertyChanged 成员
@@ -498,6 +499,8 @@ namespace JSON.GTA.Logistics.WinitMinPacket
 
             if (!string.IsNullOrWhiteSpace(Error))
             {
+                WaitMessage = string.Empty;
+                IsWaiting = false;
                 MessageBoxHelper.ShowMessage(Error);
                 return false;
             }
