@@ -305,9 +305,9 @@ namespace JSON.GTA.Logistics.GaldeTra
                 {
                     foreach (XPOrderProduct product in order.ProductList)
                     {
-                        double finalValue = Calc(product.Weight.Value, value, type);
+                        double finalValue = Calc(product.Weight.GetValueOrDefault(), value, type);
                         // Only negative results are changed, and they become 1, while 0 is kept.
-                        // Weight.Value throws if a product has no weight.
+                        // A product with no weight is treated as 0.
                         if (finalValue < 0)
                         {
                             product.Weight = 1;
