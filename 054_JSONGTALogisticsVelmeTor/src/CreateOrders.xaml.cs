@@ -120,8 +120,11 @@ namespace JSON.GTA.Logistics.VelmeTor
                     item.Reset();
                 }
                 // Reset clears each row's fields, so channels are mapped again from the shop's
-                // shipping methods after all rows are reset.
-                _viewModel.MappingWays();
+                // shipping methods after all rows are reset, once channels have been loaded.
+                if (_viewModel.ShowChannels != null)
+                {
+                    _viewModel.MappingWays();
+                }
             }
         }
 
