@@ -117,9 +117,9 @@ namespace JSON.GTA.Logistics.VelmeTor
                 }
 
                 writer.WriteStartElement("GetBillidArray");
-                // PostAccountId is preferred when it is non-null, even if empty; an empty value is
-                // then dropped by WriteElement and no corpbillid element is sent.
-                if (package.PostAccountId != null)
+                // PostAccountId is preferred unless it is blank, in which case PackageCode is
+                // sent as the corpbillid.
+                if (!string.IsNullOrWhiteSpace(package.PostAccountId))
                 {
                     WriteElement(writer, "corpbillid", package.PostAccountId);
                 }
