@@ -268,9 +268,9 @@ namespace JSON.GTA.Logistics.VelmeTor
                             string resultXml = null;
                             string data = BuildPriceData();
                             client.Headers[System.Net.HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-                            // The body is "xml=" plus the raw XML without URL encoding, unlike the
-                            // order submission, which encodes it.
-                            resultXml = System.Text.Encoding.UTF8.GetString(client.UploadData(Helper.getPriceUrl(this.Company), "POST", System.Text.Encoding.UTF8.GetBytes(string.Format("xml={0}", data))));
+                            // The body is "xml=" plus the URL-encoded XML, as in the order
+                            // submission.
+                            resultXml = System.Text.Encoding.UTF8.GetString(client.UploadData(Helper.getPriceUrl(this.Company), "POST", System.Text.Encoding.UTF8.GetBytes(string.Format("xml={0}", System.Net.WebUtility.UrlEncode(data)))));
                             if (!string.IsNullOrWhiteSpace(resultXml))
                             {
                                 // Stray "<br>" tags would make the reply invalid XML, so they are
