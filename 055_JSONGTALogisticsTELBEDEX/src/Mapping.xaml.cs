@@ -68,9 +68,13 @@ namespace JSON.GTA.Logistics.TELBEDEX
                 if(map.Shipping != null)
                 _viewModels.SettingMaps.Add(map.CityName, map.Shipping);
             }
-            // The result is ignored; an empty map is not written, so the old file stays in that
-            // case.
-            _viewModels.SaveMapping(_viewModels.ShopType, LogisticsCompany.TELBEDEX, _viewModels.SettingMaps);
+            // On failure the window stays open; an empty map is not written, so the old file stays
+            // in that case.
+            if (!_viewModels.SaveMapping(_viewModels.ShopType, LogisticsCompany.TELBEDEX, _viewModels.SettingMaps))
+            {
+                MessageBoxHelper.ShowMessage("保存失败！");
+                return false;
+            }
             DialogResult = true;
             return true;
         }
