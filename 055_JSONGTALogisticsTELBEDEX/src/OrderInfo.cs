@@ -391,7 +391,7 @@ namespace JSON.GTA.Logistics.TELBEDEX
                 if (_country != value)
                 {
                     _country = value;
-                    OnPropertyChanged("CountryCode");
+                    OnPropertyChanged("Country");
                 }
             }
         }
