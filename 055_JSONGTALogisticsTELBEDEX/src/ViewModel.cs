@@ -149,9 +149,8 @@ namespace JSON.GTA.Logistics.TELBEDEX
                         if (plist != null && plist.Count > 0)
                         {
                             // A key is added only when the service returned at least one place. If
-                            // a key is missing, the Helper.PlaceDic indexer in MappingWays throws
-                            // KeyNotFoundException. The catch there shows the message and leaves
-                            // that order and all later ones without a pickup point.
+                            // a key is missing, MappingWays skips the orders for it, and they get
+                            // no pickup point.
                             pdic.Add(state, plist);
                         }
                     }
@@ -208,16 +207,16 @@ namespace JSON.GTA.Logistics.TELBEDEX
                                         if (!string.IsNullOrWhiteSpace(deliveryDate))
                                         {
                                             // The service sends the date day-first (dd.MM.yyyy),
-                                            // and this swaps it to MM.dd.yyyy. DateTime.Parse uses
-                                            // the current culture, so the result depends on how
-                                            // that culture orders month and day. If the date is
+                                            // and this swaps it to MM.dd.yyyy. It is then parsed
+                                            // month-first with the invariant culture, whatever the
+                                            // current culture is. If the date is
                                             // missing or not three parts long, DeliveryDate keeps
                                             // its default.
                                             var temp = deliveryDate.Split('.');
                                             if (temp.Length == 3)
                                             {
                                                 deliveryDate = string.Format("{0}.{1}.{2}", temp[1], temp[0], temp[2]);
-                                                model.DeliveryDate = DateTime.Parse(deliveryDate);
+                                                model.DeliveryDate = DateTime.ParseExact(deliveryDate, "M.d.yyyy", System.Globalization.CultureInfo.InvariantCulture);
                                             }
                                         }
                                         model.PlaceID = childjo.Value<int>("place_id");
@@ -278,11 +277,15 @@ namespace JSON.GTA.Logistics.TELBEDEX
                         var str = item.ToUpper();
                         // This pass changes nothing, because pdic is never read. If the first
                         // order for any key has no Method, the whole mapping stops before any
-                        // order is updated. A key missing from PlaceDic throws here the same way.
+                        // order is updated. A key missing from PlaceDic is skipped.
                         var method = Items.Where(t => t.City == item || t.State == item)?.First().Method?.Value;
                         if (method == null)
                         {
                             return;
+                        }
+                        if (!Helper.PlaceDic.ContainsKey(str))
+                        {
+                            continue;
                         }
                         var place = Helper.PlaceDic[str].Where(t => method.Contains(t.DeliveryId.ToString()));
                         if (place != null && place.Count() >= 1)
@@ -316,6 +319,10 @@ namespace JSON.GTA.Logistics.TELBEDEX
                         // Places are matched by substring, so a method Value of "14" also admits
                         // places with DeliveryId 1 or 4. A null Method throws here, which ends the
                         // loop for the remaining orders.
+                        if (!Helper.PlaceDic.ContainsKey(ciqatyre))
+                        {
+                            continue;
+                        }
                         var place = Helper.PlaceDic[ciqatyre].Where(t => order.Method.Value.Contains(t.DeliveryId.ToString()));
                         if (place != null && place.Count() >= 1)
                         {
