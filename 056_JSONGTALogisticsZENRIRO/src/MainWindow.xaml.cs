@@ -234,9 +234,9 @@ namespace JSON.GTA.Logistics.ZENRIRO
                 {
                     foreach (JSON.GTA.Logistics.ZENRIRO.Entity.SJOrderProduct product in order.ProductList)
                     {
-                        // Weight must be non-null or .Value throws. A negative result becomes 1.0,
+                        // A missing Weight counts as 0. A negative result becomes 1.0,
                         // not 0. For example, 0.3 − 0.5 gives 1.0.
-                        double result = this.Calc(product.Weight.Value, value, type, 2);
+                        double result = this.Calc(product.Weight ?? 0.0, value, type, 2);
                         if (result < 0.0)
                         {
                             product.Weight = new double?(1.0);
@@ -1107,7 +1107,7 @@ namespace JSON.GTA.Logistics.ZENRIRO
                         "&serviceMethod=createorder&identify=",
                         Common.Current.LableToken,
                         "&paramsJson=",
-                        jsondata
+                        System.Net.WebUtility.UrlEncode(jsondata)
                     });
                 }
                 StringBuilder stringBuilder = new StringBuilder();
@@ -1118,9 +1118,9 @@ namespace JSON.GTA.Logistics.ZENRIRO
                 stringBuilder.AppendFormat("<appToken>{0}</appToken>", Common.Current.AccountId);
                 stringBuilder.AppendFormat("<appKey>{0}</appKey>", Common.Current.AccountPassword);
                 stringBuilder.AppendFormat("<serviceMethod>{0}</serviceMethod>", "createorder");
-                // The JSON is inserted without XML escaping, and the form branch above inserts it
-                // without URL encoding. Any text with & or < in it reaches the carrier as it is.
-                stringBuilder.AppendFormat("<paramsJson>{0}</paramsJson>", jsondata);
+                // The JSON is XML-escaped here, and the form branch above URL-encodes it, so text
+                // with & or < in it keeps the request structure intact.
+                stringBuilder.AppendFormat("<paramsJson>{0}</paramsJson>", System.Security.SecurityElement.Escape(jsondata));
                 stringBuilder.Append("</ServiceEntrance>");
                 stringBuilder.Append("</s:Body>");
                 stringBuilder.Append("</s:Envelope>");
