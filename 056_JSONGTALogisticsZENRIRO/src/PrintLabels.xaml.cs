@@ -72,6 +72,7 @@ namespace JSON.GTA.Logistics.ZENRIRO
             }
             else
             { 
+               IsShowProgressBar = false;
                MessageBoxHelper.ShowMessage("请先输入客户验证码及验证码后再试！");
             }
           
@@ -285,10 +286,18 @@ namespace JSON.GTA.Logistics.ZENRIRO
                         doc.LoadXml(responseXML);
 
                         JObject JsonResult = JObject.Parse(doc.GetElementsByTagName("ServiceEntranceResult")[0].InnerText);
-                        var shipping_method_no = JsonResult["data"]["shipping_method_no"].Value<string>();
-                        var refrence_no = JsonResult["data"]["refrence_no"].Value<string>();
-                        value = shipping_method_no + "," + refrence_no;
-                        return true;
+                        if (JsonResult.Value<string>("success") == "1")
+                        {
+                            var shipping_method_no = JsonResult["data"]["shipping_method_no"].Value<string>();
+                            var refrence_no = JsonResult["data"]["refrence_no"].Value<string>();
+                            value = shipping_method_no + "," + refrence_no;
+                            return true;
+                        }
+                        else
+                        {
+                            value = string.Empty;
+                            return false;
+                        }
 
                     }
 
