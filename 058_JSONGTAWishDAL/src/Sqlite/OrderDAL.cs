@@ -1419,8 +1419,8 @@ namespace JSON.GTA.Wish.DAL.Sqlite
         /// <param name="isUpdateOrder">是否更新发票信息。</param>
         public void UpdateInvoices(WishInvoice[] invoices, bool isUpdateOrder)
         {
-            // The isUpdateOrder argument is not passed on. The call below always uses false, so
-            // only invoice rows are rewritten.
+            // The isUpdateOrder argument is passed on, so order rows are rewritten only when it
+            // is true.
             using (var connection = new SQLiteConnection(Helper.CreateConnection(CurrentShop)))
             {
                 connection.Open();
@@ -1433,7 +1433,7 @@ namespace JSON.GTA.Wish.DAL.Sqlite
                             // Each invoice is rewritten with its own existing LocalUpdateTime, so
                             // this bulk write does not re-stamp the rows. The affected-row count
                             // is not checked.
-                            updateInvoice(item, item.LocalUpdateTime, transaction, false);
+                            updateInvoice(item, item.LocalUpdateTime, transaction, isUpdateOrder);
                         }
                         transaction.Commit();
                     }
