@@ -105,8 +105,8 @@ namespace JSON.GTA.Wish.DAL.Sqlite
             }
 
             // Only values with IsUserIncrease false are deleted before the incoming values are
-            // re-inserted, so values the user added survive an update while the rest are replaced
-            // by attr.AttrValue.
+            // re-inserted; stored user-added values are rewritten in place, so values the user
+            // added survive an update while the rest are replaced by attr.AttrValue.
             if (isDeleteAttrValue)
             {
                 this.DeleteAttributeValueByAttrName(attr, transaction);
@@ -117,7 +117,14 @@ namespace JSON.GTA.Wish.DAL.Sqlite
             {
                 foreach (ProductAttrValue value in attr.AttrValue)
                 {
-                    this.SaveProductAttrValue(value, transaction);
+                    if (isDeleteAttrValue && value.IsUserIncrease && value.SeqID > 0)
+                    {
+                        this.UpdateProductAttrValue(value, transaction);
+                    }
+                    else
+                    {
+                        this.SaveProductAttrValue(value, transaction);
+                    }
                 }
             }
         }
