@@ -92,9 +92,15 @@ namespace JSON.LogisticsDock
             {
                 //accessToken失效时清空，重新获取后再请求
                 account.Password = string.Empty;
-                // The token was cleared above, so the repeated call fetches a new one before
-                // requesting again.
-                return DownloadString(account, methodName, parameters, retryCount);
+                // The token was cleared above, so a new one is fetched and the request is repeated
+                // once; a further 401 propagates to the caller.
+                account.Password = GetAccessTokenForSmt(account.SecretKey);
+                if (string.IsNullOrWhiteSpace(account.Password))
+                {
+                    throw new UnauthorizedException();
+                }
+                parameters["access_token"] = account.Password;
+                return DownloadString(SmtApiHelper.GenApiUri(methodName, parameters), retryCount);
             }
         }
 
