@@ -467,11 +467,10 @@ namespace JSON.LogisticsDock
                 xml.LoadXml(result);
                 XmlNamespaceManager nameManager = new XmlNamespaceManager(xml.NameTable);
                 nameManager.AddNamespace("s", @"http://schemas.xmlsoap.org/soap/envelope/");
-                // No namespace is mapped for the response elements, and SelectNodes returns an
-                // empty list rather than null when nothing matches, so a fault leads to an empty
-                // result.
-                XmlNodeList nodeList = xml.SelectNodes("s:Envelope/s:Body/GetLabelTypeResponse/GetLabelTypeResult ", nameManager);
-                if (nodeList == null)
+                nameManager.AddNamespace("a", "http://tempuri.org/");
+                // A missing result node is read as a SOAP fault.
+                XmlNode resultNode = xml.SelectSingleNode("s:Envelope/s:Body/a:GetLabelTypeResponse/a:GetLabelTypeResult", nameManager);
+                if (resultNode == null)
                 {
                     XmlNode error = xml.SelectSingleNode("/s:Envelope/s:Body/s:Fault/detail/FaultMessage/Type", nameManager);
                     if (error == null)
@@ -480,7 +479,7 @@ namespace JSON.LogisticsDock
                         throw new Exception(error.InnerText);
                 }
                 List<LabelTypeLDO> labelTypes = new List<LabelTypeLDO>();
-                foreach (XmlNode childNode in nodeList)
+                foreach (XmlNode childNode in resultNode.ChildNodes)
                 {
                     // The text serves as both name and value, as with channels.
                     labelTypes.Add(new LabelTypeLDO(childNode.InnerText, childNode.InnerText));
