@@ -142,7 +142,7 @@ namespace JSON.LogisticsDock
         {
             var tmp = new List<Country>();
             // A missing file throws FileNotFoundException.
-            using (var stream = new FileStream(fileName, FileMode.Open))
+            using (var stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 // DTDs are ignored and no external resources are resolved while parsing.
                 using (XmlReader rdr = new XmlTextReader(stream) { XmlResolver = null, DtdProcessing = DtdProcessing.Ignore })
