@@ -35,14 +35,14 @@ namespace MS.Qm.Sdk
             {
                 normal.error_code = result.error_code;
                 normal.error_msg = result.error_msg;
-                // Data is built only when an order code is present; subbag_code_list is not
-                // null-checked and throws if it is missing.
+                // Data is built only when an order code is present; subbag_code_list is left
+                // unset if it is missing.
                 if (result.data?.order_code != null)
                 {
                     normal.data = new CainiaoHandoverContentSubbagAddResponse.Data()
                     {
                         order_code = result.data.order_code,
-                        subbag_code_list = result.data.subbag_code_list.subBagCode,
+                        subbag_code_list = result.data.subbag_code_list?.subBagCode,
                         subbag_detail_list = result.data.subbag_detail_list?.sub_bag_detail?.Select(o => new CainiaoHandoverContentSubbagAddResponse.subbag_detail_list
                         {
                             gmt_create = o.gmt_create,
