@@ -35,9 +35,9 @@ namespace MS.Qm.Sdk
 
             if (ali.result != null)
             {
-                if (ali.result.data != null)
+                if (ali.result.data != null && ali.result.data.courier_list != null)
                 {
-                    // Throws if data is present but courier_list is null; an empty list maps to an
+                    // A missing courier_list adds no couriers; an empty list maps to an
                     // empty CourierList.
                     foreach (var item in ali.result.data.courier_list)
                     {
