@@ -110,12 +110,11 @@ namespace MS.Qm.Sdk
                                     [JsonProperty("id")]
                 public long id{get;set;}
                                     /// <summary>
-                                    /// Declared as float here but as long in the other two solution
-                                    /// types; a float holds only about 7 significant digits, so a
-                                    /// large id comes back rounded.
+                                    /// Declared as long, as in the other two solution types, so a
+                                    /// large id comes back whole.
                                     /// </summary>
                                     [JsonProperty("issue_id")]
-                public float issue_id{get;set;}
+                public long issue_id{get;set;}
                                     /// <summary>
                                     /// Stored as float, so a fee like 0.1 does not have an exact
                                     /// binary value; convert it to decimal before adding or
