@@ -23,10 +23,13 @@ namespace MS.Qm.Sdk
             res.SubMessage = submsg;
             res.RequestId = ali.request_id;
 
-            // A null result_list returns early, so ErrorDesc, ErrorCode and ResultSuccess stay
-            // unset in that case.
+            // A null result_list returns early after copying ErrorDesc, ErrorCode and ResultSuccess;
+            // ResultList stays unset in that case.
             if (ali.result_list == null)
             {
+                res.ErrorDesc = ali.error_desc;
+                res.ErrorCode = ali.error_code;
+                res.ResultSuccess = ali.result_success;
                 return res;
             }
 
