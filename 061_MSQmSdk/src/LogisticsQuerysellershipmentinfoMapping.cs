@@ -51,7 +51,7 @@ namespace MS.Qm.Sdk
                             new QimenCloud.Api.sceneqimen.Response.AliexpressLogisticsQuerysellershipmentinfoResponse.
                                 AeopShipmentDTODomain()
                                 {
-                                    ErrorCode = sl.logistics_no,
+                                    ErrorCode = sl.error_code,
                                     ErrorMsg = sl.error_msg,
                                     LogisticsNo = sl.logistics_no,
                                     ServiceName = sl.service_name,
