@@ -50,16 +50,12 @@ namespace MS.Qm.Sdk
                 }
             }
 
-            // The response is rebuilt here, so only ErrorDesc, ResultSuccess and ResultList are
-            // returned. The Code, Message, SubCode, SubMessage and RequestId set above are not
+            // ErrorDesc, ResultSuccess and ResultList are added to the response built above. The
+            // Code, Message, SubCode, SubMessage and RequestId set above are
             // carried over.
-            result =
-                new QimenCloud.Api.sceneqimen.Response.AliexpressLogisticsQureywlbdomesticlogisticscompanyResponse()
-                {
-                    ErrorDesc = ali.error_desc,
-                    ResultSuccess = ali.result_success,
-                    ResultList = l
-                };
+            result.ErrorDesc = ali.error_desc;
+            result.ResultSuccess = ali.result_success;
+            result.ResultList = l;
 
             return result;
         }
