@@ -29,9 +29,8 @@ namespace MS.Qm.Sdk
             // Without a result there is no remark data, and Result stays unset.
             if (result == null) { return qm; }
             
-            // Reads result.data without a null check, so this path expects the reply to carry data
-            // whenever it carries a result.
-            var resultDomain = new AliexpressMerchantQueryremarkResponse.MessageDomain()
+            // A result that carries no data leaves Data unset.
+            var resultDomain = result.data == null ? null : new AliexpressMerchantQueryremarkResponse.MessageDomain()
             {
                 Content = result.data.content,
                 RemarkId = result.data.remark_id
