@@ -84,12 +84,9 @@ namespace MS.Qm.Sdk
                 ErrorMsg = result.error_msg,
                 IsSuccess = result.is_success
             };
-            // A fresh response is built here holding only Result. The Code, Message, SubCode,
-            // SubMessage and RequestId set above are not carried into it.
-            response = new QimenCloud.Api.scene6h9hgk3463.Response.AliexpressMessageVersiontwoQuerymsgdetaillistResponse()
-            {
-                Result = rss
-            };
+            // Result is set on the same response, so the Code, Message, SubCode,
+            // SubMessage and RequestId set above are kept.
+            response.Result = rss;
             return response;
         }
     }
