@@ -82,12 +82,9 @@ namespace MS.Qm.Sdk
                 ErrorMsg = result.error_msg,
                 IsSuccess = result.is_success
             };
-            // The returned object is new and holds only Result, so the envelope fields assigned
-            // earlier do not reach the caller on this path.
-            response = new QimenCloud.Api.scene6h9hgk3463.Response.AliexpressMessageQuerymsgdetaillistnewResponse()
-            {
-                Result = rss
-            };
+            // Result is set on the same object, so the envelope fields assigned earlier
+            // reach the caller on this path.
+            response.Result = rss;
             return response;
         }
     }
