@@ -18,13 +18,15 @@ namespace MS.Qm.Sdk
             var qm = new AliexpressSellerOrderAcceptcancelResponse();
             if (ali == null) { return qm; }
             var msg = string.Join("-", new[] { ali.msg, ali.message }.Where(t => !string.IsNullOrWhiteSpace(t)));
-            // Here the sub message is copied as joined, without Commom.ErrorCn, and RequestId is
-            // not set.
+            // Here the sub message is passed through Commom.ErrorCn, and RequestId is
+            // copied.
             var sub_msg = string.Join("-", new[] { ali.sub_msg, ali.sub_message }.Where(t => !string.IsNullOrWhiteSpace(t)));
+            sub_msg = Commom.ErrorCn(sub_msg);
             qm.Code = ali.code;
             qm.Message = msg;
             qm.SubCode = ali.sub_code;
             qm.SubMessage = sub_msg;
+            qm.RequestId = ali.request_id;
             qm.Result = new AliexpressSellerOrderAcceptcancelResponse.AeopResultDtoDomain();
             // A missing result or error code becomes an empty string, so callers never see null in
             // these fields.
@@ -51,7 +53,7 @@ namespace MS.Qm.Sdk
             if (ali == null) { return qm; }
             var msg = string.Join("-", new[] { ali.msg, ali.message }.Where(t => !string.IsNullOrWhiteSpace(t)));
             var sub_msg = string.Join("-", new[] { ali.sub_msg, ali.sub_message }.Where(t => !string.IsNullOrWhiteSpace(t)));
-            // Unlike the agree path, this one applies Commom.ErrorCn and copies RequestId.
+            // Like the agree path, this one applies Commom.ErrorCn and copies RequestId.
             sub_msg = Commom.ErrorCn(sub_msg);
             qm.Code = ali.code;
             qm.Message = msg;
