@@ -494,6 +494,8 @@ namespace MS.Qm.Sdk
                 o.Message = ali.error_response.msg;
                 o.SubCode = ali.error_response.sub_code;
                 o.SubMessage = ali.error_response.sub_msg;
+                o.ErrorCode = ali.error_response.sub_code;
+                o.ErrorMessage = ali.error_response.sub_msg;
                 o.RequestId = ali.error_response.request_id;
                 return o;
             }
