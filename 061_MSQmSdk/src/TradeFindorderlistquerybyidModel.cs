@@ -123,15 +123,15 @@ namespace MS.Qm.Sdk
 			/// <summary>
 			///leftSendGoodMin
 			/// </summary>
-			public DateTime leftSendGoodMin { get; set; }
+			public long leftSendGoodMin { get; set; }
 			/// <summary>
 			///leftSendGoodHour
 			/// </summary>
-			public DateTime leftSendGoodHour { get; set; }
+			public long leftSendGoodHour { get; set; }
 			/// <summary>
 			///leftSendGoodDay
 			/// </summary>
-			public DateTime leftSendGoodDay { get; set; }
+			public long leftSendGoodDay { get; set; }
 			/// <summary>
 			///gmtSendGoodsTime
 			/// </summary>
