@@ -348,10 +348,13 @@ namespace JSON.GTA
         /// </summary>
         public void Dispose()
         {
-            if (_records.Any())
+            lock (_records)
             {
-                AddFunctionRecord(_records.ToArray());
-                _records.Clear();
+                if (_records.Any())
+                {
+                    AddFunctionRecord(_records.ToArray());
+                    _records.Clear();
+                }
             }
             if (_backgroundWorker.IsBusy)
             {
