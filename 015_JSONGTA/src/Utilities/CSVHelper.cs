@@ -133,7 +133,7 @@ namespace JSON.GTA.Utilities
                 string content = sr.ReadToEnd();
                 content = Regex.Replace(content, @"version.*?\ntitle.*?\n", "", RegexOptions.IgnoreCase);
                 Regex r = new Regex(@"^.*\n");
-                string line0 = r.Match(content).Value;
+                string line0 = r.Match(content).Value.TrimEnd('\r', '\n');
                 string[] csv_head = line0.Split(new char[] { '\t' });
                 return csv_head;
             }
