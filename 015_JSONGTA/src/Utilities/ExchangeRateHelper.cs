@@ -16,6 +16,10 @@ namespace JSON.GTA.Utilities
             {
                 _exchangeRate = SerializeHelper.Deserialize<List<ExchangeRate>>(filePath, SerializeType.Xml);
             }
+            else
+            {
+                _exchangeRate = new List<ExchangeRate>();
+            }
 
             ThreadProxy.Execute(() =>
             {
@@ -37,8 +41,8 @@ namespace JSON.GTA.Utilities
         {
             get
             {
-                // While no file exists and the fetch has not finished, this returns null, and each
-                // such call starts another fetch.
+                // While no file exists and the fetch has not finished, this returns an empty list,
+                // and only the first call starts a fetch.
                 if (_exchangeRate == null)
                 {
                     loadData();
