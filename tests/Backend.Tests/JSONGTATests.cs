@@ -336,6 +336,106 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void Distributor_GetProductList_ListsAProductWithoutSpecifications()
+        {
+            string config = Path.Combine(AppUtility.SettingsPath, "DRPAPI.txt");
+            int port;
+            var listener = Listen((req, body) => Tuple.Create(200, "{\"Count\":1,\"Data\":[{\"Name\":\"Case\",\"ProductId\":\"p2\",\"ProductSpecifications\":[]}]}"), out port);
+            try
+            {
+                File.WriteAllText(config, "http://127.0.0.1:" + port + "\r\nhttp://127.0.0.1:" + port + "\r\n");
+                int count;
+                var p = new FindProducts().GetProductList(1, "", "", 20, out count).Single();
+
+                Assert.Equal("Case", p.Subject);
+                Assert.Equal(0, p.IpmSkuStock);
+                Assert.Equal(0m, p.Price);
+            }
+            finally
+            {
+                listener.Stop();
+                File.Delete(config);
+            }
+        }
+
+        [Fact]
+        public void Distributor_FindLogistics_ReportsAServerError()
+        {
+            string config = Path.Combine(AppUtility.SettingsPath, "DRPAPI.txt");
+            int port;
+            var listener = Listen((req, body) => Tuple.Create(500, "{}"), out port);
+            JSON.GTA.AppContext.SetProductToken(new JSON.GTA.Entity.Distributor { Access_token = "tk" });
+            try
+            {
+                File.WriteAllText(config, "http://127.0.0.1:" + port + "\r\nhttp://127.0.0.1:" + port + "\r\n");
+                var records = new FindProducts().FindLogistics("1001");
+
+                Assert.Equal(DeliveryStatu.Error, records.Single().DeliveryStatus);
+            }
+            finally
+            {
+                JSON.GTA.AppContext.ClerProductToken();
+                listener.Stop();
+                File.Delete(config);
+            }
+        }
+
+        [Fact]
+        public void DeclareSpread_LinesWithNoDeclaredValueStayAtZero()
+        {
+            var list = new List<DeclareSetterInfo.CalculationDeclare<int>>
+            {
+                new DeclareSetterInfo.CalculationDeclare<int> { DeclaredValue = 0, DeclaredWeight = 0.2, Number = 1 },
+                new DeclareSetterInfo.CalculationDeclare<int> { DeclaredValue = 0, DeclaredWeight = 0.3, Number = 2 },
+            };
+            DeclareSetterInfo.GetInstance().GetDeclareValue(list);
+
+            Assert.Equal(new[] { 0.0, 0.0 }, list.Select(l => l.DeclaredValue));
+        }
+
+        [Fact]
+        public void CaiNiao_QueryHandover_ReadsTheNumericStatus()
+        {
+            using (var tunnel = new HttpsTunnel())
+            {
+                tunnel.Answer = "{\"queryHandoverResponse\":{\"success\":\"true\",\"totalCount\":1,\"handoverList\":[{\"handoverNo\":\"H1\",\"whCode\":\"W1\",\"handoverStatus\":10}]}}";
+                int total;
+                var handover = JSON.GTA.CaiNiaoAPI.CaiNiaoAPI.Create().QueryHandover("H1", JSON.GTA.Entity.CaiNiao.HandoverStatus.已创建, "W1", null, null, 1, out total, "tk", "shop").Single();
+
+                Assert.Equal(1, total);
+                Assert.Equal(JSON.GTA.Entity.CaiNiao.HandoverStatus.已创建, handover.HandoverStatus);
+            }
+        }
+
+        [Fact]
+        public void CsvWithWindowsLineEnds_HeaderIsNotARow()
+        {
+            string dir = NewTempDir();
+            try
+            {
+                string file = Path.Combine(dir, "orders.csv");
+                File.WriteAllText(file, "订单号\t金额\r\n1001\t9.90\r\n1002\t3.50\r\n", Encoding.Unicode);
+
+                DataTable table = CSVHelper.ToDataTable2(file);
+
+                Assert.Equal("金额", table.Columns[1].ColumnName);
+                Assert.Equal(new[] { "1001", "1002" }, table.Rows.Cast<DataRow>().Select(r => (string)r[0]));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
+        public void AliApiException_WithNoMessageText_StillGivesAMessage()
+        {
+            var ex = new JSON.GTA.Exceptions.AliApiException("m", "99", null, null);
+
+            Assert.Contains("错误代码：99 API方法：m", ex.Message);
+        }
+
+        [Fact]
         public void VerifyObject_ReportsAttributeAndCustomRules()
         {
             var address = new Address
