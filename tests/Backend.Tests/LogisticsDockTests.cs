@@ -343,7 +343,7 @@ namespace Backend.Tests
         {
             var api = LogisticsApi.CreateLogisticsService(LogisticsCompanyLDO.Btd);
             _answer = c => c.SoapAction.EndsWith("/GetLabelType")
-                ? Soap("<GetLabelTypeResponse><GetLabelTypeResult>10x10</GetLabelTypeResult><GetLabelTypeResult>A4</GetLabelTypeResult></GetLabelTypeResponse>")
+                ? Soap("<GetLabelTypeResponse xmlns=\"http://tempuri.org/\"><GetLabelTypeResult><string>10x10</string><string>A4</string></GetLabelTypeResult></GetLabelTypeResponse>")
                 : Soap("<CreateOrderResponse><CreateOrderResult xmlns:a=\"urn:a\">" + BtdResult + "</CreateOrderResult></CreateOrderResponse>");
 
             Assert.Equal(new[] { "10x10", "A4" }, api.GetLabelType(BtdAccount).Select(l => l.Name));
