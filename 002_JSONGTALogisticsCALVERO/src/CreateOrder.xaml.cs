@@ -106,8 +106,7 @@ namespace JSON.GTA.Logistics.CALVERO
 
         /// <summary>
         /// Results are rounded to two decimals by default; for example 10.005 plus 1 gives 11.01
-        /// (or 11 because of binary rounding). Double division by zero does not throw, so Divide
-        /// gives Infinity or NaN rather than falling back to the source.
+        /// (or 11 because of binary rounding). Divide by zero keeps the source.
         /// </summary>
         double Calc(double source, double value, string type, int disits = 2)
         {
@@ -121,7 +120,7 @@ namespace JSON.GTA.Logistics.CALVERO
                 case "Multiply":
                     return Math.Round(source * value, disits);
                 case "Divide":
-                    try { result = Math.Round(source / value, disits); }
+                    try { result = value == 0 ? source : Math.Round(source / value, disits); }
                     catch { result = source; } return result;
                 case "Replace":
                     return value;
