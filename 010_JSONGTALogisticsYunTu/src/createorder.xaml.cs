@@ -186,8 +186,7 @@ namespace JSON.GTA.Logistics.YunTu {
 
         /// <summary>
         /// Results are rounded to the given number of digits, except Replace and the fallback.
-        /// Double division by zero yields infinity or NaN rather than throwing, so the catch here
-        /// is not reached for that case.
+        /// Divide by zero returns the source unchanged.
         /// </summary>
         private double Calc(double source, double value, string type, int disits = 2) {
             switch (type) {
@@ -199,7 +198,7 @@ namespace JSON.GTA.Logistics.YunTu {
                     return Math.Round(source * value, disits);
                 case "Divide":
                     try {
-                        return Math.Round(source / value, disits);
+                        return value == 0 ? source : Math.Round(source / value, disits);
                     }
                     catch {
                         return source;
