@@ -824,7 +824,7 @@ namespace JSON.GTA.Logistics.CDEKSystem
                 case "Divide":
                     try
                     {
-                        return Math.Round(source / value,disits);
+                        return value == 0 ? source : Math.Round(source / value,disits);
 
                     }
                     catch
