@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -301,9 +302,8 @@ namespace JSON.GTA.Logistics.DalviTia
                 CreateXmlElement(writer, "consigneeAddress_city", order.City);
                 CreateXmlElement(writer, "consigneeAddress_info", order.Addr);
                 CreateXmlElement(writer, "returnsign", order.ReturnValue);
-                // Weight is written with two decimals in the current culture; example 1.5 becomes
-                // "1.50".
-                CreateXmlElement(writer, "customer_weight", order.Weight.ToString("0.00"));
+                // Weight is written with two decimals and a dot; example 1.5 becomes "1.50".
+                CreateXmlElement(writer, "customer_weight", order.Weight.ToString("0.00", CultureInfo.InvariantCulture));
                 CreateXmlElement(writer, "cm_id_platform", "0");
                 writer.WriteStartElement("lstDeclareInvoiceDto");
                 foreach (var product in order.ContainProduct)
@@ -313,7 +313,7 @@ namespace JSON.GTA.Logistics.DalviTia
                     CreateXmlElement(writer, "di_EName", product.EnName);
                     CreateXmlElement(writer, "du_Code", product.Unit);
                     CreateXmlElement(writer, "di_pcs", product.Count.ToString());
-                    CreateXmlElement(writer, "di_unitprice", product.Amount.ToString());
+                    CreateXmlElement(writer, "di_unitprice", product.Amount.ToString(CultureInfo.InvariantCulture));
                     CreateXmlElement(writer, "di_note", product.Remark);
                     CreateXmlElement(writer, "di_hscode", product.HScode);
                     writer.WriteEndElement();
