@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -323,7 +324,7 @@ namespace JSON.GTA.Logistics.Weldetor {
                         writer.WriteElementString("order_ccPayment", order.PayType);
                         writer.WriteElementString("order_packing", order.PackType);
                         writer.WriteElementString("order_pcs", order.Count.ToString());
-                        writer.WriteElementString("order_custWeig", order.Weight.ToString());
+                        writer.WriteElementString("order_custWeig", order.Weight.ToString(CultureInfo.InvariantCulture));
                         writer.WriteElementString("order_destNO", order.Country.Code);
                         writer.WriteElementString("order_destName", order.Country.NameCN);
                         writer.WriteElementString("order_hubIn", order.Channel.Code);
@@ -353,9 +354,9 @@ namespace JSON.GTA.Logistics.Weldetor {
                                 writer.WriteElementString("desc_edescrNameE", product.Name);
                                 writer.WriteElementString("desc_qty", product.Count.ToString());
                                 writer.WriteElementString("desc_unit", product.Unit.GetDisplayName());
-                                writer.WriteElementString("desc_price", product.Amount.ToString());
+                                writer.WriteElementString("desc_price", product.Amount.ToString(CultureInfo.InvariantCulture));
                                 writer.WriteElementString("desc_cur", product.Currency.ToString());
-                                writer.WriteElementString("desc_totalPrice", product.TotalAmount.ToString());
+                                writer.WriteElementString("desc_totalPrice", product.TotalAmount.ToString(CultureInfo.InvariantCulture));
                                 writer.WriteElementString("desc_remark", product.Remark);
                                 writer.WriteEndElement();
                             }
