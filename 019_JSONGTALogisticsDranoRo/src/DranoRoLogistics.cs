@@ -5,6 +5,7 @@ using JSON.GTA.Logistics.DranoRo.Properties;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Security;
@@ -193,7 +194,7 @@ namespace JSON.GTA.Logistics.DranoRo
 
         private static string XmlText(object value)
         {
-            return value == null ? string.Empty : SecurityElement.Escape(Convert.ToString(value));
+            return value == null ? string.Empty : SecurityElement.Escape(Convert.ToString(value, CultureInfo.InvariantCulture));
         }
 
         public void SetAccouct(Window owner)
