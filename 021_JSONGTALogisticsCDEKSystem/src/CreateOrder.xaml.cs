@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -432,11 +433,11 @@ namespace JSON.GTA.Logistics.CDEKSystem
                 double weight = 0;
                 order.ContainProduct.ToList().ForEach(t => weight += t.Weight);
 
-                builder.AppendFormat(@"<Package Number=""{0}"" BarCode=""{2}"" Weight=""{1}"">", EscapeAttribute(order.Number), weight, EscapeAttribute(order.Number));
+                builder.AppendFormat(CultureInfo.InvariantCulture, @"<Package Number=""{0}"" BarCode=""{2}"" Weight=""{1}"">", EscapeAttribute(order.Number), weight, EscapeAttribute(order.Number));
                 foreach (var item in order.ContainProduct)
                 {
                     //属性里，去掉双引号
-                    builder.AppendFormat(@"<Item WareKey=""{0}"" Cost=""{1}"" Payment=""{2}"" Weight=""{3}"" Amount=""{4}"" Comment=""{5}"" />",
+                    builder.AppendFormat(CultureInfo.InvariantCulture, @"<Item WareKey=""{0}"" Cost=""{1}"" Payment=""{2}"" Weight=""{3}"" Amount=""{4}"" Comment=""{5}"" />",
                         EscapeAttribute(item.SkuCode), item.Amount, 0, item.Weight, item.Count, EscapeAttribute(item.SkuProperties.Replace("\"", " ")));
 
                 }
