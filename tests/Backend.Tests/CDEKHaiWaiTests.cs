@@ -32,5 +32,18 @@ namespace Backend.Tests
             order.ShipChnlSeller = new ShipChnlSellerType("CDEK俄罗斯", "CDEK001");
             Assert.Equal("", order.Error);
         }
+
+        [Fact]
+        public void Order_WithNoProductsAndNoDeclaredWeightIsBuilt()
+        {
+            var order = new CDEKOrder(new LogisticsOrder2
+            {
+                Number = "A2",
+                Receiver = new LogisticsReceiver { Name = "Ivan", Street = "Lenina 1", City = "Kazan", Country = new Country2("RU", "俄罗斯", "Russia") },
+                OldLogistics = new LogisticsResult2(null, "ePacket"),
+            });
+
+            Assert.Equal(0, order.TotalWeight, 6);
+        }
     }
 }

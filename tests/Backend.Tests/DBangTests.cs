@@ -1,6 +1,7 @@
 using JSON.GTA.Logistics;
 using JSON.GTA.Logistics.DBang;
 using System;
+using System.ComponentModel;
 using Xunit;
 
 namespace Backend.Tests
@@ -19,6 +20,22 @@ namespace Backend.Tests
 
             Assert.Equal("A 1", product.StoreCode);
             Assert.Equal(string.Join(Environment.NewLine, "不能为空", "不能为空", "产品数量必须大于0"), product.Error);
+        }
+
+        [Fact]
+        public void Order_WithACountryNotInTheListIsBuiltAndAsksForTheCountry()
+        {
+            var source = new LogisticsOrder2
+            {
+                Number = "ORDER-1",
+                Receiver = new LogisticsReceiver { Name = "Arben", Street = "Rruga 1", City = "Pristina", Country = new Country2("XK", "科索沃", "Kosovo") },
+                OldLogistics = new LogisticsResult2("RR1CN", "ePacket"),
+            };
+            // DBangOrder is internal; the dialog's grid sees it through IDataErrorInfo.
+            var type = typeof(OrderProduct).Assembly.GetType("JSON.GTA.Logistics.DBang.DBangOrder");
+            var row = (IDataErrorInfo)Activator.CreateInstance(type, source);
+
+            Assert.Equal("不能为空", row["Country"]);
         }
     }
 }

@@ -57,5 +57,14 @@ namespace Backend.Tests
             Assert.Equal("123/", order.TelAndMobile);
             Assert.Equal(string.Join(Environment.NewLine, "收件人姓名不能为空", "收件人地址不能为空", "收件人国家不能为空"), order.Error);
         }
+
+        [Fact]
+        public void Sender_NeedsAContactName()
+        {
+            // The create window checks SenderAddress.Error before it submits.
+            var sender = new SendAddressInfo { SendAddress = "1 Keji Road, Shenzhen" };
+
+            Assert.Equal("发件人姓名不能为空", sender.Error);
+        }
     }
 }
