@@ -191,7 +191,7 @@ namespace JSON.GTA.Logistics.Veldevex
         public string Error
         {
             get
-            { string[] result = new string[] { this["SendPostCode"], this["SendAddress"], this["TelOrMobile"] };
+            { string[] result = new string[] { this["SendContact"], this["SendAddress"], this["TelOrMobile"] };
                 return string.Join(System.Environment.NewLine,
                     result.Where(e => !string.IsNullOrWhiteSpace(e))); }
         }
