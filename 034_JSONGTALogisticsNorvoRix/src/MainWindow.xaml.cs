@@ -481,8 +481,10 @@ namespace JSON.GTA.Logistics.NorvoRix
                 case "Divide":
                     try
                     {
-                        // Dividing doubles by zero does not throw; it gives Infinity or NaN, which
-                        // Math.Round passes through, so the catch never applies here.
+                        // Dividing doubles by zero does not throw, so a zero divisor keeps the
+                        // value unchanged.
+                        if (value == 0)
+                            return source;
                         return Math.Round(source / value, disits);
                     }
                     catch
