@@ -1190,7 +1190,7 @@ namespace JSON.GTA.Logistics.NorvoRix
                         {"productnum", item.Num},
                         {"productuprice", item.UnitPrice},
                         {"productweight",item.Weight},
-                        {"producttotalprice", item.UnitPrice},
+                        {"producttotalprice", item.UnitPrice * item.Num},
                         {"productcurrency", "USD"}
                     };
                     ((JArray)bd["item"]).Add(fd);
