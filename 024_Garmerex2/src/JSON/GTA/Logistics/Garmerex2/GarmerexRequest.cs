@@ -18,7 +18,7 @@ namespace JSON.GTA.Logistics.Garmerex2
         /// <summary>
         /// 签名时间戳的起点，时间戳为此后的毫秒数
         /// </summary>
-        private static readonly DateTime _startDate = new DateTime(1970, 1, 1, 8, 0, 0);
+        private static readonly DateTime _startDate = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
         protected GarmerexRequest(string requestName)
         {
