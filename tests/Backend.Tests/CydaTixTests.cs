@@ -156,6 +156,18 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void QueryLogisticsInfo_IsStampedWithTheCurrentUnixTime()
+        {
+            _server.Answer = c => "{\"ReturnValue\":1,\"RecList\":[{\"cNo\":\"RR001CN\"}]}";
+            new MainLogistics(false, "CydaTix", Domain);
+            long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+
+            LogisticsBLL.CreateCurrent().QueryLogisticsInfo("TN-1", Helper.GetDomainUrls("doApp").Single(), Helper.GetClientAccount());
+
+            Assert.InRange((long)JObject.Parse(_server.Calls.Single().Body)["TimeStamp"], now, now + 60000);
+        }
+
+        [Fact]
         public void QueryLogisticsInfo_ReportsTheCarriersErrorCode()
         {
             _server.Answer = c => "{\"ReturnValue\":-731}";
@@ -196,6 +208,22 @@ namespace Backend.Tests
             Assert.True(order.IsSubmitted);
             Assert.Equal("RR100CN", order.Source.NewLogistics.TrackingNumber);
             Assert.Equal("E邮宝", order.Source.NewLogistics.ShippingWay);
+        }
+
+        [Fact]
+        public void SubmitOrder_SendsTheHsCodeAsText()
+        {
+            new MainLogistics(false, "CydaTix", Domain);
+            _server.Answer = c => c.Body.Contains("DoGetNo")
+                ? "{\"ReturnValue\":1,\"cNo\":\"W100\"}"
+                : "{\"ReturnValue\":1,\"OK\":1,\"ErrList\":[{\"cNo\":\"RR100CN\",\"cMess\":\"\"}]}";
+            var order = new Order(Order(null)) { EMSKIND = "E邮宝" };
+            order.ContainProducts[0].HsCode = "0901210000";
+
+            Assert.True(LogisticsBLL.CreateCurrent().SubmitOrder(order, "http://cydatix.example/cgi-bin/EmsData.dll?DoApp", Helper.GetClientAccount()));
+
+            var submit = JObject.Parse(HttpUtility.UrlDecode(_server.Calls[1].Body));
+            Assert.Equal("0901210000", (string)submit["RecList"][0]["GoodsList"][0]["cxGCodeA"]);
         }
 
         [Fact]

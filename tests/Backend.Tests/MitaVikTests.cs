@@ -57,5 +57,13 @@ namespace Backend.Tests
             order.ReceiverPhone = order.ReceiverSms = "5550100";
             Assert.Equal(string.Empty, order.Error);
         }
+
+        [Fact]
+        public void Order_WithNoChannelChosenReportsTheChannel()
+        {
+            var order = new JOrder(Order("5550100", "5550100", new LogisticsProduct2 { SkuCode = "A1", Quantity = 1 }));
+
+            Assert.Equal("运输渠道名称不能为空", order.Error);
+        }
     }
 }
