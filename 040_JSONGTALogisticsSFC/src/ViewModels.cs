@@ -306,9 +306,7 @@ namespace JSON.GTA.Logistics.SFC
                 if (ex.Response == null)
                     throw;
                 var stream = ex.Response.GetResponseStream();
-                var bs = new byte[ex.Response.ContentLength];
-                stream.Read(bs, 0, bs.Length);
-                var result = Encoding.UTF8.GetString(bs);
+                var result = new StreamReader(stream, Encoding.UTF8).ReadToEnd();
 
                 if (string.IsNullOrWhiteSpace(result))
                 {
@@ -508,11 +506,17 @@ namespace JSON.GTA.Logistics.SFC
         {
             var re = false;
             IsWaiting = true;
-            foreach (var order in orders)
+            try
             {
-                re = submit(order);
+                foreach (var order in orders)
+                {
+                    re = submit(order);
+                }
             }
-            IsWaiting = false;
+            finally
+            {
+                IsWaiting = false;
+            }
             return re;
         }
 
@@ -582,9 +586,7 @@ namespace JSON.GTA.Logistics.SFC
                             return false;
                         }
                         var stream = ex.Response.GetResponseStream();
-                        var bs = new byte[ex.Response.ContentLength];
-                        stream.Read(bs, 0, bs.Length);
-                        var result = Encoding.UTF8.GetString(bs);
+                        var result = new StreamReader(stream, Encoding.UTF8).ReadToEnd();
 
                         // An error reply with an empty body propagates as
                         // NotFoundServiceException. A reply with a body is kept on the order, and
