@@ -699,10 +699,20 @@ namespace JSON.GTA.Logistics.View
             };
             // FilterLogisticsOrder runs on a thread-pool thread through the delegate's
             // BeginInvoke. EndInvoke in the callback returns its dictionary, or rethrows any
-            // exception it raised.
+            // exception it raised; that error is shown and the waiting state cleared.
             async.BeginInvoke((result) =>
             {
-                Dictionary<LogisticsRule, List<LogisticsOrder>> logisticsOrderDictionary = async.EndInvoke(result);
+                Dictionary<LogisticsRule, List<LogisticsOrder>> logisticsOrderDictionary;
+                try
+                {
+                    logisticsOrderDictionary = async.EndInvoke(result);
+                }
+                catch (Exception ex)
+                {
+                    IsWaitting = false;
+                    MessageBoxHelper.ShowDialogMessage(ex.ToString());
+                    return;
+                }
                 // The callback runs on a thread-pool thread, so headers and item models, which the
                 // UI binds to, are built inside a Dispatcher call.
                 if (!_dispatcher.CheckAccess())
