@@ -155,7 +155,7 @@ namespace JSON.GTA.Logistics.GaldeTra
                     var result = client.UploadData(string.Format(Common.GetSubmitUri(), "printOrderByLabelType"), Encoding.UTF8.GetBytes(jsonStr));
                     var json = Encoding.UTF8.GetString(result);
 
-                    if (string.IsNullOrWhiteSpace(json) || !json.Contains("%PDF-1.4"))
+                    if (string.IsNullOrWhiteSpace(json) || !json.Contains("%PDF-"))
                     {
                         throw new Exception(JObject.Parse(json).Value<string>("ErrorMessage"));
                     }
