@@ -32,13 +32,12 @@ namespace JSON.GTA.Logistics.WinitMinPacket
         public static string FileUri=System.IO.Path.Combine(AppUtility.ExecPath, "Logistics", LogisticsCompany.Winit_Min_Packet.ToString() + ".txt");
 
         /// <summary>
-        /// Returns the first line that contains the current shop's nickname, split on commas, or
-        /// null when no line matches. Contains also matches lines where the nickname is only part
-        /// of the text.
+        /// Returns the first line whose shop name is the current shop's nickname, split on commas,
+        /// or null when no line matches.
         /// </summary>
         public static string[] GetSellerId()
         {
-            var id= File.ReadAllLines(FileUri).Where(n => n.Contains(AppContext.CurrentShop.Nickname)).FirstOrDefault();
+            var id= File.ReadAllLines(FileUri).Where(n => n.Split(',')[0] == AppContext.CurrentShop.Nickname).FirstOrDefault();
             if (id != null)
             {
                 return id.Split(',');
