@@ -672,9 +672,9 @@ namespace JSON.GTA.Logistics.VelmeTor
                                 }
                             }
                             webClient.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-                            // The channel request sends the XML after "xml=" without URL-encoding,
-                            // while the order submission encodes it.
-                            responseStr = Encoding.UTF8.GetString(webClient.UploadData(string.Format("{0}action=getChannel", Helper.GetUrl(Company)), "POST", Encoding.UTF8.GetBytes(string.Format("xml={0}", argument.ToString()))));
+                            // The channel request sends the XML after "xml=" URL-encoded, as the
+                            // order submission does.
+                            responseStr = Encoding.UTF8.GetString(webClient.UploadData(string.Format("{0}action=getChannel", Helper.GetUrl(Company)), "POST", Encoding.UTF8.GetBytes(string.Format("xml={0}", HttpUtility.UrlEncode(argument.ToString())))));
                             List<FenrozaChannel> channels = new List<FenrozaChannel>();
                             if (!string.IsNullOrWhiteSpace(responseStr))
                             {

@@ -54,9 +54,8 @@ namespace JSON.GTA.Logistics.VelmeTor
                         client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
                         try
                         {
-                            // Unlike order submission, the lookup XML is posted without URL
-                            // encoding.
-                            string result = Encoding.UTF8.GetString(client.UploadData(string.Format("{0}action=getBillidByCorpBillid", Helper.GetUrl(this.Company)), "POST", System.Text.Encoding.UTF8.GetBytes(string.Format("xml={0}", data))));
+                            // As in order submission, the lookup XML is posted URL-encoded.
+                            string result = Encoding.UTF8.GetString(client.UploadData(string.Format("{0}action=getBillidByCorpBillid", Helper.GetUrl(this.Company)), "POST", System.Text.Encoding.UTF8.GetBytes(string.Format("xml={0}", System.Web.HttpUtility.UrlEncode(data)))));
                             if (!string.IsNullOrWhiteSpace(result))
                             {
                                 XmlDocument doc = new XmlDocument();

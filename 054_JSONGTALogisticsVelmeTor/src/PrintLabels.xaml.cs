@@ -65,7 +65,7 @@ namespace JSON.GTA.Logistics.VelmeTor
                 try
                 {
                     client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
-                    result = Encoding.UTF8.GetString(client.UploadData(Helper.GetUrl(_company) + "action=getOrderPrintLabel", Encoding.UTF8.GetBytes(string.Format("xml={0}", printData))));
+                    result = Encoding.UTF8.GetString(client.UploadData(Helper.GetUrl(_company) + "action=getOrderPrintLabel", Encoding.UTF8.GetBytes(string.Format("xml={0}", System.Web.HttpUtility.UrlEncode(printData)))));
                 }
                 catch (Exception ex)
                 {
