@@ -99,6 +99,18 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void TrackingQuery_FailureReplyGivesFalseAndNoNumbers()
+        {
+            Common.Current.Company = LogisticsCompany.GTA_ZENRIRO;
+            _answer = "<soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body><ServiceEntranceResponse xmlns=\"http://tempuri.org/\"><ServiceEntranceResult>"
+                + "{\"success\":\"0\",\"cnmessage\":\"no order\",\"enmessage\":\"no order\"}</ServiceEntranceResult></ServiceEntranceResponse></soap:Body></soap:Envelope>";
+            string value;
+
+            Assert.False(QueryTrackNumber.GetTrackNumber("SO-1", LogisticsCompany.GTA_ZENRIRO, out value));
+            Assert.Equal(string.Empty, value);
+        }
+
+        [Fact]
         public void TrackingQuery_ServerErrorGivesFalseWithItsMessage()
         {
             Common.Current.Company = LogisticsCompany.GTA_ZENRIRO;
