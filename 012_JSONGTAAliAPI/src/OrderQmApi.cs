@@ -23,12 +23,12 @@ namespace JSON.GTA.Ali.API
 		/// </summary>
 		private static readonly OrderQmApi _current = new OrderQmApi();
 		/// <summary>
-		/// Keyed by product ID only. Failed lookups are stored as null and are not retried while
-		/// this instance lives.
+		/// Keyed by product ID only. Failed lookups are not stored, so they are tried again on a
+		/// later call.
 		/// </summary>
 		private readonly Dictionary<long, AliProduct> _onlineProduct = new Dictionary<long, AliProduct>();
 		/// <summary>
-		/// Keyed by store code. A failed inventory lookup is cached as null, the same as for online
+		/// Keyed by store code. A failed inventory lookup is not stored, the same as for online
 		/// products.
 		/// </summary>
 		private readonly Dictionary<string, JSON.GTA.API.Contract.Product2> _skuList = new Dictionary<string, JSON.GTA.API.Contract.Product2>();
@@ -294,10 +294,10 @@ namespace JSON.GTA.Ali.API
 							try
 							{
 								product = ApiClient.GetInventoryClient().GetDeclareProduct(pro.StoreCode);
+								_skuList[pro.StoreCode] = product;
 							}
 							catch
 							{ }
-							_skuList[pro.StoreCode] = product;
 						}
 						else
 						{
@@ -331,14 +331,16 @@ namespace JSON.GTA.Ali.API
 						AliProduct onlineProduct;
 						if (!_onlineProduct.TryGetValue(pro.ProductID, out onlineProduct))
 						{
+							bool queried = false;
 							try
 							{
 								onlineProduct = QueryProductInfo(currentShop, pro.ProductID);
+								queried = true;
 							}
 							catch { }
 							#region 从线上商品接口中获取自定义数据
 							// In StoreProduct mode, a placeholder product is created if the lookup
-							// failed, so the custom declaration data is still attached and cached.
+							// failed, so the custom declaration data is still attached.
 							// An exception from this custom-data call is not caught here.
 							if (DeclareSetterInfo.GetInstance().DecalreReadWay == DeclareSetterInfo.DecalreReadType.StoreProduct)
 							{
@@ -352,7 +354,7 @@ namespace JSON.GTA.Ali.API
 								onlineProduct.Parameter = onlineProductDeclareInfo;
 							}
 							#endregion
-							_onlineProduct[pro.ProductID] = onlineProduct;
+							if (queried) _onlineProduct[pro.ProductID] = onlineProduct;
 						}
 						else
 						{
@@ -397,9 +399,9 @@ namespace JSON.GTA.Ali.API
 						try
 						{
 							onlineProduct = QueryProductInfo(currentShop, pro.ProductID);
+							_onlineProduct[pro.ProductID] = onlineProduct;
 						}
 						catch { }
-						_onlineProduct[pro.ProductID] = onlineProduct;
 					}
 					else
 					{
