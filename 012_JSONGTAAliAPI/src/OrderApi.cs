@@ -793,7 +793,7 @@ namespace JSON.GTA.Ali.API
             {
                 var api = ApiHelper.GetApiUtls(currentShop);
                 var result = api.EvaluationQueryByPage(pageIndex, pageSize);
-                pageCount = result.TotalCount;
+                pageCount = (result.TotalCount + pageSize - 1) / pageSize;
                 // Returns null rather than an empty array when there are no rows. IDs that cannot
                 // be parsed become 0.
                 return result.Rows?.Any() == true ? result.Rows.Select(o => o.ToInt64() ?? 0).ToArray() : null;
