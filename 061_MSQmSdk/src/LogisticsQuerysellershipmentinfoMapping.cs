@@ -27,10 +27,14 @@ namespace MS.Qm.Sdk
             result.SubMessage = submsg;
             result.RequestId = ali.request_id;
 
+            result.ErrorMsg = ali.error_msg;
+            result.ResultErrorCode = ali.result_error_code;
+            result.ResultSuccess = ali.result_success;
+            result.TradeOrderId = ali.trade_order_id;
+
             var slr = ali.sub_trade_order_list;
 
-            // When there is no sub trade order list, only the header fields are returned.
-            // ErrorMsg, ResultSuccess and TradeOrderId then stay unset as well.
+            // When there is no sub trade order list, SubTradeOrderList stays unset.
             if (slr == null) { return result; }
 
             var s =
@@ -71,13 +75,7 @@ namespace MS.Qm.Sdk
                         });
             }
 
-            // These result-level fields are set only after the loop, so they are filled only when
-            // sub_trade_order_list is present.
-            result.ErrorMsg = ali.error_msg;
-            result.ResultErrorCode = ali.result_error_code;
-            result.ResultSuccess = ali.result_success;
             result.SubTradeOrderList = s;
-            result.TradeOrderId = ali.trade_order_id;
 
             return result;
         }
