@@ -25,8 +25,10 @@ namespace MS.Qm.Sdk
             result.SubCode = ali.sub_code;
             result.SubMessage = submsg;
             result.RequestId = ali.request_id;
+            result.ErrorDesc = ali.error_desc;
+            result.ResultSuccess = ali.result_success;
 
-            // When result_list is null, the header-only response built above is returned.
+            // When result_list is null, the response built above is returned without ResultList.
             if (ali?.result_list == null) { return result; }
 
             var l =
@@ -50,11 +52,9 @@ namespace MS.Qm.Sdk
                 }
             }
 
-            // ErrorDesc, ResultSuccess and ResultList are added to the response built above. The
+            // ResultList is added to the response built above. The
             // Code, Message, SubCode, SubMessage and RequestId set above are
             // carried over.
-            result.ErrorDesc = ali.error_desc;
-            result.ResultSuccess = ali.result_success;
             result.ResultList = l;
 
             return result;

@@ -23,15 +23,14 @@ namespace MS.Qm.Sdk
             result.SubCode = ali.sub_code;
             result.SubMessage = submsg;
             result.RequestId = ali.request_id;
+            result.ErrorCode = ali.error_code;
+            result.ErrorDesc = ali.error_desc;
+            result.IsSuccess = ali.is_success;
 
-            // Paging, error and success fields are copied only when result_list is present.
-            // Otherwise just the header fields come back.
+            // Paging fields are copied only when result_list is present.
             if (ali.result_list!=null)
             {
                 result.CurrentPage = ali.current_page;
-                result.ErrorCode = ali.error_code;
-                result.ErrorDesc = ali.error_desc;
-                result.IsSuccess = ali.is_success;
                 result.TotalPage = ali.total_page;
 
                 var l =
