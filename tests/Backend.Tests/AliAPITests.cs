@@ -121,6 +121,24 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void Orders_ProductLookupThatFailedIsAskedAgainOnTheNextDownload()
+        {
+            _server.Replies["/OrderSearch"] = "{\"TotalCount\":1,\"Rows\":[{\"OrderId\":\"8002\",\"OrderStatus\":\"WAIT_SELLER_SEND_GOODS\",\"GmtCreate\":\"2024-01-15T10:00:00\",\"GmtPayTime\":\"2024-01-15T10:00:00\","
+                + "\"PayAmount\":20,\"OrderAmount\":20,\"Currency\":{\"CurrencyCode\":\"USD\"},\"AddressInfo\":{\"Country\":\"US\"},\"BuyerInfo\":{\"LoginId\":\"buyer2\",\"Country\":\"US\"},"
+                + "\"OrderDetails\":[{\"OrderDtlId\":\"80021\",\"ProductId\":\"502\",\"ProductUnitPrice\":20,\"ProductCount\":1}]}]}";
+            int totalPage;
+
+            // The product query has no reply yet, so it fails once.
+            var first = OrderQmApi.Current.GetOrders(_shop, null, AliOrderState.WAIT_SELLER_SEND_GOODS, out totalPage).Single();
+            _server.Replies["/ProductSimpleQuery"] = "{\"CategoryId\":\"201\",\"GrossWeight\":0.5,\"Length\":10,\"Width\":8,\"Height\":3}";
+            var second = OrderQmApi.Current.GetOrders(_shop, null, AliOrderState.WAIT_SELLER_SEND_GOODS, out totalPage).Single();
+
+            Assert.Equal(0, first.OrderProducts.Single().CategoryId);
+            Assert.Equal(201, second.OrderProducts.Single().CategoryId);
+            Assert.Equal(10, second.OrderProducts.Single().PackageLength);
+        }
+
+        [Fact]
         public void OrderActions_ExtendFeedbackLevel_AndLostAuthorisationIsUnauthorized()
         {
             _server.Replies["/OrderTradeModify"] = "{\"Data\":true}";
@@ -196,6 +214,18 @@ namespace Backend.Tests
             Assert.Equal("ch-7", (string)JObject.Parse(_server.Requests[2].Body)["Param"]["ChannelId"]);
             Assert.Equal(MsgTypes.order, message.MessageType);
             Assert.Equal(8001, message.TypeId);
+        }
+
+        [Fact]
+        public void Messages_SessionMarkedProcessedIsSentAsTreated()
+        {
+            _server.Replies["/MessageUpDateMsgProcessed"] = "{\"Data\":true}";
+
+            Assert.True(MessageQmApi.Current.SetMsgProcessed(_shop, "ch-7", true));
+
+            var update = JObject.Parse(_server.Requests.Single().Body)["Param"];
+            Assert.Equal("ch-7", (string)update["ChannelId"]);
+            Assert.False((bool)update["IsUntreated"]);
         }
 
         [Fact]
