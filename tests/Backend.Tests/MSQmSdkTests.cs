@@ -84,6 +84,20 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void Orders_ListQuery_TimeLeftToShipArrivesAsNumbers()
+        {
+            _server.Reply = "{\"result\":{\"total_item\":1,\"order_list\":[{\"order_id\":8001,\"leftSendGoodDay\":2,\"leftSendGoodHour\":5,\"leftSendGoodMin\":30}]}}";
+            var request = new AliexpressTradeFindorderlistqueryRequest { Param1_ = new AliexpressTradeFindorderlistqueryRequest.OrderListRequestDomain { Page = 1, PageSize = 10 } };
+
+            var order = Tools().TradeFindorderlistquery(request).Result.OrderList.Single();
+
+            Assert.Equal(8001, order.OrderId);
+            Assert.Equal("2", order.LeftSendGoodDay);
+            Assert.Equal("5", order.LeftSendGoodHour);
+            Assert.Equal("30", order.LeftSendGoodMin);
+        }
+
+        [Fact]
         public void OrderActions_ExtendAcceptance_MapsOutcome()
         {
             _server.Reply = "{\"is_success\":true,\"memo\":\"extended\"}";
@@ -106,6 +120,18 @@ namespace Backend.Tests
             Assert.Equal("/order/ae.merchant.saveremark", _server.Path);
             Assert.Equal("fragile", (string)Posted()["Content"]);
             Assert.Equal("0", response.Result.ErrorCode);
+        }
+
+        [Fact]
+        public void Remarks_QueryOfAnOrderWithoutRemark_MapsResultWithoutData()
+        {
+            _server.Reply = "{\"result\":{\"error_code\":0}}";
+
+            var response = Tools().MerchantQueryremark(new AliexpressMerchantQueryremarkRequest { BizType = 0, RemarkId = 8001 });
+
+            Assert.Equal("/order/ae.merchant.queryremark", _server.Path);
+            Assert.Equal(0, response.Result.ErrorCode);
+            Assert.Null(response.Result.Data);
         }
 
         [Fact]
