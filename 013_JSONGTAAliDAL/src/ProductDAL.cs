@@ -244,6 +244,8 @@ namespace JSON.GTA.Ali.DAL
 		public void UpdateBrandName(AliProduct product)
 		{
 			DBLock.WaitOne();
+			try
+			{
 			using (SQLiteConnection connection = createSQLiteConnection())
 			{
 				connection.Open();
@@ -275,10 +277,14 @@ namespace JSON.GTA.Ali.DAL
 					}
 					finally
 					{
-						DBLock.Set();
 						connection.Close();
 					}
 				}
+			}
+			}
+			finally
+			{
+				DBLock.Set();
 			}
 		}
 		
@@ -289,6 +295,8 @@ namespace JSON.GTA.Ali.DAL
 		public void UpdateCategoryAndProperty(AliProduct product)
 		{
 			DBLock.WaitOne();
+			try
+			{
 			using (SQLiteConnection connection = createSQLiteConnection())
 			{
 				connection.Open();
@@ -326,10 +334,14 @@ namespace JSON.GTA.Ali.DAL
 					}
 					finally
 					{
-						DBLock.Set();
 						connection.Close();
 					}
 				}
+			}
+			}
+			finally
+			{
+				DBLock.Set();
 			}
 		}
 
@@ -373,6 +385,8 @@ namespace JSON.GTA.Ali.DAL
 			if (productIDList == null || productIDList.Length == 0)
 				return false;
 			DBLock.WaitOne();
+			try
+			{
 			using (SQLiteConnection sqliteconn = createSQLiteConnection())
 			{
 				sqliteconn.Open();
@@ -421,10 +435,14 @@ namespace JSON.GTA.Ali.DAL
 					}
 					finally
 					{
-						DBLock.Set();
 						sqliteconn.Close();
 					}
 				}
+			}
+			}
+			finally
+			{
+				DBLock.Set();
 			}
 		}
 
@@ -442,9 +460,9 @@ namespace JSON.GTA.Ali.DAL
 				DBLock.WaitOne();
 				using (SQLiteConnection connection = createSQLiteConnection())
 				{
-					connection.Open();
 					try
 					{
+						connection.Open();
 						string _strSql = "update ali_product set ONLINE_STATE=@ONLINE_STATE,WS_OFFLINE_DATE=@WS_OFFLINE_DATE,OFFLINE_REASON=@OFFLINE_REASON  where PRODUCT_ID=@PRODUCT_ID";
 						SQLiteParameter[] param = new[]{
 							new SQLiteParameter("@PRODUCT_ID",DbType.Int64){Value=product.ProductId},
@@ -483,9 +501,9 @@ namespace JSON.GTA.Ali.DAL
 			DBLock.WaitOne();
 			using (SQLiteConnection connection = createSQLiteConnection())
 			{
-				connection.Open();
 				try
 				{
+					connection.Open();
 					using (SQLiteCommand cmd = new SQLiteCommand(
 						string.Format("update ali_product set online_state={0} where product_id in ({1})",
 						(int)onlineStatus,
@@ -671,6 +689,8 @@ namespace JSON.GTA.Ali.DAL
 		public void SaveProductRefrence(long productId, AliProductSource[] sources, AliProductRefrence productRefrence)
 		{
 			DBLock.WaitOne();
+			try
+			{
 			using (SQLiteConnection sqliteconn = createSQLiteConnection())
 			{
 				sqliteconn.Open();
@@ -690,10 +710,14 @@ namespace JSON.GTA.Ali.DAL
 					}
 					finally
 					{
-						DBLock.Set();
 						sqliteconn.Close();
 					}
 				}
+			}
+			}
+			finally
+			{
+				DBLock.Set();
 			}
 		}
 
@@ -705,6 +729,8 @@ namespace JSON.GTA.Ali.DAL
 		public bool SaveProductRefrence(long productId, AliProductRefrence productRefrence)
 		{
 			DBLock.WaitOne();
+			try
+			{
 			using (SQLiteConnection sqliteconn = createSQLiteConnection())
 			{
 				sqliteconn.Open();
@@ -723,10 +749,14 @@ namespace JSON.GTA.Ali.DAL
 					}
 					finally
 					{
-						DBLock.Set();
 						sqliteconn.Close();
 					}
 				}
+			}
+			}
+			finally
+			{
+				DBLock.Set();
 			}
 		}
 
@@ -2521,6 +2551,8 @@ namespace JSON.GTA.Ali.DAL
 		public void SaveProductDiagnosis(AliProductItem product)
 		{
 			DBLock.WaitOne();
+			try
+			{
 			using (SQLiteConnection connection = createSQLiteConnection())
 			{
 				connection.Open();
@@ -2549,10 +2581,14 @@ namespace JSON.GTA.Ali.DAL
 					}
 					finally
 					{
-						DBLock.Set();
 						connection.Close();
 					}
 				}
+			}
+			}
+			finally
+			{
+				DBLock.Set();
 			}
 		}
 
@@ -2630,9 +2666,9 @@ namespace JSON.GTA.Ali.DAL
 			DBLock.WaitOne();
 			using (SQLiteConnection connection = createSQLiteConnection())
 			{
-				connection.Open();
 				try
 				{
+					connection.Open();
 					// A null configuration clears the column to an empty string. Any save also
 					// marks the product as locally updated.
 					string referenceJson = data==null? "" : data.ToJsonString();
