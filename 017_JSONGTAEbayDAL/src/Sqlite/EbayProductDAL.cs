@@ -280,10 +280,20 @@ namespace JSON.GTA.Ebay.DAL.Sqlite
             using (var connection = Helper.CreateProductConnection(CurrentShop))
             {
                 connection.Open();
-                using (SQLiteTransaction transaction = connection.BeginTransaction())
+                AutoResetEvent e = Helper.GetCurrentDBLock(CurrentShop.Nickname);
+                e.WaitOne();
+                SQLiteTransaction transaction;
+                try
                 {
-                    AutoResetEvent e = Helper.GetCurrentDBLock(CurrentShop.Nickname);
-                    e.WaitOne();
+                    transaction = connection.BeginTransaction();
+                }
+                catch
+                {
+                    e.Set();
+                    throw;
+                }
+                using (transaction)
+                {
                     try
                     {
                         foreach (EbayItemBusinessProduct product in item)
@@ -894,12 +904,22 @@ namespace JSON.GTA.Ebay.DAL.Sqlite
             using (var connection = Helper.CreateProductConnection(CurrentShop))
             {
                 connection.Open();
-                using (SQLiteTransaction transaction = connection.BeginTransaction())
+                AutoResetEvent e = Helper.GetCurrentDBLock(CurrentShop.Nickname);
+                e.WaitOne();
+                SQLiteTransaction transaction;
+                try
+                {
+                    transaction = connection.BeginTransaction();
+                }
+                catch
+                {
+                    e.Set();
+                    throw;
+                }
+                using (transaction)
                 {
                     // Holds the shop lock across both the read of the old product and the rewrite,
                     // so another locked writer cannot change it in between.
-                    AutoResetEvent e = Helper.GetCurrentDBLock(CurrentShop.Nickname);
-                    e.WaitOne();
                     try
                     {
                         updateProduct(product, transaction);
@@ -961,10 +981,20 @@ namespace JSON.GTA.Ebay.DAL.Sqlite
             using (var connection = Helper.CreateProductConnection(CurrentShop))
             {
                 connection.Open();
-                using (SQLiteTransaction transaction = connection.BeginTransaction())
+                AutoResetEvent e = Helper.GetCurrentDBLock(CurrentShop.Nickname);
+                e.WaitOne();
+                SQLiteTransaction transaction;
+                try
                 {
-                    AutoResetEvent e = Helper.GetCurrentDBLock(CurrentShop.Nickname);
-                    e.WaitOne();
+                    transaction = connection.BeginTransaction();
+                }
+                catch
+                {
+                    e.Set();
+                    throw;
+                }
+                using (transaction)
+                {
                     try
                     {
                         foreach (EbayItemBusinessProduct product in products)
