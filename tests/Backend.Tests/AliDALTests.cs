@@ -424,7 +424,7 @@ namespace Backend.Tests
             dal.Update(shop, packet);
             Assert.Equal(new[] { 2.0, 2.0 }, dal.Read(shop, 77).DeclareProducts.Select(p => p.ProductDeclareAmount));
             dal.SetPackageDeclareValue(shop, new List<AliOrder> { order });
-            Assert.Equal(4.0, packet.DeclareValue);
+            Assert.Equal(10.0, packet.DeclareValue);
         }
     }
 }
