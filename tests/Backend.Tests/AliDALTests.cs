@@ -426,5 +426,56 @@ namespace Backend.Tests
             dal.SetPackageDeclareValue(shop, new List<AliOrder> { order });
             Assert.Equal(10.0, packet.DeclareValue);
         }
+
+        [Fact]
+        public void Packets_ResavedPackageKeepsItsLogisticsChoiceAndOutOfStockCount()
+        {
+            var shop = NewShop();
+            var dal = DALFactory.EnsureInstance.CreateMSOrderDAL();
+            dal.AddOrder(shop, NewOrder(shop, 8001));
+            var packet = Load(dal, shop, 8001).OrderPacketInfoList.Single();
+            dal.UpdatePackageIsSubmit(shop, packet, true, 206, 9, "CH1");
+            dal.SetOutOfStockNum(shop, packet.PacketOrderProductList[0], 1);
+
+            Assert.True(dal.UpdatePackageInfo(shop, packet));
+            Assert.Equal("206|9|CH1|1", Exec(shop.OrderConnectionString, "select LogisticsCompany || '|' || LogisticsClientAccountId || '|' || LogisticsChannel || '|' || (select OUTOFSTOCK_NUM from ALI_PACKET_PRODUCT) from ALI_ORDER_PACKET"));
+        }
+
+        [Fact]
+        public void Orders_ShiftDeleteRemovesALocalOrderWithoutOnlineId()
+        {
+            var shop = NewShop();
+            var dal = DALFactory.EnsureInstance.CreateMSOrderDAL();
+            var order = NewOrder(shop, 0);
+            dal.AddOrder(shop, order);
+
+            Assert.True(dal.ShiftDelete(shop, order));
+            Assert.Equal(0L, Exec(shop.OrderConnectionString, "select (select count(*) from ALI_ORDER_INFO) + (select count(*) from ALI_ORDER_PACKET)"));
+        }
+
+        [Fact]
+        public void Orders_ArchiveKeepsAnOrderWithoutBuyer()
+        {
+            var shop = NewShop();
+            var dal = DALFactory.EnsureInstance.CreateMSOrderDAL();
+            var order = NewOrder(shop, 9001);
+            order.BuyerInfo = null;
+
+            Assert.True(dal.AddOrderArchive(shop, order, NewOrder(shop, 9002)));
+            int total;
+            dal.GetOrderArchive(shop, new AliOrderArchiveSeach(), 1, 10, out total);
+            Assert.Equal(2, total);
+        }
+
+        [Fact]
+        public void Products_SaveReleasesTheShopLockWhenTheDatabaseCannotOpen()
+        {
+            var shop = NewShop();
+            shop.Databases[DatabaseType.AliProduct] = new DatabaseInfo(Path.Combine(Dir, "missing", "product.data"), string.Empty);
+            var dal = DALFactory.EnsureInstance.CreateProductDAL(shop);
+
+            Assert.Throws<SQLiteException>(() => dal.Save(new AliProduct { ID = 1 }));
+            Assert.True(CommonDAL.GetCurrentDBLock(shop.Nickname).WaitOne(0));
+        }
     }
 }
