@@ -163,6 +163,40 @@ namespace Backend.Tests
             dal.DeteleShipping(ship);
             Assert.Equal("Air", dal.GetShippingDetails().Single().ShippingServiceName);
         }
+
+        [Fact]
+        public void Orders_ResavedOrderAndPackageKeepTheirPaypalAddressAndPostAccount()
+        {
+            OrderDAL dal = new OrderDAL(_shop);
+            EbayInvoice invoice = NewInvoice("O1", "K1");
+            dal.Insert(invoice);
+            dal.SavePaypalAddress(new EbayAddress { Name = "Pay Pal", CityName = "Rome" }, "O1");
+            dal.UpdatePackageInfo(invoice, "K1", "Post", "DHL", null, null, 1.5, "TN1", 0, "China Post", "P1", "Post", "Addr", "Office");
+
+            dal.UpdateOrder(invoice.SeqID, invoice.ContainOrders[0]);
+            EbayPackage[] packages = dal.GetEbayInvoce(null).Single().ContainPackage;
+            dal.SavePackage(invoice.SeqID, packages, packages);
+
+            EbayInvoice read = dal.GetEbayInvoce(null).Single();
+            Assert.Equal("Rome", read.ContainOrders.Single().PaypalAddress.CityName);
+            EbayPackage package = read.ContainPackage.Single();
+            Assert.Equal(new object[] { "China Post", "P1", "Office" }, new object[] { package.LogisticsCompany, package.AccountID, package.ReturnPostOffice });
+        }
+
+        [Fact]
+        public void Orders_UpdateItemChangesTheQuantityInThePackageHoldingIt()
+        {
+            OrderDAL dal = new OrderDAL(_shop);
+            EbayInvoice invoice = NewInvoice("O1", "K1");
+            invoice.ContainPackage = new[] { new EbayPackage { PackageId = "K0" }, invoice.ContainPackage[0] };
+            dal.Insert(invoice);
+            EbayItem item = invoice.ContainOrders[0].ItemArray[0];
+            item.QuantityPurchased = 3;
+
+            dal.UpdateItem(item, invoice);
+            EbayPackage[] packages = dal.GetEbayInvoce(null).Single().ContainPackage.OrderBy(p => p.PackageId).ToArray();
+            Assert.Equal(new[] { 0, 3 }, packages.Select(p => p.PackageProduct == null ? 0 : p.PackageProduct.Sum(i => i.Quantity)));
+        }
     
 
         private EbayItemBusinessProduct NewProduct(int seqId)
@@ -208,6 +242,18 @@ namespace Backend.Tests
             dal.DeleteEbayProduct(new[] { basic });
             Assert.Empty(dal.GetEbayAllProduct());
             Assert.Equal(0, dal.GetMaxProductLocalID());
+        }
+
+        [Fact]
+        public void Listings_ProductSavedWithoutShippingIsDeleted()
+        {
+            EbayProductDAL dal = new EbayProductDAL(_shop);
+            EbayItemBusinessProduct product = NewProduct(1);
+            product.ShippingDetails = null;
+            dal.SaveEbayProduct(product);
+
+            dal.DeleteEbayProduct(dal.GetOneItem(1));
+            Assert.Empty(dal.GetEbayAllProduct());
         }
 
         [Fact]
