@@ -73,6 +73,16 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void InsertedOrderKeepsItsRemark()
+        {
+            DHInvoice saved = NewInvoice(11, 21);
+            saved.ContainOrders[0].Remark = "gift wrap";
+            _dal.Insert(saved);
+
+            Assert.Equal("gift wrap", Assert.Single(Assert.Single(_dal.GetInvoices(null)).ContainOrders).Remark);
+        }
+
+        [Fact]
         public void LocalStatusMarksAndReceiverAreStored_UnknownInvoiceIsReported()
         {
             DHInvoice saved = NewInvoice(11, 21);
