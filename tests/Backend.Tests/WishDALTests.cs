@@ -151,6 +151,19 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void UpdateInvoicesRewritesTheOrdersWhenAsked()
+        {
+            IOrderDAL dal = DALFactory.CreateOrderDAL(_shop);
+            WishInvoice saved = NewInvoice(WishOrderLocalStatus.PendingApproval, "o1");
+            dal.SaveInvoice(saved);
+            saved.OrderList[0].Quantity = 5;
+
+            dal.UpdateInvoices(new[] { saved }, true);
+
+            Assert.Equal(5, Assert.Single(dal.GetAllInvoice(_shops, _marks, DateTime.Now)).OrderList.Single().Quantity);
+        }
+
+        [Fact]
         public void ProductsAreStoredWithVariantsImagesAndShippings()
         {
             IProductDAL dal = DALFactory.CreateProductDAL(_shop);
@@ -238,6 +251,18 @@ namespace Backend.Tests
 
             dal.DeleteAllAttrData();
             Assert.Empty(dal.GetAllAttribute());
+        }
+
+        [Fact]
+        public void AttributeUpdateOfTheLoadedAttributeStoresUserValuesOnce()
+        {
+            IProductAttrDAL dal = DALFactory.CreateProductAttrDAL(_shop);
+            var color = new ProductAttribute { AttrName = "Color" };
+            color.AttrValue = new[] { new ProductAttrValue(color) { Value = "Red" }, new ProductAttrValue(color) { Value = "Blue", IsUserIncrease = true } };
+            dal.SaveAttribute(color);
+
+            dal.UpdateAttribute(Assert.Single(dal.GetAllAttribute()));
+            Assert.Equal(new[] { "Blue", "Red" }, Assert.Single(dal.GetAllAttribute()).AttrValue.Select(v => v.Value).OrderBy(v => v));
         }
     }
 }
