@@ -438,6 +438,9 @@ namespace JSON.GTA.Ali.DAL
                             new SQLiteParameter("@ReturnPostOffice",DbType.String,200){Value = packageInfo.ReturnPostOffice},
                             new SQLiteParameter("@DeliveryCount",DbType.Int32){Value = packageInfo.DeliveryCount},
                             new SQLiteParameter("@LogisticsJson",DbType.String,1000){Value = packageInfo.GetPackageLogisticsJsonString()},
+                            new SQLiteParameter("@LogisticsCompany",DbType.Int32){Value = (int)packageInfo.LogisticsCompany},
+                            new SQLiteParameter("@LogisticsClientAccountId",DbType.Int64){Value = packageInfo.LogisticsClientAccountId},
+                            new SQLiteParameter("@LogisticsChannel",DbType.String){Value = packageInfo.LogisticsChannel},
                         };
 
                 // A positive PackageID keeps its existing ID through REPLACE, so links made
@@ -446,9 +449,9 @@ namespace JSON.GTA.Ali.DAL
                 {
                     StringBuilder sql = new StringBuilder();
                     sql.AppendLine("REPLACE INTO [ALI_ORDER_PACKET]");
-                    sql.AppendLine("    ([PACKAGEID], [ORDER_AUTOID], [PACKAGE_CODE], [LOGISTICS_DISPLAY_NAME], [LOGISTICS_SERVICE_NAME], [GOODSSENDTIME], [TRACKINGNUMBER], [TRACKING_WEBSITE], [RECEIVESTATUS], [GmtReceived], [GENERATE_DATETIME], [MEMO], [THIRDPARTY_LOGISTICS], [ERROR_MESSAGE], [SUBMIT_SUCCESS_ORDERS], [ISSUBMIT], [WEIGHT], [FREIGHT], [DeclareValue], [PostAccountId], [PostAccountName], [PostAccountAddress],[ReturnPostOffice],[DeliveryCount],[LogisticsJson])");
+                    sql.AppendLine("    ([PACKAGEID], [ORDER_AUTOID], [PACKAGE_CODE], [LOGISTICS_DISPLAY_NAME], [LOGISTICS_SERVICE_NAME], [GOODSSENDTIME], [TRACKINGNUMBER], [TRACKING_WEBSITE], [RECEIVESTATUS], [GmtReceived], [GENERATE_DATETIME], [MEMO], [THIRDPARTY_LOGISTICS], [ERROR_MESSAGE], [SUBMIT_SUCCESS_ORDERS], [ISSUBMIT], [WEIGHT], [FREIGHT], [DeclareValue], [PostAccountId], [PostAccountName], [PostAccountAddress],[ReturnPostOffice],[DeliveryCount],[LogisticsJson],[LogisticsCompany],[LogisticsClientAccountId],[LogisticsChannel])");
                     sql.AppendLine(" VALUES ");
-                    sql.AppendLine("    (@PACKAGEID , @ORDER_AUTOID , @PACKAGE_CODE , @LOGISTICS_DISPLAY_NAME , @LOGISTICS_SERVICE_NAME , @GOODSSENDTIME , @TRACKINGNUMBER , @TRACKING_WEBSITE , @RECEIVESTATUS , @GmtReceived, @GENERATE_DATETIME , @MEMO , @THIRDPARTY_LOGISTICS , @ERROR_MESSAGE , @SUBMIT_SUCCESS_ORDERS , @ISSUBMIT , @WEIGHT , @FREIGHT , @DeclareValue , @PostAccountId , @PostAccountName , @PostAccountAddress , @ReturnPostOffice ,@DeliveryCount,@LogisticsJson );");
+                    sql.AppendLine("    (@PACKAGEID , @ORDER_AUTOID , @PACKAGE_CODE , @LOGISTICS_DISPLAY_NAME , @LOGISTICS_SERVICE_NAME , @GOODSSENDTIME , @TRACKINGNUMBER , @TRACKING_WEBSITE , @RECEIVESTATUS , @GmtReceived, @GENERATE_DATETIME , @MEMO , @THIRDPARTY_LOGISTICS , @ERROR_MESSAGE , @SUBMIT_SUCCESS_ORDERS , @ISSUBMIT , @WEIGHT , @FREIGHT , @DeclareValue , @PostAccountId , @PostAccountName , @PostAccountAddress , @ReturnPostOffice ,@DeliveryCount,@LogisticsJson,@LogisticsCompany,@LogisticsClientAccountId,@LogisticsChannel );");
                     SqliteHelper.ExecuteNonQuery(transaction, CommandType.Text, sql.ToString(), parameters);
                 }
                 else /*新增包裹*/
