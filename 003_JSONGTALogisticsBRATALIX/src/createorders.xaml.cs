@@ -218,7 +218,7 @@ namespace JSON.GTA.Logistics.BRATALIX
                 case "Subtract": return Math.Round(source - value, disits);
                 case "Multiply": return Math.Round(source * value, disits);
                 case "Divide":
-                    try { return Math.Round(source / value, disits); }
+                    try { return value == 0 ? source : Math.Round(source / value, disits); }
                     catch { return source; }
                 case "Replace": return value;
                 default: return source;
