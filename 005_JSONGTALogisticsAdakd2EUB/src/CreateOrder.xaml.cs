@@ -218,7 +218,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
                     double result = source;
                     try
                     {
-                        result= Math.Round(source / value, disits);
+                        result= value == 0 ? source : Math.Round(source / value, disits);
                     }
                     catch
                     {
