@@ -215,7 +215,7 @@ namespace JSON.GTA.Logistics.HualeiSystem {
                     return Math.Round((source * value), disits);
                 case "Divide":
                     try {
-                        return Math.Round((source / value), disits);
+                        return value == 0 ? source : Math.Round((source / value), disits);
                     }
                     catch {
                         return source;
