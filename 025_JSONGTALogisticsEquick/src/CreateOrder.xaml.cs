@@ -195,7 +195,7 @@ namespace JSON.GTA.Logistics.Equick
                 case "Divide":
                     try
                     {
-                        return Math.Round(source / value, disits);
+                        return value == 0 ? source : Math.Round(source / value, disits);
                     }
                     catch
                     {
