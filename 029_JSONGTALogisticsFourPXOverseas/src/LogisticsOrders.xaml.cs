@@ -184,9 +184,8 @@ namespace JSON.GTA.Logistics.FourPXOverseas
                     return Math.Round(source * value, disits);
                 case "Divide":
                     double result;
-                    // Double division by zero does not throw but gives Infinity or NaN, so the
-                    // catch never applies here.
-                    try { result = Math.Round(source / value, disits); }
+                    // Double division by zero does not throw, so a zero divisor keeps the source.
+                    try { result = value == 0 ? source : Math.Round(source / value, disits); }
                     catch { result = source; }
                     return result;
                 case "Replace":
