@@ -847,9 +847,9 @@ namespace JSON.GTA.Logistics.BelbeDex
                     {
                         try
                         {
-                            // Double division by zero does not throw; it yields Infinity or NaN,
-                            // so this catch never covers a zero divisor and that value is stored.
-                            newValue = Math.Round(source / value, disits);
+                            // Double division by zero does not throw, so a zero divisor keeps
+                            // the source value.
+                            newValue = value == 0 ? source : Math.Round(source / value, disits);
                         }
                         catch
                         {
