@@ -311,8 +311,8 @@ namespace JSON.GTA.Logistics.WeDo
         }
 
         /// <summary>
-        /// Double version for prices. Dividing a double by zero does not throw, so the catch is not
-        /// reached and the result is infinity or NaN instead of the source value.
+        /// Double version for prices. Dividing a double by zero does not throw, so a zero divisor
+        /// keeps the source value.
         /// </summary>
         private double Calc(double source, double value, string type, int disits = 2)
         {
@@ -323,7 +323,7 @@ namespace JSON.GTA.Logistics.WeDo
                 case "Multiply": return Math.Round(source * value, disits);
                 case "Divide":
                     {
-                        try { return Math.Round(source / value, disits); }
+                        try { return value == 0 ? source : Math.Round(source / value, disits); }
                         catch { return source; }
                     }
                 case "Replace": return value;
