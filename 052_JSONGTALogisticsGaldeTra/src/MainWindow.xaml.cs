@@ -399,10 +399,10 @@ namespace JSON.GTA.Logistics.GaldeTra
                 case "Divide":
                     try
                     {
-                        // Dividing a double by 0 does not throw; it gives Infinity or NaN, so the
-                        // catch never triggers here. Results are rounded to two decimals by
-                        // default, for example 10 / 3 gives 3.33.
-                        return Math.Round(source / value, disits);
+                        // Dividing a double by 0 does not throw, so a zero divisor keeps the
+                        // source. Results are rounded to two decimals by default, for example
+                        // 10 / 3 gives 3.33.
+                        return value == 0 ? source : Math.Round(source / value, disits);
                     }
                     catch
                     {
