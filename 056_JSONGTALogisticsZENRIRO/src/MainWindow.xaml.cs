@@ -323,9 +323,9 @@ namespace JSON.GTA.Logistics.ZENRIRO
             {
                 try
                 {
-                    // Double division by zero does not throw. It gives Infinity or NaN, which
-                    // Math.Round passes through, so this catch is never reached for zero.
-                    return System.Math.Round(source / value, disits);
+                    // Double division by zero does not throw, so a zero divisor keeps the
+                    // source value.
+                    return value == 0 ? source : System.Math.Round(source / value, disits);
                 }
                 catch
                 {
