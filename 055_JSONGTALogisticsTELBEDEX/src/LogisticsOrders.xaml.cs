@@ -46,7 +46,7 @@ namespace JSON.GTA.Logistics.TELBEDEX
                 case "Divide":
                     try
                     {
-                        num = Math.Round((double) (source / value), disits);
+                        num = value == 0 ? source : Math.Round((double) (source / value), disits);
                     }
                     catch
                     {
