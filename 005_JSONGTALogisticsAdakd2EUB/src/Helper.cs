@@ -10,7 +10,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
         /// Epoch reference used for the signing timestamp; the result counts milliseconds since
         /// this moment.
         /// </summary>
-        private static readonly DateTime _startDate = new DateTime(1970, 1, 1, 8, 0, 0);
+        private static readonly DateTime _startDate = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
         /// <summary>
         /// E邮宝接口（标签PDF：sEPostPdfb）
