@@ -257,7 +257,7 @@ namespace JSON.GTA.Logistics.EcExpress
             get
             {
                 return String.Join(Environment.NewLine, new[]{
-                   this["SendPostCode"],
+                   this["SendContact"],
                    this["SendAddress"],
                    this["TelOrMobile"]
                 }.Where(e => !String.IsNullOrWhiteSpace(e)));
