@@ -97,7 +97,7 @@ namespace JSON.GTA.Logistics.OneWorld
                     var json = UTF8Encoding.UTF8.GetString(bytes);
                     if (!string.IsNullOrWhiteSpace(json))
                     {
-                        if (json.Contains("%PDF-1.4"))
+                        if (json.Contains("%PDF-"))
                         {
                             return bytes;
                         }
