@@ -109,7 +109,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
                         // The PDF is detected by a text search on the decoded body, but the raw
                         // bytes are returned, because decoding binary data as UTF-8 would alter
                         // it.
-                        if (text.Contains("%PDF-1.4"))
+                        if (text.Contains("%PDF-"))
                         {
                             return result;
                         }
