@@ -104,7 +104,7 @@ namespace JSON.GTA.Utilities {
             using (FileStream fs = new FileStream(resultFilename, FileMode.Create, FileAccess.Write)) {
                 for (int i = 0; i < filenames.Length; i++) {
                     //打开其中的一个文件
-                    using (FileStream fs2 = new FileStream(filenames[i], FileMode.Open)) {
+                    using (FileStream fs2 = new FileStream(filenames[i], FileMode.Open, FileAccess.Read, FileShare.Read)) {
                         // 写人文件信息头
                         FileHeader info = new FileHeader();
                         info.length = fs2.Length; //文件的字节长度
