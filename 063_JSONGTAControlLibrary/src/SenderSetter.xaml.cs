@@ -22,12 +22,6 @@ namespace JSON.GTA.ControlLibrary
             var current = _addressers.FirstOrDefault(a => a.IsDefault);
             // 编辑副本，取消时不改动已保存的发件人
             _sender = current == null ? new Addresser { IsDefault = true } : current.Clone();
-            if (current != null)
-            {
-                // Clone 不复制这两项
-                _sender.Email = current.Email;
-                _sender.TrademanageId = current.TrademanageId;
-            }
             this.DataContext = _sender;
         }
 
