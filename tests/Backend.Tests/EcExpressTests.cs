@@ -32,5 +32,14 @@ namespace Backend.Tests
             order.Weight = 0.25;
             Assert.Equal(string.Empty, order.Error);
         }
+
+        [Fact]
+        public void Sender_NeedsAContactName()
+        {
+            // The create window checks SenderAddress.Error before it submits.
+            var sender = new SendAddressInfo { SendAddress = "1 Keji Road, Shenzhen" };
+
+            Assert.Equal("发件人姓名不能为空", sender.Error);
+        }
     }
 }
