@@ -135,8 +135,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this._cGoods != value;
-				if (flag)
+				if (this._cGoods != value)
 				{
 					this._cGoods = value;
 					this.OnPropertyChanged("CGoods");
@@ -152,8 +151,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this._cGoodsA != value;
-				if (flag)
+				if (this._cGoodsA != value)
 				{
 					this._cGoodsA = value;
 					this.OnPropertyChanged("CGoodsA");
@@ -171,8 +169,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			{
 				// Exact double comparison. A recomputed value that differs only by rounding still
 				// counts as a change.
-				bool flag = this.fPrice != value;
-				if (flag)
+				if (this.fPrice != value)
 				{
 					this.fPrice = value;
 					this.OnPropertyChanged("FPrice");
@@ -188,8 +185,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this.fWeight != value;
-				if (flag)
+				if (this.fWeight != value)
 				{
 					this.fWeight = value;
 					this.OnPropertyChanged("FWeight");
@@ -205,8 +201,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this.iQuantity != value;
-				if (flag)
+				if (this.iQuantity != value)
 				{
 					this.iQuantity = value;
 					this.OnPropertyChanged("IQuantity");
@@ -222,8 +217,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this._trackingNumber != value;
-				if (flag)
+				if (this._trackingNumber != value)
 				{
 					this._trackingNumber = value;
 					this.OnPropertyChanged("TrackingNumber");
@@ -239,8 +233,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this._num != value;
-				if (flag)
+				if (this._num != value)
 				{
 					this._num = value;
 					this.OnPropertyChanged("NUM");
@@ -256,8 +249,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this._emskind != value;
-				if (flag)
+				if (this._emskind != value)
 				{
 					this._emskind = value;
 					this.OnPropertyChanged("EMSKIND");
@@ -273,8 +265,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this._receiver != value;
-				if (flag)
+				if (this._receiver != value)
 				{
 					this._receiver = value;
 					this.OnPropertyChanged("Receiver");
@@ -290,8 +281,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this._rcountry != value;
-				if (flag)
+				if (this._rcountry != value)
 				{
 					this._rcountry = value;
 					this.OnPropertyChanged("Rcountry");
@@ -307,8 +297,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this._street1 != value;
-				if (flag)
+				if (this._street1 != value)
 				{
 					this._street1 = value;
 					this.OnPropertyChanged("Street1");
@@ -324,8 +313,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this._street2 != value;
-				if (flag)
+				if (this._street2 != value)
 				{
 					this._street2 = value;
 					this.OnPropertyChanged("Street2");
@@ -341,8 +329,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this._rsms != value;
-				if (flag)
+				if (this._rsms != value)
 				{
 					this._rsms = value;
 					this.OnPropertyChanged("RSMS");
@@ -358,8 +345,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this._rphone != value;
-				if (flag)
+				if (this._rphone != value)
 				{
 					this._rphone = value;
 					this.OnPropertyChanged("RPhone");
@@ -376,8 +362,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this._rPostCode != value;
-				if (flag)
+				if (this._rPostCode != value)
 				{
 					this._rPostCode = value;
 					this.OnPropertyChanged("RPostCode");
@@ -393,8 +378,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this._rCity != value;
-				if (flag)
+				if (this._rCity != value)
 				{
 					this._rCity = value;
 					this.OnPropertyChanged("RCity");
@@ -410,8 +394,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this._rProvince != value;
-				if (flag)
+				if (this._rProvince != value)
 				{
 					this._rProvince = value;
 					this.OnPropertyChanged("RProvince");
@@ -430,8 +413,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this._isSubmitted != value;
-				if (flag)
+				if (this._isSubmitted != value)
 				{
 					this._isSubmitted = value;
 					this.OnPropertyChanged("IsSubmitted");
@@ -447,8 +429,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			private set
 			{
-				bool flag = this._hasErrorMessage != value;
-				if (flag)
+				if (this._hasErrorMessage != value)
 				{
 					this._hasErrorMessage = value;
 					this.OnPropertyChanged("HasErrorMessage");
@@ -464,8 +445,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 			}
 			set
 			{
-				bool flag = this._errorMessage != value;
-				if (flag)
+				if (this._errorMessage != value)
 				{
 					this._errorMessage = value;
 					this.HasErrorMessage = !string.IsNullOrWhiteSpace(value);
@@ -514,13 +494,11 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 							{
 								if (text == "RProvince")
 								{
-									bool flag = string.IsNullOrWhiteSpace(this.RProvince);
-									if (flag)
+									if (string.IsNullOrWhiteSpace(this.RProvince))
 									{
 										return Properties.Resources.NotNull;
 									}
-									bool flag2 = this.RProvince.Length > 63;
-									if (flag2)
+									if (this.RProvince.Length > 63)
 									{
 										return Properties.Resources.Overlength;
 									}
@@ -528,13 +506,11 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 							}
 							else
 							{
-								bool flag3 = string.IsNullOrWhiteSpace(this.RPostCode);
-								if (flag3)
+								if (string.IsNullOrWhiteSpace(this.RPostCode))
 								{
 									return Properties.Resources.NotNull;
 								}
-								bool flag4 = this.RPostCode.Length > 15;
-								if (flag4)
+								if (this.RPostCode.Length > 15)
 								{
 									return Properties.Resources.Overlength;
 								}
@@ -542,8 +518,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 						}
 						else
 						{
-							bool flag5 = string.IsNullOrWhiteSpace(this.RCity);
-							if (flag5)
+							if (string.IsNullOrWhiteSpace(this.RCity))
 							{
 								return Properties.Resources.NotNull;
 							}
@@ -553,13 +528,11 @@ namespace JSON.GTA.Logistics.Adakd2EUB
 					{
 						// The blank check comes before the length check, so Length is never read
 						// on null.
-						bool flag6 = string.IsNullOrWhiteSpace(this.Receiver);
-						if (flag6)
+						if (string.IsNullOrWhiteSpace(this.Receiver))
 						{
 							return Properties.Resources.NotNull;
 						}
-						bool flag7 = this.Receiver.Length > 63;
-						if (flag7)
+						if (this.Receiver.Length > 63)
 						{
 							return Properties.Resources.Overlength;
 						}

@@ -171,8 +171,7 @@ namespace JSON.GTA.Logistics.CydaTix
 				decimal? num = value;
 				// Counts as a change unless both values are null, or both have the same value. For
 				// example, null to 0 raises FIValue, while 5 to 5 does not.
-				bool flag = !(fiValue.GetValueOrDefault() == num.GetValueOrDefault() & (fiValue != null == (num != null)));
-				if (flag)
+				if (!(fiValue.GetValueOrDefault() == num.GetValueOrDefault() & (fiValue != null == (num != null))))
 				{
 					this._fiValue = value;
 					this.OnPropertyChanged("FIValue");
@@ -188,8 +187,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._cridCard != value;
-				if (flag)
+				if (this._cridCard != value)
 				{
 					this._cridCard = value;
 					this.OnPropertyChanged("CridCard");
@@ -205,8 +203,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._taxNo != value;
-				if (flag)
+				if (this._taxNo != value)
 				{
 					this._taxNo = value;
 					this.OnPropertyChanged("TaxNo");
@@ -224,8 +221,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._containProducts != value;
-				if (flag)
+				if (this._containProducts != value)
 				{
 					this._containProducts = value;
 					this.OnPropertyChanged("ContainProducts");
@@ -243,8 +239,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			{
 				// MyType is compared by reference here unless it overloads !=. Setting an equal
 				// but distinct instance still raises the event.
-				bool flag = this._itemType != value;
-				if (flag)
+				if (this._itemType != value)
 				{
 					this._itemType = value;
 					this.OnPropertyChanged("ItemType");
@@ -260,8 +255,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._nLanuage != value;
-				if (flag)
+				if (this._nLanuage != value)
 				{
 					this._nLanuage = value;
 					this.OnPropertyChanged("NLanguage");
@@ -277,8 +271,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._npayWay != value;
-				if (flag)
+				if (this._npayWay != value)
 				{
 					this._npayWay = value;
 					this.OnPropertyChanged("NpayWay");
@@ -294,8 +287,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._trackingNumber != value;
-				if (flag)
+				if (this._trackingNumber != value)
 				{
 					this._trackingNumber = value;
 					this.OnPropertyChanged("TrackingNumber");
@@ -311,8 +303,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._num != value;
-				if (flag)
+				if (this._num != value)
 				{
 					this._num = value;
 					this.OnPropertyChanged("NUM");
@@ -328,8 +319,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._emskind != value;
-				if (flag)
+				if (this._emskind != value)
 				{
 					this._emskind = value;
 					this.OnPropertyChanged("EMSKIND");
@@ -345,8 +335,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._receiver != value;
-				if (flag)
+				if (this._receiver != value)
 				{
 					this._receiver = value;
 					this.OnPropertyChanged("Receiver");
@@ -362,8 +351,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._rcountry != value;
-				if (flag)
+				if (this._rcountry != value)
 				{
 					this._rcountry = value;
 					this.OnPropertyChanged("Rcountry");
@@ -379,8 +367,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._street1 != value;
-				if (flag)
+				if (this._street1 != value)
 				{
 					this._street1 = value;
 					this.OnPropertyChanged("Street1");
@@ -396,8 +383,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._street2 != value;
-				if (flag)
+				if (this._street2 != value)
 				{
 					this._street2 = value;
 					this.OnPropertyChanged("Street2");
@@ -413,8 +399,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._rsms != value;
-				if (flag)
+				if (this._rsms != value)
 				{
 					this._rsms = value;
 					this.OnPropertyChanged("RSMS");
@@ -430,8 +415,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._rphone != value;
-				if (flag)
+				if (this._rphone != value)
 				{
 					this._rphone = value;
 					this.OnPropertyChanged("RPhone");
@@ -447,8 +431,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._ruinitName != value;
-				if (flag)
+				if (this._ruinitName != value)
 				{
 					this._ruinitName = value;
 					this.OnPropertyChanged("RuinitName");
@@ -464,8 +447,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._rPostCode != value;
-				if (flag)
+				if (this._rPostCode != value)
 				{
 					this._rPostCode = value;
 					this.OnPropertyChanged("RPostCode");
@@ -481,8 +463,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._rCity != value;
-				if (flag)
+				if (this._rCity != value)
 				{
 					this._rCity = value;
 					this.OnPropertyChanged("RCity");
@@ -498,8 +479,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._rProvince != value;
-				if (flag)
+				if (this._rProvince != value)
 				{
 					this._rProvince = value;
 					this.OnPropertyChanged("RProvince");
@@ -515,8 +495,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._rEmail != value;
-				if (flag)
+				if (this._rEmail != value)
 				{
 					this._rEmail = value;
 					this.OnPropertyChanged("REmail");
@@ -532,8 +511,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._memo != value;
-				if (flag)
+				if (this._memo != value)
 				{
 					this._memo = value;
 					this.OnPropertyChanged("Memo");
@@ -549,8 +527,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._md5 != value;
-				if (flag)
+				if (this._md5 != value)
 				{
 					this._md5 = value;
 					this.OnPropertyChanged("MD5");
@@ -566,8 +543,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._isSubmitted != value;
-				if (flag)
+				if (this._isSubmitted != value)
 				{
 					this._isSubmitted = value;
 					this.OnPropertyChanged("IsSubmitted");
@@ -585,8 +561,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			// blank.
 			private set
 			{
-				bool flag = this._hasErrorMessage != value;
-				if (flag)
+				if (this._hasErrorMessage != value)
 				{
 					this._hasErrorMessage = value;
 					this.OnPropertyChanged("HasErrorMessage");
@@ -604,8 +579,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			// event see both values in agreement.
 			set
 			{
-				bool flag = this._errorMessage != value;
-				if (flag)
+				if (this._errorMessage != value)
 				{
 					this._errorMessage = value;
 					this.HasErrorMessage = !string.IsNullOrWhiteSpace(value);
@@ -656,13 +630,11 @@ namespace JSON.GTA.Logistics.CydaTix
 							{
 								if (text == "RProvince")
 								{
-									bool flag = string.IsNullOrWhiteSpace(this.RProvince);
-									if (flag)
+									if (string.IsNullOrWhiteSpace(this.RProvince))
 									{
 										return "该字段不能为空。";
 									}
-									bool flag2 = this.RProvince.Length > 63;
-									if (flag2)
+									if (this.RProvince.Length > 63)
 									{
 										return "此字段超出了指定的长度！";
 									}
@@ -671,13 +643,11 @@ namespace JSON.GTA.Logistics.CydaTix
 							else
 							{
 								// The postcode may not be blank or longer than 15 characters.
-								bool flag3 = string.IsNullOrWhiteSpace(this.RPostCode);
-								if (flag3)
+								if (string.IsNullOrWhiteSpace(this.RPostCode))
 								{
 									return "该字段不能为空。";
 								}
-								bool flag4 = this.RPostCode.Length > 15;
-								if (flag4)
+								if (this.RPostCode.Length > 15)
 								{
 									return "此字段超出了指定的长度！";
 								}
@@ -686,8 +656,7 @@ namespace JSON.GTA.Logistics.CydaTix
 						else
 						{
 							// The city is only checked for blank. It has no length limit.
-							bool flag5 = string.IsNullOrWhiteSpace(this.RCity);
-							if (flag5)
+							if (string.IsNullOrWhiteSpace(this.RCity))
 							{
 								return "该字段不能为空。";
 							}
@@ -695,13 +664,11 @@ namespace JSON.GTA.Logistics.CydaTix
 					}
 					else
 					{
-						bool flag6 = string.IsNullOrWhiteSpace(this.Receiver);
-						if (flag6)
+						if (string.IsNullOrWhiteSpace(this.Receiver))
 						{
 							return "该字段不能为空。";
 						}
-						bool flag7 = this.Receiver.Length > 63;
-						if (flag7)
+						if (this.Receiver.Length > 63)
 						{
 							return "此字段超出了指定的长度！";
 						}

@@ -113,8 +113,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._cGoods != value;
-				if (flag)
+				if (this._cGoods != value)
 				{
 					this._cGoods = value;
 					this.OnPropertyChanged("CGoods");
@@ -130,8 +129,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._cGoodsA != value;
-				if (flag)
+				if (this._cGoodsA != value)
 				{
 					this._cGoodsA = value;
 					this.OnPropertyChanged("CGoodsA");
@@ -149,8 +147,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			{
 				// Exact double comparison. A recomputed value that differs only by rounding still
 				// counts as a change.
-				bool flag = this.fPrice != value;
-				if (flag)
+				if (this.fPrice != value)
 				{
 					this.fPrice = value;
 					this.OnPropertyChanged("FPrice");
@@ -166,8 +163,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this.fWeight != value;
-				if (flag)
+				if (this.fWeight != value)
 				{
 					this.fWeight = value;
 					this.OnPropertyChanged("FWeight");
@@ -183,8 +179,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this.iQuantity != value;
-				if (flag)
+				if (this.iQuantity != value)
 				{
 					this.iQuantity = value;
 					this.OnPropertyChanged("IQuantity");
@@ -200,8 +195,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._trackingNumber != value;
-				if (flag)
+				if (this._trackingNumber != value)
 				{
 					this._trackingNumber = value;
 					this.OnPropertyChanged("TrackingNumber");
@@ -217,8 +211,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._num != value;
-				if (flag)
+				if (this._num != value)
 				{
 					this._num = value;
 					this.OnPropertyChanged("NUM");
@@ -234,8 +227,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._emskind != value;
-				if (flag)
+				if (this._emskind != value)
 				{
 					this._emskind = value;
 					this.OnPropertyChanged("EMSKIND");
@@ -251,8 +243,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._receiver != value;
-				if (flag)
+				if (this._receiver != value)
 				{
 					this._receiver = value;
 					this.OnPropertyChanged("Receiver");
@@ -268,8 +259,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._rcountry != value;
-				if (flag)
+				if (this._rcountry != value)
 				{
 					this._rcountry = value;
 					this.OnPropertyChanged("Rcountry");
@@ -285,8 +275,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._street1 != value;
-				if (flag)
+				if (this._street1 != value)
 				{
 					this._street1 = value;
 					this.OnPropertyChanged("Street1");
@@ -302,8 +291,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._street2 != value;
-				if (flag)
+				if (this._street2 != value)
 				{
 					this._street2 = value;
 					this.OnPropertyChanged("Street2");
@@ -319,8 +307,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._rsms != value;
-				if (flag)
+				if (this._rsms != value)
 				{
 					this._rsms = value;
 					this.OnPropertyChanged("RSMS");
@@ -336,8 +323,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._rphone != value;
-				if (flag)
+				if (this._rphone != value)
 				{
 					this._rphone = value;
 					this.OnPropertyChanged("RPhone");
@@ -353,8 +339,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._ruinitName != value;
-				if (flag)
+				if (this._ruinitName != value)
 				{
 					this._ruinitName = value;
 					this.OnPropertyChanged("RuinitName");
@@ -370,8 +355,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._rPostCode != value;
-				if (flag)
+				if (this._rPostCode != value)
 				{
 					this._rPostCode = value;
 					this.OnPropertyChanged("RPostCode");
@@ -387,8 +371,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._rCity != value;
-				if (flag)
+				if (this._rCity != value)
 				{
 					this._rCity = value;
 					this.OnPropertyChanged("RCity");
@@ -404,8 +387,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._rProvince != value;
-				if (flag)
+				if (this._rProvince != value)
 				{
 					this._rProvince = value;
 					this.OnPropertyChanged("RProvince");
@@ -421,8 +403,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._rEmail != value;
-				if (flag)
+				if (this._rEmail != value)
 				{
 					this._rEmail = value;
 					this.OnPropertyChanged("REmail");
@@ -438,8 +419,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._memo != value;
-				if (flag)
+				if (this._memo != value)
 				{
 					this._memo = value;
 					this.OnPropertyChanged("Memo");
@@ -455,8 +435,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._md5 != value;
-				if (flag)
+				if (this._md5 != value)
 				{
 					this._md5 = value;
 					this.OnPropertyChanged("MD5");
@@ -472,8 +451,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._isSubmitted != value;
-				if (flag)
+				if (this._isSubmitted != value)
 				{
 					this._isSubmitted = value;
 					this.OnPropertyChanged("IsSubmitted");
@@ -489,8 +467,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			private set
 			{
-				bool flag = this._hasErrorMessage != value;
-				if (flag)
+				if (this._hasErrorMessage != value)
 				{
 					this._hasErrorMessage = value;
 					this.OnPropertyChanged("HasErrorMessage");
@@ -506,8 +483,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._errorMessage != value;
-				if (flag)
+				if (this._errorMessage != value)
 				{
 					this._errorMessage = value;
 					this.HasErrorMessage = !string.IsNullOrWhiteSpace(value);
@@ -556,13 +532,11 @@ namespace JSON.GTA.Logistics.CydaTix
 							{
 								if (text == "RProvince")
 								{
-									bool flag = string.IsNullOrWhiteSpace(this.RProvince);
-									if (flag)
+									if (string.IsNullOrWhiteSpace(this.RProvince))
 									{
 										return ResxInfo.NotNull;
 									}
-									bool flag2 = this.RProvince.Length > 63;
-									if (flag2)
+									if (this.RProvince.Length > 63)
 									{
 										return ResxInfo.Overlength;
 									}
@@ -570,13 +544,11 @@ namespace JSON.GTA.Logistics.CydaTix
 							}
 							else
 							{
-								bool flag3 = string.IsNullOrWhiteSpace(this.RPostCode);
-								if (flag3)
+								if (string.IsNullOrWhiteSpace(this.RPostCode))
 								{
 									return ResxInfo.NotNull;
 								}
-								bool flag4 = this.RPostCode.Length > 15;
-								if (flag4)
+								if (this.RPostCode.Length > 15)
 								{
 									return ResxInfo.Overlength;
 								}
@@ -584,8 +556,7 @@ namespace JSON.GTA.Logistics.CydaTix
 						}
 						else
 						{
-							bool flag5 = string.IsNullOrWhiteSpace(this.RCity);
-							if (flag5)
+							if (string.IsNullOrWhiteSpace(this.RCity))
 							{
 								return ResxInfo.NotNull;
 							}
@@ -595,13 +566,11 @@ namespace JSON.GTA.Logistics.CydaTix
 					{
 						// The blank check comes before the length check, so Length is never read
 						// on null.
-						bool flag6 = string.IsNullOrWhiteSpace(this.Receiver);
-						if (flag6)
+						if (string.IsNullOrWhiteSpace(this.Receiver))
 						{
 							return ResxInfo.NotNull;
 						}
-						bool flag7 = this.Receiver.Length > 63;
-						if (flag7)
+						if (this.Receiver.Length > 63)
 						{
 							return ResxInfo.Overlength;
 						}

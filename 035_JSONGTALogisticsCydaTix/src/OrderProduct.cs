@@ -81,8 +81,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._skuCode != value;
-				if (flag)
+				if (this._skuCode != value)
 				{
 					this._skuCode = value;
 					this.OnPropertyChanged("SkuCode");
@@ -98,8 +97,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._productUrl != value;
-				if (flag)
+				if (this._productUrl != value)
 				{
 					this._productUrl = value;
 					this.OnPropertyChanged("ProductUrl");
@@ -115,8 +113,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._declareNameEn != value;
-				if (flag)
+				if (this._declareNameEn != value)
 				{
 					this._declareNameEn = value;
 					this.OnPropertyChanged("DeclareNameEn");
@@ -132,8 +129,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._declareNameCn != value;
-				if (flag)
+				if (this._declareNameCn != value)
 				{
 					this._declareNameCn = value;
 					this.OnPropertyChanged("DeclareNameCn");
@@ -149,8 +145,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._declarePrice != value;
-				if (flag)
+				if (this._declarePrice != value)
 				{
 					this._declarePrice = value;
 					this.OnPropertyChanged("DeclarePrice");
@@ -166,8 +161,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._declareQuantity != value;
-				if (flag)
+				if (this._declareQuantity != value)
 				{
 					this._declareQuantity = value;
 					this.OnPropertyChanged("DeclareQuantity");
@@ -183,8 +177,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._declareWeight != value;
-				if (flag)
+				if (this._declareWeight != value)
 				{
 					this._declareWeight = value;
 					this.OnPropertyChanged("DeclareWeight");
@@ -200,8 +193,7 @@ namespace JSON.GTA.Logistics.CydaTix
 			}
 			set
 			{
-				bool flag = this._hsCode != value;
-				if (flag)
+				if (this._hsCode != value)
 				{
 					this._hsCode = value;
 					this.OnPropertyChanged("HsCode");
@@ -253,27 +245,21 @@ namespace JSON.GTA.Logistics.CydaTix
 				{
 					if (text == "DeclareNameEn")
 					{
-						bool flag = string.IsNullOrEmpty(this.DeclareNameEn);
-						bool flag2 = flag;
-						if (flag2)
+						if (string.IsNullOrEmpty(this.DeclareNameEn))
 						{
 							return string.Format(Formats.NotNull, Keywords.DeclareNameEn);
 						}
 					}
 					else if (text == "DeclarePrice")
 					{
-						bool flag3 = this.DeclarePrice <= 0.0;
-						bool flag4 = flag3;
-						if (flag4)
+						if (this.DeclarePrice <= 0.0)
 						{
 							return string.Format(Formats.GreaterThanZero, Keywords.DeclarePrice);
 						}
 					}
 					else if (text == "DeclareQuantity")
 					{
-						bool flag5 = this.DeclareQuantity <= 0;
-						bool flag6 = flag5;
-						if (flag6)
+						if (this.DeclareQuantity <= 0)
 						{
 							return string.Format(Formats.GreaterThanZero, Keywords.DeclareQuantity);
 						}
