@@ -22,7 +22,7 @@ namespace JSON.GTA.Logistics.CDEKHaiWai
         public LogisticsCompany Company
         {
             // Casts a raw number to the enum (166 is CDEK_HaiWai).
-            get { return (LogisticsCompany)166; }
+            get { return LogisticsCompany.CDEK_HaiWai; }
         }
 
         /// <summary>

@@ -461,7 +461,7 @@ namespace JSON.GTA.Logistics.CydaTix
         {
             // The mapping is built from the distinct shop shipping ways of the source orders. When
             // it comes back null, each order keeps its current channel.
-            var mappingWays = new LogisticsHelper().Mapping(shopType, (LogisticsCompany)94, source.Select(s => s.OldLogistics.ShippingWay).Distinct().ToArray(), Channels.Select(c => c).ToArray(),true);
+            var mappingWays = new LogisticsHelper().Mapping(shopType, LogisticsCompany.中国邮政大包, source.Select(s => s.OldLogistics.ShippingWay).Distinct().ToArray(), Channels.Select(c => c).ToArray(),true);
             if (mappingWays != null)
             {
                 foreach (var order in Orders)

@@ -18,12 +18,12 @@ namespace JSON.GTA.Logistics.MitaVik
         /// 获取配置文件里存储的账号密码
         /// </summary>
         /// <returns></returns>
-        public static string[] GetAccount(LogisticsCompany company = (LogisticsCompany)0)
+        public static string[] GetAccount(LogisticsCompany company = LogisticsCompany.None)
         {
             try
             {
                 string[] str = null;
-                if (company == (LogisticsCompany)0)
+                if (company == LogisticsCompany.None)
                 {
                     str = LogisticsClientHelper.Read(MainWindow.Company);
                 }
@@ -60,16 +60,16 @@ namespace JSON.GTA.Logistics.MitaVik
         /// </summary>
         /// <param name="company"></param>
         /// <returns></returns>
-        public static bool CheckAccount(LogisticsCompany company = (LogisticsCompany)0)
+        public static bool CheckAccount(LogisticsCompany company = LogisticsCompany.None)
         {
             string[] str = null;
-            if (company != (LogisticsCompany)0)
+            if (company != LogisticsCompany.None)
             {
                 str = GetAccount(company);
             }
             else
             {
-                str = GetAccount((LogisticsCompany)0);
+                str = GetAccount(LogisticsCompany.None);
             }
             if (str != null && str.Length >= 2) { return true; }
             return false;

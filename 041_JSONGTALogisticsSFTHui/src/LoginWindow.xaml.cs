@@ -16,7 +16,7 @@ namespace JSON.GTA.Logistics.SFTHui
 		public LoginWindow()
 		{
 			InitializeComponent();
-            var data=LogisticsClientHelper.Read((LogisticsCompany)219);
+            var data=LogisticsClientHelper.Read(LogisticsCompany.SFExpress);
             if (data != null && data.Length >= 2 && data.Length <= 3)
             {
                 this.txtCustomerCode.Text = data[0];
@@ -69,7 +69,7 @@ namespace JSON.GTA.Logistics.SFTHui
                 ControlLibrary.MessageBoxHelper.ShowMessage(Properties.Resources.UserTokenNotNull);
                 return;
             }
-            LogisticsClientHelper.Save((LogisticsCompany)219, new string[] { this.txtCustomerCode.Text, this.txtAccountKey.Text, this.txtCardId.Text });
+            LogisticsClientHelper.Save(LogisticsCompany.SFExpress, new string[] { this.txtCustomerCode.Text, this.txtAccountKey.Text, this.txtCardId.Text });
             // Setting DialogResult closes the dialog and makes ShowWindow return true.
             this.DialogResult = true;
 		}

@@ -74,7 +74,7 @@ namespace JSON.GTA.Logistics.SFTHui
                 writer.WriteStartElement("Request");
                 CreateArrtibuteString(writer, "service", "PrintOrderService");
                 CreateArrtibuteString(writer, "lang", "zh-CN");
-                var logisitsInfo = LogisticsClientHelper.Read((LogisticsCompany)219);
+                var logisitsInfo = LogisticsClientHelper.Read(LogisticsCompany.SFExpress);
                 // The Head value is taken from the stored account only when all three entries are
                 // present; otherwise a literal comma is sent.
                 if (logisitsInfo != null && logisitsInfo.Length == 3)

@@ -16,7 +16,7 @@ namespace JSON.GTA.Logistics.SFTHui
         {
             get
             {
-                return (LogisticsCompany)219;
+                return LogisticsCompany.SFExpress;
             }
         }
 

@@ -680,7 +680,7 @@ namespace JSON.GTA.Logistics.ZENRIRO
 
             public string GetPostType(LogisticsCompany company)
             {
-                if ((int)company == 206)
+                if (company == LogisticsCompany.SFect)
                 {
                     // Form-encoded body. Values are concatenated without URL encoding, so the
                     // stored account values are sent exactly as they are.

@@ -2,7 +2,7 @@ namespace JSON.GTA.Logistics
 {
     /// <summary>
     /// 物流公司。插件以其中一项注册（ILogistics2.Company），账号与渠道映射按此项保存。
-    /// 代码中以数字转换的值保持不变：(LogisticsCompany)166、(LogisticsCompany)219、206（SFect）。
+    /// 各项的数值是保存的编号，保持不变（如 CDEK_HaiWai 166、SFect 206、SFExpress 219）。
     /// 同一公司的两种写法是同一个值的别名；None、NotSet、Default 都表示未选择物流公司。
     /// </summary>
     public enum LogisticsCompany
