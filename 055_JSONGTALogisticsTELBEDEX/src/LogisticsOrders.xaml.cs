@@ -125,25 +125,25 @@ namespace JSON.GTA.Logistics.TELBEDEX
         private void DeclarePiecesSetAs_Click(object sender, RoutedEventArgs e)
         {
             string tag = ((MenuItem) e.OriginalSource).Tag as string;
-            int num = 0;
-            if (InputDialog.ShowInputDialog(string.Format("将申报数量统一设置为{0}", this.Converter(tag)), ref num))
+            int value = 0;
+            if (InputDialog.ShowInputDialog(string.Format("将申报数量统一设置为{0}", this.Converter(tag)), ref value))
             {
-                foreach (OrderInfo order2 in this._viewModel.Items)
+                foreach (OrderInfo order in this._viewModel.Items)
                 {
-                    foreach (OrderProduct detail in order2.DeclareInvoices)
+                    foreach (OrderProduct detail in order.DeclareInvoices)
                     {
                         // Calc works on int, so the uint quantity is cast before the operation and
                         // back afterwards.
-                        int num2 = this.Calc((int) detail.Quantity, num, tag);
+                        int quantity = this.Calc((int) detail.Quantity, value, tag);
                         // Quantities are never left below 1: 3 Subtract 5 gives -2, which is
                         // stored as 1.
-                        if (num2 < 1)
+                        if (quantity < 1)
                         {
                             detail.Quantity = 1;
                         }
                         else
                         {
-                            detail.Quantity = (uint) num2;
+                            detail.Quantity = (uint) quantity;
                         }
                     }
                 }
@@ -156,9 +156,9 @@ namespace JSON.GTA.Logistics.TELBEDEX
             double d = 0.0;
             if (InputDialog.ShowInputDialog(string.Format("将申报价格{0}", this.Converter(tag)), ref d))
             {
-                foreach (OrderInfo order2 in this._viewModel.Items)
+                foreach (OrderInfo order in this._viewModel.Items)
                 {
-                    foreach (OrderProduct product in order2.DeclareInvoices)
+                    foreach (OrderProduct product in order.DeclareInvoices)
                     {
                         // Every declared line of every listed order is changed, not just the
                         // selected rows.
@@ -185,9 +185,9 @@ namespace JSON.GTA.Logistics.TELBEDEX
             string input = string.Empty;
             if (InputDialog.ShowInputDialog("统一设置海关编码", ref input))
             {
-                foreach (OrderInfo order2 in this._viewModel.Items)
+                foreach (OrderInfo order in this._viewModel.Items)
                 {
-                    foreach (OrderProduct product in order2.DeclareInvoices)
+                    foreach (OrderProduct product in order.DeclareInvoices)
                     {
                         product.ItemId = input;
                     }
@@ -197,27 +197,26 @@ namespace JSON.GTA.Logistics.TELBEDEX
 
         private void Mobile_Click(object sender, RoutedEventArgs e)
         {
-            string str = string.Empty;
+            string input = string.Empty;
             // Tag "1" puts the input in front of the current mobile number, "2" replaces it; any
             // other tag leaves orders unchanged.
-            string str2 = ((MenuItem) e.OriginalSource).Tag.ToString();
-            if (InputDialog.ShowInputDialog("统一设置手机为：", ref str))
+            string tag = ((MenuItem) e.OriginalSource).Tag.ToString();
+            if (InputDialog.ShowInputDialog("统一设置手机为：", ref input))
             {
-                foreach (OrderInfo order2 in this._viewModel.Items)
+                foreach (OrderInfo order in this._viewModel.Items)
                 {
-                    string str3 = str2;
-                    if (str3 != null)
+                    if (tag != null)
                     {
-                        if (!(str3 == "1"))
+                        if (!(tag == "1"))
                         {
-                            if (str3 == "2")
+                            if (tag == "2")
                             {
-                                order2.Mobile = str;
+                                order.Mobile = input;
                             }
                         }
                         else
                         {
-                            order2.Mobile = string.Concat(str, order2.Mobile);
+                            order.Mobile = string.Concat(input, order.Mobile);
                             continue;
                         }
                         continue;
@@ -228,27 +227,26 @@ namespace JSON.GTA.Logistics.TELBEDEX
 
         private void Phone_Click(object sender, RoutedEventArgs e)
         {
-            string str = string.Empty;
+            string input = string.Empty;
             // Same rules as Mobile_Click: "1" adds the input as a prefix, "2" replaces the phone
             // number.
-            string str2 = ((MenuItem) e.OriginalSource).Tag.ToString();
-            if (InputDialog.ShowInputDialog("统一设置电话为：", ref str))
+            string tag = ((MenuItem) e.OriginalSource).Tag.ToString();
+            if (InputDialog.ShowInputDialog("统一设置电话为：", ref input))
             {
-                foreach (OrderInfo order2 in this._viewModel.Items)
+                foreach (OrderInfo order in this._viewModel.Items)
                 {
-                    string str3 = str2;
-                    if (str3 != null)
+                    if (tag != null)
                     {
-                        if (!(str3 == "1"))
+                        if (!(tag == "1"))
                         {
-                            if (str3 == "2")
+                            if (tag == "2")
                             {
-                                order2.Phone = str;
+                                order.Phone = input;
                             }
                         }
                         else
                         {
-                            order2.Phone = string.Concat(str, order2.Phone);
+                            order.Phone = string.Concat(input, order.Phone);
                             continue;
                         }
                         continue;
@@ -261,20 +259,20 @@ namespace JSON.GTA.Logistics.TELBEDEX
         {
             MenuItem item = (MenuItem) sender;
             string str = item.Tag.ToString();
-            foreach (OrderInfo order2 in this._viewModel.Items)
+            foreach (OrderInfo order in this._viewModel.Items)
             {
                 // An order with no city list triggers a reload of city data before its shipping
                 // method is set.
-                if ((order2.OrderCitys != null) && (order2.OrderCitys.Count != 0))
+                if ((order.OrderCitys != null) && (order.OrderCitys.Count != 0))
                 {
                     // FirstOrDefault gives null when no entry in MethodDic has this value, which
                     // clears the method.
-                    order2.Method = Enumerable.FirstOrDefault<Map>(this._viewModel.MethodDic, s => s.Value == str);
+                    order.Method = Enumerable.FirstOrDefault<Map>(this._viewModel.MethodDic, s => s.Value == str);
                 }
                 else
                 {
                     this._viewModel.GetCitysite();
-                    order2.Method = Enumerable.FirstOrDefault<Map>(this._viewModel.MethodDic, s => s.Value == str);
+                    order.Method = Enumerable.FirstOrDefault<Map>(this._viewModel.MethodDic, s => s.Value == str);
                 }
             }
         }
@@ -287,9 +285,9 @@ namespace JSON.GTA.Logistics.TELBEDEX
             // nothing.
             if (int.TryParse(item.Tag.ToString(), out num))
             {
-                foreach (OrderInfo order2 in this._viewModel.Items)
+                foreach (OrderInfo order in this._viewModel.Items)
                 {
-                    order2.Pay = num;
+                    order.Pay = num;
                 }
             }
         }
@@ -318,9 +316,9 @@ namespace JSON.GTA.Logistics.TELBEDEX
         {
             if (MessageBoxHelper.Confirm(Confirms.ResetAllItems))
             {
-                foreach (OrderInfo order2 in this._viewModel.Items)
+                foreach (OrderInfo order in this._viewModel.Items)
                 {
-                    order2.Reset();
+                    order.Reset();
                 }
             }
         }
