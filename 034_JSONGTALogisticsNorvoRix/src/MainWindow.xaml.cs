@@ -110,7 +110,7 @@ namespace JSON.GTA.Logistics.NorvoRix
         private void DeclareNameSetAsCN_Click(object sender, System.Windows.RoutedEventArgs e)
         {
             // The handler sits on the parent item, so the clicked child is read from
-            // OriginalSource. Clicking the parent itself gives a null Tag.
+            // OriginalSource.
             string type = ((MenuItem)e.OriginalSource).Tag.ToString();
             if (type == "Replace")
             {
