@@ -229,30 +229,30 @@ namespace JSON.GTA.Logistics.DranoRo
                 // or from parsing are shown as a message here.
                 try
                 {
-                using (var client = new WebClient())
-                {
-                    string result = Encoding.UTF8.GetString(client.UploadData(String.Format(Common.GetSubmitUri(Company), "searchPrintPaper"), Encoding.UTF8.GetBytes(xmlRoot)));
-                    if (result != null)
+                    using (var client = new WebClient())
                     {
-                        var jsonObj = JObject.Parse(result);
-                        if (jsonObj["statusCode"].Value<string>() == "success")
+                        string result = Encoding.UTF8.GetString(client.UploadData(String.Format(Common.GetSubmitUri(Company), "searchPrintPaper"), Encoding.UTF8.GetBytes(xmlRoot)));
+                        if (result != null)
                         {
-                            // A fresh list replaces the old one on each success. When the server
-                            // fails, the previous size list stays in place.
-                            PrintList = new List<KeyValuePair<string, string>>();
-                            JArray jArray = jsonObj["returnDatas"].Value<JArray>();
-                            foreach (var jtern in jArray)
+                            var jsonObj = JObject.Parse(result);
+                            if (jsonObj["statusCode"].Value<string>() == "success")
                             {
-                                var paperName = jtern.Value<string>("paperName");//单证名称
-                                var paperCode = jtern.Value<string>("paperCode");//单证代码
-                                PrintList.Add(new KeyValuePair<string, string>(paperName, paperCode));
+                                // A fresh list replaces the old one on each success. When the server
+                                // fails, the previous size list stays in place.
+                                PrintList = new List<KeyValuePair<string, string>>();
+                                JArray jArray = jsonObj["returnDatas"].Value<JArray>();
+                                foreach (var jtern in jArray)
+                                {
+                                    var paperName = jtern.Value<string>("paperName");//单证名称
+                                    var paperCode = jtern.Value<string>("paperCode");//单证代码
+                                    PrintList.Add(new KeyValuePair<string, string>(paperName, paperCode));
+                                }
+                                labelSize.ItemsSource = PrintList;
                             }
-                            labelSize.ItemsSource = PrintList;
+                            else
+                                MessageBoxHelper.ShowMessage(jsonObj["message"].Value<string>());
                         }
-                        else
-                            MessageBoxHelper.ShowMessage(jsonObj["message"].Value<string>());
                     }
-                }
                 }
                 catch (Exception ex)
                 {

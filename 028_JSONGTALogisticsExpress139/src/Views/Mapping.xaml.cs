@@ -58,7 +58,7 @@ namespace JSON.GTA.Logistics.Express139.Views
             if (!_viewModels.SaveMapping(_viewModels.ShopType, LogisticsCompany.Express139, _viewModels.SettingMaps)
                 && _viewModels.SettingMaps != null && _viewModels.SettingMaps.Count > 0)
             {
-                MessageBox.Show("保存映射失败。");
+                MessageBoxHelper.ShowMessage("保存映射失败。");
                 return false;
             }
 			DialogResult = true;

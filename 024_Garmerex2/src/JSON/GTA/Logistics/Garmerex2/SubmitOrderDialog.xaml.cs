@@ -287,36 +287,36 @@ namespace JSON.GTA.Logistics.Garmerex2
                     IsWaiting = true;
                     try
                     {
-                    for (var i = 0; i < orders.Length; i++)
-                    {
-                        WaitMessage = string.Format("正在提交第{0}/{1}个订单……", i + 1, orders.Length);
-                        // Each order is retried until its request returns or throws something
-                        // other than UnlicensedException; a failed license prompt ends the whole
-                        // batch, and later orders are never sent.
-                        while (true)
+                        for (var i = 0; i < orders.Length; i++)
                         {
-                            try
+                            WaitMessage = string.Format("正在提交第{0}/{1}个订单……", i + 1, orders.Length);
+                            // Each order is retried until its request returns or throws something
+                            // other than UnlicensedException; a failed license prompt ends the whole
+                            // batch, and later orders are never sent.
+                            while (true)
                             {
-                                new GarmerexRequestOrder(orders[i]).Request(Client.Company, Client.Account.Id, Client.Account.SecretKey);
-                            }
-                            catch (UnlicensedException)
-                            {
-                                // Accepting the account dialog retries the same order with the
-                                // updated account; cancelling stops here and clears the wait
-                                // overlay.
-                                if (ClientAccountDialog.ShowDialog(Client))
+                                try
                                 {
-                                    continue;
+                                    new GarmerexRequestOrder(orders[i]).Request(Client.Company, Client.Account.Id, Client.Account.SecretKey);
                                 }
-                                else
+                                catch (UnlicensedException)
                                 {
-                                    IsWaiting = false;
-                                    return;
+                                    // Accepting the account dialog retries the same order with the
+                                    // updated account; cancelling stops here and clears the wait
+                                    // overlay.
+                                    if (ClientAccountDialog.ShowDialog(Client))
+                                    {
+                                        continue;
+                                    }
+                                    else
+                                    {
+                                        IsWaiting = false;
+                                        return;
+                                    }
                                 }
+                                break;
                             }
-                            break;
                         }
-                    }
                     }
                     finally
                     {
