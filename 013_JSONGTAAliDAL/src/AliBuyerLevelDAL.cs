@@ -65,31 +65,31 @@ namespace JSON.GTA.Ali.DAL
             // across all instances. The finally block releases it.
             try
             {
-            using (SQLiteConnection conn = new SQLiteConnection(DatabaseInfo.AliBuyerLevel.ConnectionString))
-            {
-                conn.Open();
-                using (SQLiteTransaction transaction = conn.BeginTransaction())
+                using (SQLiteConnection conn = new SQLiteConnection(DatabaseInfo.AliBuyerLevel.ConnectionString))
                 {
-                    //开始更新数据库
-                    try
+                    conn.Open();
+                    using (SQLiteTransaction transaction = conn.BeginTransaction())
                     {
-                        // Writing also resets UpdateTime to now, which restarts the 20-day
-                        // validity window read by GetBuyerLevel.
-                        SetBuyerLevel(buyerCn, level, transaction);
-                        transaction.Commit();
-                        return true;
-                    }
-                    catch (Exception ex)
-                    {
-                        transaction.Rollback();
-                        throw ex;
-                    }
-                    finally
-                    {
-                        conn.Close();
+                        //开始更新数据库
+                        try
+                        {
+                            // Writing also resets UpdateTime to now, which restarts the 20-day
+                            // validity window read by GetBuyerLevel.
+                            SetBuyerLevel(buyerCn, level, transaction);
+                            transaction.Commit();
+                            return true;
+                        }
+                        catch (Exception ex)
+                        {
+                            transaction.Rollback();
+                            throw ex;
+                        }
+                        finally
+                        {
+                            conn.Close();
+                        }
                     }
                 }
-            }
             }
             finally
             {

@@ -114,71 +114,71 @@ namespace JSON.GTA.Ali.DAL
             DBLock.WaitOne();
             try
             {
-            using (SQLiteConnection conn = new SQLiteConnection(CurrentShop.ProductConnectionString))
-            {
-                conn.Open();
-                using (SQLiteTransaction transaction = conn.BeginTransaction())
+                using (SQLiteConnection conn = new SQLiteConnection(CurrentShop.ProductConnectionString))
                 {
-                    try
+                    conn.Open();
+                    using (SQLiteTransaction transaction = conn.BeginTransaction())
                     {
-                        string sql = "insert into AliImage2(ImageId,DisplayName,Url,Height,Width,FileSize,ReferenceCount,GroupId,Sort) values (@ImageId,@DisplayName,@Url,@Height,@Width,@FileSize,@ReferenceCount,@GroupId,@Sort)";
-                        // Sort is passed by ref so the caller can continue the sequence. Starting
-                        // from 10, three images get 11, 12 and 13, and the caller sees 13.
-                        foreach (AliImage2 image in images)
+                        try
                         {
-                            //创建search参数数组
-                            SQLiteParameter[] parms = new SQLiteParameter[]{                
-                            new SQLiteParameter("@ImageId", DbType.Int64){
-						        Value=image.Id
-                            },
-                            new SQLiteParameter("@DisplayName", DbType.String){
-						        Value=image.DisplayName
-                            },
-                            new SQLiteParameter("@Url", DbType.String){
-						        Value=image.Url
-                            },
-                            new SQLiteParameter("@Height", DbType.Int64){
-						        Value=image.Height
-                            },
-                            new SQLiteParameter("@Width", DbType.Int64){
-						        Value=image.Width
-                            },
-                            new SQLiteParameter("@FileSize", DbType.Int64){
-						        Value=image.FileSize
-                            },
-                            new SQLiteParameter("@ReferenceCount", DbType.Int64){
-						        Value=image.ReferenceCount
-                            },
-                            new SQLiteParameter("@GroupId", DbType.Int64){
-						        Value=image.GroupId
-                            },
-                            new SQLiteParameter("@Sort", DbType.Int64){
-                                Value=++sort
-                            }
-                        };
-                            //执行sql语句
-                            try
+                            string sql = "insert into AliImage2(ImageId,DisplayName,Url,Height,Width,FileSize,ReferenceCount,GroupId,Sort) values (@ImageId,@DisplayName,@Url,@Height,@Width,@FileSize,@ReferenceCount,@GroupId,@Sort)";
+                            // Sort is passed by ref so the caller can continue the sequence. Starting
+                            // from 10, three images get 11, 12 and 13, and the caller sees 13.
+                            foreach (AliImage2 image in images)
                             {
-                                // A failed insert for one image is swallowed. The remaining images
-                                // are still committed, and the failed one still used up a Sort
-                                // value.
-                                SqliteHelper.ExecuteNonQuery(transaction, CommandType.Text, sql, parms);
+                                //创建search参数数组
+                                SQLiteParameter[] parms = new SQLiteParameter[]{                
+                                new SQLiteParameter("@ImageId", DbType.Int64){
+    						        Value=image.Id
+                                },
+                                new SQLiteParameter("@DisplayName", DbType.String){
+    						        Value=image.DisplayName
+                                },
+                                new SQLiteParameter("@Url", DbType.String){
+    						        Value=image.Url
+                                },
+                                new SQLiteParameter("@Height", DbType.Int64){
+    						        Value=image.Height
+                                },
+                                new SQLiteParameter("@Width", DbType.Int64){
+    						        Value=image.Width
+                                },
+                                new SQLiteParameter("@FileSize", DbType.Int64){
+    						        Value=image.FileSize
+                                },
+                                new SQLiteParameter("@ReferenceCount", DbType.Int64){
+    						        Value=image.ReferenceCount
+                                },
+                                new SQLiteParameter("@GroupId", DbType.Int64){
+    						        Value=image.GroupId
+                                },
+                                new SQLiteParameter("@Sort", DbType.Int64){
+                                    Value=++sort
+                                }
+                            };
+                                //执行sql语句
+                                try
+                                {
+                                    // A failed insert for one image is swallowed. The remaining images
+                                    // are still committed, and the failed one still used up a Sort
+                                    // value.
+                                    SqliteHelper.ExecuteNonQuery(transaction, CommandType.Text, sql, parms);
+                                }
+                                catch { }
                             }
-                            catch { }
+                            transaction.Commit();
                         }
-                        transaction.Commit();
-                    }
-                    catch (Exception ex)
-                    {
-                        transaction.Rollback();
-                        throw ex;
-                    }
-                    finally
-                    {
-                        conn.Close();
+                        catch (Exception ex)
+                        {
+                            transaction.Rollback();
+                            throw ex;
+                        }
+                        finally
+                        {
+                            conn.Close();
+                        }
                     }
                 }
-            }
             }
             finally
             {

@@ -40,28 +40,28 @@ namespace JSON.GTA.Ali.DAL
             DBLock.WaitOne();
             try
             {
-            using (SQLiteConnection dbCon = new SQLiteConnection(DatabaseInfo.IssueDB.ConnectionString))
-            {
-                dbCon.Open();
-                using (SQLiteTransaction tran = dbCon.BeginTransaction())
+                using (SQLiteConnection dbCon = new SQLiteConnection(DatabaseInfo.IssueDB.ConnectionString))
                 {
-                    try
+                    dbCon.Open();
+                    using (SQLiteTransaction tran = dbCon.BeginTransaction())
                     {
-                        this.SetIssueInfo(issue, tran);
-                        tran.Commit();
-                        return true;
-                    }
-                    catch (Exception ex)
-                    {
-                        tran.Rollback();
-                        throw ex;
-                    }
-                    finally
-                    {
-                        dbCon.Close();
+                        try
+                        {
+                            this.SetIssueInfo(issue, tran);
+                            tran.Commit();
+                            return true;
+                        }
+                        catch (Exception ex)
+                        {
+                            tran.Rollback();
+                            throw ex;
+                        }
+                        finally
+                        {
+                            dbCon.Close();
+                        }
                     }
                 }
-            }
             }
             finally
             {

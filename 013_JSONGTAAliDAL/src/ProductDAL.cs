@@ -85,137 +85,137 @@ namespace JSON.GTA.Ali.DAL
 			DBLock.WaitOne();
 			try
 			{
-			using (SQLiteConnection connection = createSQLiteConnection())
-			{
-				connection.Open();
-				using (SQLiteTransaction transaction = connection.BeginTransaction())
+				using (SQLiteConnection connection = createSQLiteConnection())
 				{
-					try
+					connection.Open();
+					using (SQLiteTransaction transaction = connection.BeginTransaction())
 					{
-						StringBuilder sqlstring = new StringBuilder();
-						// REPLACE deletes any conflicting row and inserts a new one. Columns left
-						// out of this list, such as CREATE_DATE, do not carry over from the old
-						// row.
-						sqlstring.Append("REPLACE into ALI_PRODUCT(");
-						sqlstring.Append(" PRO_LOCAL_ID, PRODUCT_ID, GroupIds, PRODUCT_PRICE, IpmSkuStock, TEMPLATE_ID, IMAGES, ImageURLs, PRODUCT_UNIT, PACKAGE_TYPE, LOT_NUM, PACKAGE_WIDTH, DETAIL, PACKAGE_HEIGHT, GROSS_WEIGHT, IS_PACK_SELL, BASE_UNIT, ADD_UNIT, ADD_WEIGHT, WS_VALID_NUM, BULK_ORDER, BULK_DISCOUNT, DELIVERY_TIME, CATEGORY_ID, SUBJECT, KEYWORD, MORE_KEYWORDS1, MORE_KEYWORDS2, IS_BULK, PACKAGE_LENGTH, SKU_CODE, ERROR_MESSAGE, LOCAL_STATE, ONLINE_STATE, WS_OFFLINE_DATE, GMT_CREATE, OFFLINE_REASON, IS_TAOBAO, UPDATE_DATE, MAX_PRICE, MIN_PRICE, SOURCE, REMARK, PROMISETEMPLATEID, NAME_OF_PART, SizeChartId,[ReduceStrategy],MediaId,Diagnosis,DRPID,MobileDetail,BrandName,ModelName,Mark,NationalQuoteJson,GmtModified");
-						sqlstring.Append(") values (");
-						sqlstring.Append("@PRO_LOCAL_ID,@PRODUCT_ID,@GroupIds,@PRODUCT_PRICE,@IpmSkuStock,@TEMPLATE_ID,@IMAGES,@ImageURLs,@PRODUCT_UNIT,@PACKAGE_TYPE,@LOT_NUM,@PACKAGE_WIDTH,@DETAIL,@PACKAGE_HEIGHT,@GROSS_WEIGHT,@IS_PACK_SELL,@BASE_UNIT,@ADD_UNIT,@ADD_WEIGHT,@WS_VALID_NUM,@BULK_ORDER,@BULK_DISCOUNT,@DELIVERY_TIME,@CATEGORY_ID,@SUBJECT,@KEYWORD,@MORE_KEYWORDS1,@MORE_KEYWORDS2,@IS_BULK,@PACKAGE_LENGTH,@SKU_CODE,@ERROR_MESSAGE,@LOCAL_STATE,@ONLINE_STATE,@WS_OFFLINE_DATE,@GMT_CREATE,@OFFLINE_REASON,@IS_TAOBAO,@UPDATE_DATE,@MAX_PRICE,@MIN_PRICE,@SOURCE,@REMARK,@PROMISETEMPLATEID,@NAME_OF_PART,@SizeChartId,@ReduceStrategy,@MediaId,@Diagnosis,@drpId,@MobileDetail,@BrandName,@ModelName,@MARK,@NationalQuoteJson,@GmtModified");
-						sqlstring.Append("); ");
-
-						string diagnosis = string.Empty;
-						if (product.Diagnosis != null)
+						try
 						{
-							diagnosis = SerializeHelper.Serialize(product.Diagnosis, SerializeType.Json);
-						}
+							StringBuilder sqlstring = new StringBuilder();
+							// REPLACE deletes any conflicting row and inserts a new one. Columns left
+							// out of this list, such as CREATE_DATE, do not carry over from the old
+							// row.
+							sqlstring.Append("REPLACE into ALI_PRODUCT(");
+							sqlstring.Append(" PRO_LOCAL_ID, PRODUCT_ID, GroupIds, PRODUCT_PRICE, IpmSkuStock, TEMPLATE_ID, IMAGES, ImageURLs, PRODUCT_UNIT, PACKAGE_TYPE, LOT_NUM, PACKAGE_WIDTH, DETAIL, PACKAGE_HEIGHT, GROSS_WEIGHT, IS_PACK_SELL, BASE_UNIT, ADD_UNIT, ADD_WEIGHT, WS_VALID_NUM, BULK_ORDER, BULK_DISCOUNT, DELIVERY_TIME, CATEGORY_ID, SUBJECT, KEYWORD, MORE_KEYWORDS1, MORE_KEYWORDS2, IS_BULK, PACKAGE_LENGTH, SKU_CODE, ERROR_MESSAGE, LOCAL_STATE, ONLINE_STATE, WS_OFFLINE_DATE, GMT_CREATE, OFFLINE_REASON, IS_TAOBAO, UPDATE_DATE, MAX_PRICE, MIN_PRICE, SOURCE, REMARK, PROMISETEMPLATEID, NAME_OF_PART, SizeChartId,[ReduceStrategy],MediaId,Diagnosis,DRPID,MobileDetail,BrandName,ModelName,Mark,NationalQuoteJson,GmtModified");
+							sqlstring.Append(") values (");
+							sqlstring.Append("@PRO_LOCAL_ID,@PRODUCT_ID,@GroupIds,@PRODUCT_PRICE,@IpmSkuStock,@TEMPLATE_ID,@IMAGES,@ImageURLs,@PRODUCT_UNIT,@PACKAGE_TYPE,@LOT_NUM,@PACKAGE_WIDTH,@DETAIL,@PACKAGE_HEIGHT,@GROSS_WEIGHT,@IS_PACK_SELL,@BASE_UNIT,@ADD_UNIT,@ADD_WEIGHT,@WS_VALID_NUM,@BULK_ORDER,@BULK_DISCOUNT,@DELIVERY_TIME,@CATEGORY_ID,@SUBJECT,@KEYWORD,@MORE_KEYWORDS1,@MORE_KEYWORDS2,@IS_BULK,@PACKAGE_LENGTH,@SKU_CODE,@ERROR_MESSAGE,@LOCAL_STATE,@ONLINE_STATE,@WS_OFFLINE_DATE,@GMT_CREATE,@OFFLINE_REASON,@IS_TAOBAO,@UPDATE_DATE,@MAX_PRICE,@MIN_PRICE,@SOURCE,@REMARK,@PROMISETEMPLATEID,@NAME_OF_PART,@SizeChartId,@ReduceStrategy,@MediaId,@Diagnosis,@drpId,@MobileDetail,@BrandName,@ModelName,@MARK,@NationalQuoteJson,@GmtModified");
+							sqlstring.Append("); ");
+
+							string diagnosis = string.Empty;
+							if (product.Diagnosis != null)
+							{
+								diagnosis = SerializeHelper.Serialize(product.Diagnosis, SerializeType.Json);
+							}
 						
-						string mark= string.Empty;
-						if (product.Marks != null)
-						{
-							// Marks whose SeqId is 8 are never persisted. setMark applies the same
-							// filter.
-							mark = product.Marks.Where(m=>m.SeqId!=8).ToArray().marksJion();
-						}
+							string mark= string.Empty;
+							if (product.Marks != null)
+							{
+								// Marks whose SeqId is 8 are never persisted. setMark applies the same
+								// filter.
+								mark = product.Marks.Where(m=>m.SeqId!=8).ToArray().marksJion();
+							}
 
-						// IMAGES and the keyword columns are always written as NULL. Main images
-						// go only into ImageURLs, as relative paths separated by "\r\n".
-						// getProductImages still reads the older ';'-separated IMAGES column when
-						// ImageURLs is empty.
-						SQLiteParameter[] param = new[]{
-						  new SQLiteParameter("@PRO_LOCAL_ID",DbType.Int64){Value=product.ID},
-						  new SQLiteParameter("@PRODUCT_ID",DbType.Int64){
-							  Value=product.ProductId.ToSqlParamterValue()
-						  },
-						  new SQLiteParameter("@GroupIds",DbType.String){Value=this.getSqlParamterValueForGroupIds(product.GroupIds)},
-						  new SQLiteParameter("@PRODUCT_PRICE",DbType.Double,8){Value=product.ProductPrice},
-						  new SQLiteParameter("@IpmSkuStock",DbType.Int64){Value=product.IpmSkuStock},
-						  new SQLiteParameter("@TEMPLATE_ID",DbType.Int64){Value=product.FreightTemplateId},
-						  new SQLiteParameter("@IMAGES",DbType.String){Value=DBNull.Value},
-						  new SQLiteParameter("@ImageURLs",DbType.String){Value=getSqlParamterValueForImages(product.Images)},
-						  new SQLiteParameter("@PRODUCT_UNIT",DbType.Int64){Value=product.UnitID},
-						  new SQLiteParameter("@PACKAGE_TYPE",DbType.Boolean,1){Value=product.PackageType},
-						  new SQLiteParameter("@LOT_NUM",DbType.Int64){Value=product.LotNum},
-						  new SQLiteParameter("@PACKAGE_WIDTH",DbType.Int64){Value=product.PackageWidth},
-						  new SQLiteParameter("@DETAIL",DbType.String){Value=_imageHelper.ProccessDetailImage(product.Detail,false).ToSqlParamterValue()},
-						  new SQLiteParameter("@PACKAGE_HEIGHT",DbType.Int64){Value=product.PackageHeight},
-						  new SQLiteParameter("@GROSS_WEIGHT",DbType.Double,8){Value=product.GrossWeight},
-						  new SQLiteParameter("@IS_PACK_SELL",DbType.Boolean,1){Value=product.IsPackSell},
-						  new SQLiteParameter("@BASE_UNIT",DbType.Int64){Value=product.BaseUnit},
-						  new SQLiteParameter("@ADD_UNIT",DbType.Int64){Value=product.AddUnit},
-						  new SQLiteParameter("@ADD_WEIGHT",DbType.Double,8){Value=product.AddWeight},
-						  new SQLiteParameter("@WS_VALID_NUM",DbType.Int64){Value=product.WsValidNum},
-						  new SQLiteParameter("@BULK_ORDER",DbType.Int64){Value=product.BulkOrder},
-						  new SQLiteParameter("@BULK_DISCOUNT",DbType.Int64){Value=product.BulkDiscount},
-						  new SQLiteParameter("@DELIVERY_TIME",DbType.Int64){Value=product.DeliveryTime},
-						  new SQLiteParameter("@CATEGORY_ID",DbType.Int64){Value=product.CategoryId},
-						  new SQLiteParameter("@SUBJECT",DbType.String,128){Value=product.Subject.ToSqlParamterValue()},
-						  new SQLiteParameter("@KEYWORD",DbType.String,50){Value=DBNull.Value},
-						  new SQLiteParameter("@MORE_KEYWORDS1",DbType.String,50){Value=DBNull.Value},
-						  new SQLiteParameter("@MORE_KEYWORDS2",DbType.String,50){Value=DBNull.Value},
-						  new SQLiteParameter("@IS_BULK",DbType.Boolean,1){Value=product.IsBulk},
-						  new SQLiteParameter("@PACKAGE_LENGTH",DbType.Int64){Value=product.PackageLength},
-						  new SQLiteParameter("@SKU_CODE",DbType.String,20){Value=product.SkuCode.ToSqlParamterValue()},
-						  new SQLiteParameter("@ERROR_MESSAGE",DbType.String){Value=product.ErrorMessage.ToSqlParamterValue()},
-						  new SQLiteParameter("@LOCAL_STATE",DbType.Byte){Value=(byte)product.LocalState},
-						  new SQLiteParameter("@SOURCE",DbType.String,500){Value=getSqlParamterValueForSource(product)},
-						  new SQLiteParameter("@ONLINE_STATE",DbType.Byte){Value=getSqlParamterValueForOnlineStatus(product.OnlineState)},
-						  new SQLiteParameter("@WS_OFFLINE_DATE",DbType.DateTime){Value=product.WsOfflineDate.ToSqlParamterValue()},
-						  new SQLiteParameter("@GMT_CREATE",DbType.DateTime){Value=product.GmtCreate.ToSqlParamterValue()},
-						  new SQLiteParameter("@OFFLINE_REASON",DbType.String,50){Value=product.OfflineReason},
-						  new SQLiteParameter("@IS_TAOBAO",DbType.Boolean){Value=product.IsTaobao},
-						  new SQLiteParameter("@UPDATE_DATE",DbType.DateTime){Value=getSqlParamterValueForUpdateTime(product.UpdateTime)},
-						  new SQLiteParameter("@MAX_PRICE",DbType.Double,8){Value=product.MaxPrice},
-						  new SQLiteParameter("@MIN_PRICE",DbType.Double,8){Value=product.MinPrice},
-						  new SQLiteParameter("@REMARK",DbType.String,1000){Value=getSqlParamterValueForRemark(product.ProductId,product.ProductRefrence)},
-						  new SQLiteParameter("@PROMISETEMPLATEID",DbType.Int64){Value=product.PromiseTemplateID},
-						  new SQLiteParameter("@NAME_OF_PART",DbType.String,500){Value=getSqlParamterValueForTradeName(product.ProductId,product.ProductRefrence)},
-						  new SQLiteParameter("@SizeChartId",DbType.Int64){Value=product.SizeChartId},
-						  new SQLiteParameter("@ReduceStrategy",DbType.Byte){Value=(byte)product.ReduceStrategy},
-						  new SQLiteParameter("@MediaId",DbType.String,500){Value=product.MediaId==null?string.Empty:string.Join(",", product.MediaId)},
-						  new SQLiteParameter("@Diagnosis",DbType.String){Value=diagnosis},
-						  new SQLiteParameter("@drpId",DbType.String){Value=product.DRPId},
-						  new SQLiteParameter("@MobileDetail",DbType.String){Value=MobileDetail.ConvertTo(product.MobileDetail)},
-						  new SQLiteParameter("@BrandName",DbType.String){Value=product.Brand},
-						  new SQLiteParameter("@ModelName",DbType.String){Value=product.Model},
-						  new SQLiteParameter("@MARK",DbType.String){Value=mark},
-						  new SQLiteParameter("@NationalQuoteJson",DbType.String){Value=product.NationalQuoteConfiguration?.ToJsonString()},
-						  new SQLiteParameter("@GmtModified",DbType.DateTime){Value=product.GmtModified.ToSqlParamterValue()}
-					  };
-						using (SQLiteCommand cmd = new SQLiteCommand(sqlstring.ToString(), connection, transaction))
-						{
-							cmd.Parameters.AddRange(param);
-							cmd.ExecuteNonQuery();
-						}
+							// IMAGES and the keyword columns are always written as NULL. Main images
+							// go only into ImageURLs, as relative paths separated by "\r\n".
+							// getProductImages still reads the older ';'-separated IMAGES column when
+							// ImageURLs is empty.
+							SQLiteParameter[] param = new[]{
+							  new SQLiteParameter("@PRO_LOCAL_ID",DbType.Int64){Value=product.ID},
+							  new SQLiteParameter("@PRODUCT_ID",DbType.Int64){
+								  Value=product.ProductId.ToSqlParamterValue()
+							  },
+							  new SQLiteParameter("@GroupIds",DbType.String){Value=this.getSqlParamterValueForGroupIds(product.GroupIds)},
+							  new SQLiteParameter("@PRODUCT_PRICE",DbType.Double,8){Value=product.ProductPrice},
+							  new SQLiteParameter("@IpmSkuStock",DbType.Int64){Value=product.IpmSkuStock},
+							  new SQLiteParameter("@TEMPLATE_ID",DbType.Int64){Value=product.FreightTemplateId},
+							  new SQLiteParameter("@IMAGES",DbType.String){Value=DBNull.Value},
+							  new SQLiteParameter("@ImageURLs",DbType.String){Value=getSqlParamterValueForImages(product.Images)},
+							  new SQLiteParameter("@PRODUCT_UNIT",DbType.Int64){Value=product.UnitID},
+							  new SQLiteParameter("@PACKAGE_TYPE",DbType.Boolean,1){Value=product.PackageType},
+							  new SQLiteParameter("@LOT_NUM",DbType.Int64){Value=product.LotNum},
+							  new SQLiteParameter("@PACKAGE_WIDTH",DbType.Int64){Value=product.PackageWidth},
+							  new SQLiteParameter("@DETAIL",DbType.String){Value=_imageHelper.ProccessDetailImage(product.Detail,false).ToSqlParamterValue()},
+							  new SQLiteParameter("@PACKAGE_HEIGHT",DbType.Int64){Value=product.PackageHeight},
+							  new SQLiteParameter("@GROSS_WEIGHT",DbType.Double,8){Value=product.GrossWeight},
+							  new SQLiteParameter("@IS_PACK_SELL",DbType.Boolean,1){Value=product.IsPackSell},
+							  new SQLiteParameter("@BASE_UNIT",DbType.Int64){Value=product.BaseUnit},
+							  new SQLiteParameter("@ADD_UNIT",DbType.Int64){Value=product.AddUnit},
+							  new SQLiteParameter("@ADD_WEIGHT",DbType.Double,8){Value=product.AddWeight},
+							  new SQLiteParameter("@WS_VALID_NUM",DbType.Int64){Value=product.WsValidNum},
+							  new SQLiteParameter("@BULK_ORDER",DbType.Int64){Value=product.BulkOrder},
+							  new SQLiteParameter("@BULK_DISCOUNT",DbType.Int64){Value=product.BulkDiscount},
+							  new SQLiteParameter("@DELIVERY_TIME",DbType.Int64){Value=product.DeliveryTime},
+							  new SQLiteParameter("@CATEGORY_ID",DbType.Int64){Value=product.CategoryId},
+							  new SQLiteParameter("@SUBJECT",DbType.String,128){Value=product.Subject.ToSqlParamterValue()},
+							  new SQLiteParameter("@KEYWORD",DbType.String,50){Value=DBNull.Value},
+							  new SQLiteParameter("@MORE_KEYWORDS1",DbType.String,50){Value=DBNull.Value},
+							  new SQLiteParameter("@MORE_KEYWORDS2",DbType.String,50){Value=DBNull.Value},
+							  new SQLiteParameter("@IS_BULK",DbType.Boolean,1){Value=product.IsBulk},
+							  new SQLiteParameter("@PACKAGE_LENGTH",DbType.Int64){Value=product.PackageLength},
+							  new SQLiteParameter("@SKU_CODE",DbType.String,20){Value=product.SkuCode.ToSqlParamterValue()},
+							  new SQLiteParameter("@ERROR_MESSAGE",DbType.String){Value=product.ErrorMessage.ToSqlParamterValue()},
+							  new SQLiteParameter("@LOCAL_STATE",DbType.Byte){Value=(byte)product.LocalState},
+							  new SQLiteParameter("@SOURCE",DbType.String,500){Value=getSqlParamterValueForSource(product)},
+							  new SQLiteParameter("@ONLINE_STATE",DbType.Byte){Value=getSqlParamterValueForOnlineStatus(product.OnlineState)},
+							  new SQLiteParameter("@WS_OFFLINE_DATE",DbType.DateTime){Value=product.WsOfflineDate.ToSqlParamterValue()},
+							  new SQLiteParameter("@GMT_CREATE",DbType.DateTime){Value=product.GmtCreate.ToSqlParamterValue()},
+							  new SQLiteParameter("@OFFLINE_REASON",DbType.String,50){Value=product.OfflineReason},
+							  new SQLiteParameter("@IS_TAOBAO",DbType.Boolean){Value=product.IsTaobao},
+							  new SQLiteParameter("@UPDATE_DATE",DbType.DateTime){Value=getSqlParamterValueForUpdateTime(product.UpdateTime)},
+							  new SQLiteParameter("@MAX_PRICE",DbType.Double,8){Value=product.MaxPrice},
+							  new SQLiteParameter("@MIN_PRICE",DbType.Double,8){Value=product.MinPrice},
+							  new SQLiteParameter("@REMARK",DbType.String,1000){Value=getSqlParamterValueForRemark(product.ProductId,product.ProductRefrence)},
+							  new SQLiteParameter("@PROMISETEMPLATEID",DbType.Int64){Value=product.PromiseTemplateID},
+							  new SQLiteParameter("@NAME_OF_PART",DbType.String,500){Value=getSqlParamterValueForTradeName(product.ProductId,product.ProductRefrence)},
+							  new SQLiteParameter("@SizeChartId",DbType.Int64){Value=product.SizeChartId},
+							  new SQLiteParameter("@ReduceStrategy",DbType.Byte){Value=(byte)product.ReduceStrategy},
+							  new SQLiteParameter("@MediaId",DbType.String,500){Value=product.MediaId==null?string.Empty:string.Join(",", product.MediaId)},
+							  new SQLiteParameter("@Diagnosis",DbType.String){Value=diagnosis},
+							  new SQLiteParameter("@drpId",DbType.String){Value=product.DRPId},
+							  new SQLiteParameter("@MobileDetail",DbType.String){Value=MobileDetail.ConvertTo(product.MobileDetail)},
+							  new SQLiteParameter("@BrandName",DbType.String){Value=product.Brand},
+							  new SQLiteParameter("@ModelName",DbType.String){Value=product.Model},
+							  new SQLiteParameter("@MARK",DbType.String){Value=mark},
+							  new SQLiteParameter("@NationalQuoteJson",DbType.String){Value=product.NationalQuoteConfiguration?.ToJsonString()},
+							  new SQLiteParameter("@GmtModified",DbType.DateTime){Value=product.GmtModified.ToSqlParamterValue()}
+						  };
+							using (SQLiteCommand cmd = new SQLiteCommand(sqlstring.ToString(), connection, transaction))
+							{
+								cmd.Parameters.AddRange(param);
+								cmd.ExecuteNonQuery();
+							}
 
-						// Each child list is deleted and reinserted inside the same transaction. A
-						// null list leaves the product with no rows of that kind, and a failure
-						// anywhere rolls back the product row too.
-						saveProductPropertyList(transaction, product.ID, product.PropertyList);
-						saveProductCustomPropertyList(transaction, product.ID, product.CustomPropertyList);
-						saveProductSkuPropertyList(transaction, product.ID, product.SkuPropertyList);
-						saveProductSkuPriceList(transaction, product.ID, product.SkuPriceList);
-						// Purchase details and sources are keyed by the online product id, so they
-						// are written only once the product has one. For local-only products, the
-						// source, trade name and remark go into ALI_PRODUCT columns instead.
-						if (product.ProductId > 0)
-						{
-							saveProductRefrence(transaction, product.ProductId.Value, product.ProductRefrence);
-							saveProductSourceList(transaction, product.ProductId.Value, product.SourceList);
+							// Each child list is deleted and reinserted inside the same transaction. A
+							// null list leaves the product with no rows of that kind, and a failure
+							// anywhere rolls back the product row too.
+							saveProductPropertyList(transaction, product.ID, product.PropertyList);
+							saveProductCustomPropertyList(transaction, product.ID, product.CustomPropertyList);
+							saveProductSkuPropertyList(transaction, product.ID, product.SkuPropertyList);
+							saveProductSkuPriceList(transaction, product.ID, product.SkuPriceList);
+							// Purchase details and sources are keyed by the online product id, so they
+							// are written only once the product has one. For local-only products, the
+							// source, trade name and remark go into ALI_PRODUCT columns instead.
+							if (product.ProductId > 0)
+							{
+								saveProductRefrence(transaction, product.ProductId.Value, product.ProductRefrence);
+								saveProductSourceList(transaction, product.ProductId.Value, product.SourceList);
+							}
+							transaction.Commit();
+							return true;
 						}
-						transaction.Commit();
-						return true;
-					}
-					catch
-					{
-						transaction.Rollback();
-						throw;
-					}
-					finally
-					{
-						connection.Close();
+						catch
+						{
+							transaction.Rollback();
+							throw;
+						}
+						finally
+						{
+							connection.Close();
 
+						}
 					}
 				}
-			}
 			}
 			finally
 			{
@@ -246,41 +246,41 @@ namespace JSON.GTA.Ali.DAL
 			DBLock.WaitOne();
 			try
 			{
-			using (SQLiteConnection connection = createSQLiteConnection())
-			{
-				connection.Open();
-
-				using (SQLiteTransaction transaction = connection.BeginTransaction())
+				using (SQLiteConnection connection = createSQLiteConnection())
 				{
-					try
+					connection.Open();
+
+					using (SQLiteTransaction transaction = connection.BeginTransaction())
 					{
-						// Only the brand and model columns change. The rest of the row is
-						// untouched.
-						string sqlstring = "update ali_product set BrandName=@BrandName,ModelName=@ModelName where PRO_LOCAL_ID= @PRO_LOCAL_ID;";
-						SQLiteParameter[] param = new[]{
-						  new SQLiteParameter("@PRO_LOCAL_ID",DbType.Int64){Value=product.ID},
-						  new SQLiteParameter("@BrandName",DbType.String){Value=product.Brand},
-						  new SQLiteParameter("@ModelName",DbType.String){Value=product.Model}
-					  };
-						using (SQLiteCommand cmd = new SQLiteCommand(sqlstring.ToString(), connection, transaction))
+						try
 						{
-							cmd.Parameters.AddRange(param);
-							cmd.ExecuteNonQuery();
+							// Only the brand and model columns change. The rest of the row is
+							// untouched.
+							string sqlstring = "update ali_product set BrandName=@BrandName,ModelName=@ModelName where PRO_LOCAL_ID= @PRO_LOCAL_ID;";
+							SQLiteParameter[] param = new[]{
+							  new SQLiteParameter("@PRO_LOCAL_ID",DbType.Int64){Value=product.ID},
+							  new SQLiteParameter("@BrandName",DbType.String){Value=product.Brand},
+							  new SQLiteParameter("@ModelName",DbType.String){Value=product.Model}
+						  };
+							using (SQLiteCommand cmd = new SQLiteCommand(sqlstring.ToString(), connection, transaction))
+							{
+								cmd.Parameters.AddRange(param);
+								cmd.ExecuteNonQuery();
+							}
+							transaction.Commit();
+							return;
 						}
-						transaction.Commit();
-						return;
-					}
-					catch
-					{
-						transaction.Rollback();
-						throw;
-					}
-					finally
-					{
-						connection.Close();
+						catch
+						{
+							transaction.Rollback();
+							throw;
+						}
+						finally
+						{
+							connection.Close();
+						}
 					}
 				}
-			}
 			}
 			finally
 			{
@@ -297,47 +297,47 @@ namespace JSON.GTA.Ali.DAL
 			DBLock.WaitOne();
 			try
 			{
-			using (SQLiteConnection connection = createSQLiteConnection())
-			{
-				connection.Open();
-
-				using (SQLiteTransaction transaction = connection.BeginTransaction())
+				using (SQLiteConnection connection = createSQLiteConnection())
 				{
-					try
+					connection.Open();
+
+					using (SQLiteTransaction transaction = connection.BeginTransaction())
 					{
-						// Category, brand and model are updated together, and the property and SKU
-						// lists are rewritten. The price, images and other columns keep their
-						// stored values.
-						string sqlstring = "update ali_product set CATEGORY_ID = @CATEGORY_ID,BrandName=@BrandName,ModelName=@ModelName where PRO_LOCAL_ID= @PRO_LOCAL_ID;";
-						SQLiteParameter[] param = new[]{
-						  new SQLiteParameter("@PRO_LOCAL_ID",DbType.Int64){Value=product.ID},
-						  new SQLiteParameter("@CATEGORY_ID",DbType.Int64){Value=product.CategoryId},
-						  new SQLiteParameter("@BrandName",DbType.String){Value=product.Brand},
-						  new SQLiteParameter("@ModelName",DbType.String){Value=product.Model}
-					  };
-						using (SQLiteCommand cmd = new SQLiteCommand(sqlstring.ToString(), connection, transaction))
+						try
 						{
-							cmd.Parameters.AddRange(param);
-							cmd.ExecuteNonQuery();
+							// Category, brand and model are updated together, and the property and SKU
+							// lists are rewritten. The price, images and other columns keep their
+							// stored values.
+							string sqlstring = "update ali_product set CATEGORY_ID = @CATEGORY_ID,BrandName=@BrandName,ModelName=@ModelName where PRO_LOCAL_ID= @PRO_LOCAL_ID;";
+							SQLiteParameter[] param = new[]{
+							  new SQLiteParameter("@PRO_LOCAL_ID",DbType.Int64){Value=product.ID},
+							  new SQLiteParameter("@CATEGORY_ID",DbType.Int64){Value=product.CategoryId},
+							  new SQLiteParameter("@BrandName",DbType.String){Value=product.Brand},
+							  new SQLiteParameter("@ModelName",DbType.String){Value=product.Model}
+						  };
+							using (SQLiteCommand cmd = new SQLiteCommand(sqlstring.ToString(), connection, transaction))
+							{
+								cmd.Parameters.AddRange(param);
+								cmd.ExecuteNonQuery();
+							}
+							saveProductPropertyList(transaction, product.ID, product.PropertyList);
+							saveProductCustomPropertyList(transaction, product.ID, product.CustomPropertyList);
+							saveProductSkuPropertyList(transaction, product.ID, product.SkuPropertyList);
+							saveProductSkuPriceList(transaction, product.ID, product.SkuPriceList);
+							transaction.Commit();
+							return;
 						}
-						saveProductPropertyList(transaction, product.ID, product.PropertyList);
-						saveProductCustomPropertyList(transaction, product.ID, product.CustomPropertyList);
-						saveProductSkuPropertyList(transaction, product.ID, product.SkuPropertyList);
-						saveProductSkuPriceList(transaction, product.ID, product.SkuPriceList);
-						transaction.Commit();
-						return;
-					}
-					catch
-					{
-						transaction.Rollback();
-						throw;
-					}
-					finally
-					{
-						connection.Close();
+						catch
+						{
+							transaction.Rollback();
+							throw;
+						}
+						finally
+						{
+							connection.Close();
+						}
 					}
 				}
-			}
 			}
 			finally
 			{
@@ -387,58 +387,58 @@ namespace JSON.GTA.Ali.DAL
 			DBLock.WaitOne();
 			try
 			{
-			using (SQLiteConnection sqliteconn = createSQLiteConnection())
-			{
-				sqliteconn.Open();
-				using (SQLiteTransaction transaction = sqliteconn.BeginTransaction())
+				using (SQLiteConnection sqliteconn = createSQLiteConnection())
 				{
-					try
+					sqliteconn.Open();
+					using (SQLiteTransaction transaction = sqliteconn.BeginTransaction())
 					{
-						// The ids are ints, so joining them into the SQL produces only digits and
-						// commas.
-						string ids = string.Join<int>(",", productIDList);
-						// A permanent delete removes the product and all its child rows in one
-						// transaction. Otherwise, only LOCAL_STATE is set to Delete and all data
-						// stays.
-						if (shiftDelete)
+						try
 						{
-							StringBuilder sqlstring = new StringBuilder();
-							sqlstring.AppendFormat("delete from AliProductProperty where ProductLocalId in ({0});", ids);
-							sqlstring.AppendFormat("delete from AliProductCustomProperty where ProductLocalId in ({0});", ids);
-							sqlstring.AppendFormat("delete from ali_product_sku where PRO_LOCAL_ID in ({0});", ids);
-							sqlstring.AppendFormat("delete from ali_sku_property where PRO_LOCAL_ID in ({0});", ids);
-							sqlstring.AppendFormat("delete from ali_product where PRO_LOCAL_ID in ({0});", ids);
-							sqlstring.AppendFormat("delete from ProEverydayBusiness where ProductLocalID in ({0});", ids);
-							using (SQLiteCommand cmd = new SQLiteCommand(sqlstring.ToString(), sqliteconn, transaction))
+							// The ids are ints, so joining them into the SQL produces only digits and
+							// commas.
+							string ids = string.Join<int>(",", productIDList);
+							// A permanent delete removes the product and all its child rows in one
+							// transaction. Otherwise, only LOCAL_STATE is set to Delete and all data
+							// stays.
+							if (shiftDelete)
 							{
-								cmd.ExecuteNonQuery();
+								StringBuilder sqlstring = new StringBuilder();
+								sqlstring.AppendFormat("delete from AliProductProperty where ProductLocalId in ({0});", ids);
+								sqlstring.AppendFormat("delete from AliProductCustomProperty where ProductLocalId in ({0});", ids);
+								sqlstring.AppendFormat("delete from ali_product_sku where PRO_LOCAL_ID in ({0});", ids);
+								sqlstring.AppendFormat("delete from ali_sku_property where PRO_LOCAL_ID in ({0});", ids);
+								sqlstring.AppendFormat("delete from ali_product where PRO_LOCAL_ID in ({0});", ids);
+								sqlstring.AppendFormat("delete from ProEverydayBusiness where ProductLocalID in ({0});", ids);
+								using (SQLiteCommand cmd = new SQLiteCommand(sqlstring.ToString(), sqliteconn, transaction))
+								{
+									cmd.ExecuteNonQuery();
+								}
 							}
-						}
-						else
-						{
-							using (SQLiteCommand cmd = new SQLiteCommand(
-								string.Format("update ali_product set LOCAL_STATE={0} where PRO_LOCAL_ID in ({1})", (int)LocalState.Delete, string.Join<int>(",", productIDList)),
-								sqliteconn,
-								transaction))
+							else
 							{
-								cmd.ExecuteNonQuery();
+								using (SQLiteCommand cmd = new SQLiteCommand(
+									string.Format("update ali_product set LOCAL_STATE={0} where PRO_LOCAL_ID in ({1})", (int)LocalState.Delete, string.Join<int>(",", productIDList)),
+									sqliteconn,
+									transaction))
+								{
+									cmd.ExecuteNonQuery();
+								}
 							}
-						}
 
-						transaction.Commit();
-						return true;
-					}
-					catch (Exception)
-					{
-						transaction.Rollback();
-						throw;
-					}
-					finally
-					{
-						sqliteconn.Close();
+							transaction.Commit();
+							return true;
+						}
+						catch (Exception)
+						{
+							transaction.Rollback();
+							throw;
+						}
+						finally
+						{
+							sqliteconn.Close();
+						}
 					}
 				}
-			}
 			}
 			finally
 			{
@@ -691,29 +691,29 @@ namespace JSON.GTA.Ali.DAL
 			DBLock.WaitOne();
 			try
 			{
-			using (SQLiteConnection sqliteconn = createSQLiteConnection())
-			{
-				sqliteconn.Open();
-				using (SQLiteTransaction transaction = sqliteconn.BeginTransaction())
+				using (SQLiteConnection sqliteconn = createSQLiteConnection())
 				{
-					try
+					sqliteconn.Open();
+					using (SQLiteTransaction transaction = sqliteconn.BeginTransaction())
 					{
-						saveProductRefrence(transaction, productId, productRefrence);
-						saveProductSourceList(transaction, productId, sources);
-						transaction.Commit();
-						return;
-					}
-					catch
-					{
-						transaction.Rollback();
-						throw;
-					}
-					finally
-					{
-						sqliteconn.Close();
+						try
+						{
+							saveProductRefrence(transaction, productId, productRefrence);
+							saveProductSourceList(transaction, productId, sources);
+							transaction.Commit();
+							return;
+						}
+						catch
+						{
+							transaction.Rollback();
+							throw;
+						}
+						finally
+						{
+							sqliteconn.Close();
+						}
 					}
 				}
-			}
 			}
 			finally
 			{
@@ -731,28 +731,28 @@ namespace JSON.GTA.Ali.DAL
 			DBLock.WaitOne();
 			try
 			{
-			using (SQLiteConnection sqliteconn = createSQLiteConnection())
-			{
-				sqliteconn.Open();
-				using (SQLiteTransaction transaction = sqliteconn.BeginTransaction())
+				using (SQLiteConnection sqliteconn = createSQLiteConnection())
 				{
-					try
+					sqliteconn.Open();
+					using (SQLiteTransaction transaction = sqliteconn.BeginTransaction())
 					{
-						bool result = saveProductRefrence(transaction, productId, productRefrence);
-						transaction.Commit();
-						return result;
-					}
-					catch
-					{
-						transaction.Rollback();
-						throw;
-					}
-					finally
-					{
-						sqliteconn.Close();
+						try
+						{
+							bool result = saveProductRefrence(transaction, productId, productRefrence);
+							transaction.Commit();
+							return result;
+						}
+						catch
+						{
+							transaction.Rollback();
+							throw;
+						}
+						finally
+						{
+							sqliteconn.Close();
+						}
 					}
 				}
-			}
 			}
 			finally
 			{
@@ -2553,38 +2553,38 @@ namespace JSON.GTA.Ali.DAL
 			DBLock.WaitOne();
 			try
 			{
-			using (SQLiteConnection connection = createSQLiteConnection())
-			{
-				connection.Open();
-				using (SQLiteTransaction transaction = connection.BeginTransaction())
+				using (SQLiteConnection connection = createSQLiteConnection())
 				{
-					try
+					connection.Open();
+					using (SQLiteTransaction transaction = connection.BeginTransaction())
 					{
-						string diagnosis = product.Diagnosis == null ? "" : SerializeHelper.Serialize(product.Diagnosis, SerializeType.Json);
-						string sqlstring = "update ali_product set Diagnosis = @Diagnosis where PRO_LOCAL_ID= @PRO_LOCAL_ID;";
-						SQLiteParameter[] param = new[]{
-						  new SQLiteParameter("@Diagnosis",DbType.String){Value=diagnosis},
-						  new SQLiteParameter("@PRO_LOCAL_ID",DbType.Int64){Value=product.ID}
-					  };
-						using (SQLiteCommand cmd = new SQLiteCommand(sqlstring.ToString(), connection, transaction))
+						try
 						{
-							cmd.Parameters.AddRange(param);
-							cmd.ExecuteNonQuery();
+							string diagnosis = product.Diagnosis == null ? "" : SerializeHelper.Serialize(product.Diagnosis, SerializeType.Json);
+							string sqlstring = "update ali_product set Diagnosis = @Diagnosis where PRO_LOCAL_ID= @PRO_LOCAL_ID;";
+							SQLiteParameter[] param = new[]{
+							  new SQLiteParameter("@Diagnosis",DbType.String){Value=diagnosis},
+							  new SQLiteParameter("@PRO_LOCAL_ID",DbType.Int64){Value=product.ID}
+						  };
+							using (SQLiteCommand cmd = new SQLiteCommand(sqlstring.ToString(), connection, transaction))
+							{
+								cmd.Parameters.AddRange(param);
+								cmd.ExecuteNonQuery();
+							}
+							transaction.Commit();
+							return;
 						}
-						transaction.Commit();
-						return;
-					}
-					catch
-					{
-						transaction.Rollback();
-						throw;
-					}
-					finally
-					{
-						connection.Close();
+						catch
+						{
+							transaction.Rollback();
+							throw;
+						}
+						finally
+						{
+							connection.Close();
+						}
 					}
 				}
-			}
 			}
 			finally
 			{

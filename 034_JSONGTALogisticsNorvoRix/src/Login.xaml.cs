@@ -48,23 +48,23 @@ namespace JSON.GTA.Logistics.NorvoRix
 
             try
             {
-            using (var web = new System.Net.WebClient())
-            {
-                var result = Encoding.UTF8.GetString(web.DownloadData(
-                    String.Format(Common.GetSubmitUri(), "login", Convert.ToBase64String(Encoding.UTF8.GetBytes(GetLogin())))));
-                JObject jsonObj = JObject.Parse(result);
-                if (jsonObj["error"].Value<String>() == "succcess")
+                using (var web = new System.Net.WebClient())
                 {
-                    string customerId = jsonObj["customerid"].Value<String>();
-                    Common.Current.SetAccount(this.appToken.Text.Trim(), this.appKey.Text, customerId);
-                    this.DialogResult = true;
-                    this.Close();
+                    var result = Encoding.UTF8.GetString(web.DownloadData(
+                        String.Format(Common.GetSubmitUri(), "login", Convert.ToBase64String(Encoding.UTF8.GetBytes(GetLogin())))));
+                    JObject jsonObj = JObject.Parse(result);
+                    if (jsonObj["error"].Value<String>() == "succcess")
+                    {
+                        string customerId = jsonObj["customerid"].Value<String>();
+                        Common.Current.SetAccount(this.appToken.Text.Trim(), this.appKey.Text, customerId);
+                        this.DialogResult = true;
+                        this.Close();
+                    }
+                    else
+                    {
+                        MessageBoxHelper.ShowMessage(jsonObj["error"].Value<String>().Replace("Login failed validation", "账号验证失败,请重新输入!"));
+                    }
                 }
-                else
-                {
-                    MessageBoxHelper.ShowMessage(jsonObj["error"].Value<String>().Replace("Login failed validation", "账号验证失败,请重新输入!"));
-                }
-            }
             }
             catch (System.Net.WebException ex)
             {
