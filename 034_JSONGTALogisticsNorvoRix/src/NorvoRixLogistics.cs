@@ -165,15 +165,8 @@ namespace JSON.GTA.Logistics.NorvoRix
                     xml.LoadXml(result);
                     if (xml.GetElementInnerText("Ack").ToString() == "执行成功！")
                     {
-                        string text = xml.GetElementInnerText("billid");
-
-                        string text2 = xml.GetElementInnerText("refernumb");
-
-                        string text3 = xml.GetElementInnerText("corpbillid");
-
-                        string text4 = xml.GetElementInnerText("country");
-
-                        string text5 = xml.GetElementInnerText("channelid");
+                        string billId = xml.GetElementInnerText("billid");
+                        string corpBillId = xml.GetElementInnerText("corpbillid");
                         double orderProductVal = 0.00;
                         double? weightSum = 0.00;
                         foreach (var temp in order.ProductList)
@@ -185,7 +178,7 @@ namespace JSON.GTA.Logistics.NorvoRix
                         order2.IsSubmited = true;
                         // The create dialog's "label|carrier bill" form, which the query ([1]) and the labels ([0]) split;
                         // this reply names no label address, so its bill id stands first.
-                        return new LogisticsResult2(text, order.PostType.Name, orderProductVal, null, text + "|" + text3);
+                        return new LogisticsResult2(billId, order.PostType.Name, orderProductVal, null, billId + "|" + corpBillId);
                     }
                     else
                     {

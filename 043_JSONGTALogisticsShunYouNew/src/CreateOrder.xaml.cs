@@ -559,17 +559,17 @@ namespace JSON.GTA.Logistics.ShunYouNew
             /// </summary>
             private Channels[] GetChannelList()
             {
-                Channels[] array;
+                Channels[] channels;
                 try
                 {
                     IsWaiting = true;
                     WaitMessage = Lang.LoadingShippingWays;
-                    string[] array2;
+                    string[] account;
                     string str;
                     if (Helper.ValidationLogin())
                     {
-                        array2 = LogisticsClientHelper.Read(Helper.Company);
-                        str = ChanneData(array2);
+                        account = LogisticsClientHelper.Read(Helper.Company);
+                        str = ChanneData(account);
                         using (var webClient = new WebClient())
                         {
                             var reslist = new List<Channels>();
@@ -586,7 +586,7 @@ namespace JSON.GTA.Logistics.ShunYouNew
                                     string code = item.Value<string>("shippingMethodCode");
                                     reslist.Add(new Channels { Name = name, Code = code });
                                 }
-                                array = reslist.ToArray();
+                                channels = reslist.ToArray();
                             }
                             else
                             {
@@ -599,14 +599,14 @@ namespace JSON.GTA.Logistics.ShunYouNew
                     }
                     else
                     {
-                        array = null;
+                        channels = null;
                     }
                 }
                 catch (Exception)
                 {
                     throw;
                 }
-                return array;
+                return channels;
             }
 
             /// <summary>
@@ -890,25 +890,21 @@ namespace JSON.GTA.Logistics.ShunYouNew
                                                     // null Amount or Weight makes that total null, since
                                                     // the lifted addition keeps null once one side has
                                                     // no value.
-                                                    double? num = 0;
-                                                    double? num2 = 0;
+                                                    double? totalWeight = 0;
+                                                    double? totalAmount = 0;
                                                     foreach (OrderProduct current in order.ContainProduct)
                                                     {
-                                                        double? num3 = num2;
-                                                        double? num4 = current.Amount * current.Count;
                                                         // Example: two products priced 3.5 x 2 and 10 x 1
                                                         // give a declared total of 17. These totals are
                                                         // stored with the new tracking result.
-                                                        num2 = ((num3.HasValue & num4.HasValue) ? new double?(num3.GetValueOrDefault() + num4.GetValueOrDefault()) : null);
-                                                        num3 = num;
-                                                        num4 = current.Weight * current.Count;
-                                                        num = ((num3.HasValue & num4.HasValue) ? new double?(num3.GetValueOrDefault() + num4.GetValueOrDefault()) : null);
+                                                        totalAmount = totalAmount + current.Amount * current.Count;
+                                                        totalWeight = totalWeight + current.Weight * current.Count;
                                                     }
                                                     // The values are recorded in this argument order:
                                                     // the tracking number, the chosen channel's display
                                                     // name, the total amount, the total weight and the
                                                     // carrier's own order number.
-                                                    order.Source.NewLogistics = new LogisticsResult2(shunyourderno, order.Channelid.Name, num2, num, trackno, null, null, null);
+                                                    order.Source.NewLogistics = new LogisticsResult2(shunyourderno, order.Channelid.Name, totalAmount, totalWeight, trackno, null, null, null);
                                                     // Once IsSubmitted is set, submit() skips this order
                                                     // on any later call, and RemoveSubmit drops it from
                                                     // the grid.
