@@ -27,12 +27,11 @@ namespace JSON.GTA.Logistics.SFTHui
             var countrys = Enum.GetNames(typeof(CountryOptions));
             var testdata=datas.Where(d => d.Receiver != null && d.Receiver.Country != null &&
                                                    countrys.Contains(d.Receiver.Country.Code.ToUpper()));
-            // If at least one order qualifies, the whole original collection, not just the
-            // filtered orders, goes to the dialog.
+            // If at least one order qualifies, only the qualifying orders go to the dialog.
             var array=testdata.ToArray();
             if (array.Length > 0)
             {
-                return CreateOrder.ShowDialog(datas, type);
+                return CreateOrder.ShowDialog(new ReadOnlyCollection<LogisticsOrder2>(array), type);
             }
             else
             {
