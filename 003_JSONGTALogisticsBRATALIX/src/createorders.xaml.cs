@@ -601,8 +601,8 @@ namespace JSON.GTA.Logistics.BRATALIX
                     string[] datas = Helper.GetClientAccount();
                     var regex = new System.Text.RegularExpressions.Regex("[\u4e00-\u9fa5]");
                     // A filled-in tracking number must contain no CJK ideographs. A channel is
-                    // demanded only when no tracking number is given, so an order with a tracking
-                    // number passes this check without a channel.
+                    // demanded whether or not a tracking number is given, as the request and the
+                    // result both carry it.
                     if (!string.IsNullOrWhiteSpace(order.TrackingNumber))
                     {
                         if (regex.IsMatch(order.TrackingNumber))
@@ -611,13 +611,10 @@ namespace JSON.GTA.Logistics.BRATALIX
                             return false;
                         }
                     }
-                    else
+                    if (order.EMSKIND == null)
                     {
-                        if (order.EMSKIND == null)
-                        {
-                            order.ErrorMessage = "请选择物流渠道！";
-                            return false;
-                        }
+                        order.ErrorMessage = "请选择物流渠道！";
+                        return false;
                     }
                     string str = GetRequestData(order, datas);
                     try
