@@ -83,9 +83,9 @@ namespace JSON.GTA.Logistics.Adakd2EUB
                     File.WriteAllBytes(saveFileDialog.FileName, labelStreams);
                     if (MessageBoxHelper.ConfirmYesNo("是否打开所存路径!", null))
                     {
-                        base.Close();
                         ProcessHelper.OpenDirectory(saveFileDialog.FileName);
                         base.DialogResult = true;
+                        base.Close();
                     }
                     MessageBoxHelper.ShowMessage("生成标签成功,打开保存路径");
                 }
