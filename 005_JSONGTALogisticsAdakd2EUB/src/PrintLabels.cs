@@ -99,7 +99,7 @@ namespace JSON.GTA.Logistics.Adakd2EUB
         {
             try
             {
-                string postDataJson = this.GetPostDataJson();
+                string postDataJson = this.GetPostDataJson(name);
                 using (WebClient webClient = new WebClient())
                 {
                     byte[] result = webClient.UploadData(Helper.doApp, Encoding.UTF8.GetBytes(postDataJson));
@@ -202,16 +202,16 @@ namespace JSON.GTA.Logistics.Adakd2EUB
             }
         }
 
-        private string GetPostDataJson()
+        private string GetPostDataJson(string name)
         {
             long timestamp = Helper.ToTimestamp();
             var arrNum = Helper.GetClientAccount();
             // GenMD5 receives id + timestamp + key concatenated, e.g. id 123, timestamp 1500000000
             // and key abc give 1231500000000abc.
             string md5 = Helper.GenMD5(arrNum[0] + timestamp + arrNum[1], Encoding.UTF8);
-            var json = new { RequestName = "sEPostPdfb", icID = arrNum[0], TimeStamp = timestamp, MD5 = md5, SP_AppID = "9999", aqNo = new ArrayList() };
+            var json = new { RequestName = "sEPostPdfb", icID = arrNum[0], TimeStamp = timestamp, MD5 = md5, SP_AppID = "9999", cLabelIDs = name, aqNo = new ArrayList() };
             // Json.NET serializes the anonymous object, so tracking numbers are escaped properly.
-            // SP_AppID is sent as the string 9999.
+            // SP_AppID is sent as the string 9999, and cLabelIDs carries the chosen format code.
             TrackNums.ForEach(t => json.aqNo.Add(t));
 
             return JsonConvert.SerializeObject(json);
