@@ -318,7 +318,7 @@ namespace JSON.GTA.Logistics.Etg56
                 //客户订单号（必填）
                 parcel.refNo = order.RefNo;
 
-                parcel.apdescription = order.Apdestination;
+                parcel.apdescription = string.Join("/", order.ContainProduct.Select(p => p.EnName));
                 parcel.city = order.City;
                 parcel.ebayID = AppContext.CurrentShop.ShopIdentity;
                 parcel.province = order.Province;
