@@ -81,7 +81,7 @@ namespace JSON.GTA.Logistics.DBang
                     this._printType = new KeyValuePair<string, string>[]{
                         new KeyValuePair<string,string>("10 * 10 标签","1"), 
                         new KeyValuePair<string,string>("A4纸","2"),
-                        new KeyValuePair<string,string>("10 * 15标签","2")};
+                        new KeyValuePair<string,string>("10 * 15标签","3")};
                 }
                 return _printType;
             }
