@@ -186,6 +186,15 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void ProductExcelColumns_PricePropertyChildrenTakeTenTimesNumbers()
+        {
+            var columns = ExportColumn.CreateItems((ProductExcelColumn[])Enum.GetValues(typeof(ProductExcelColumn)));
+
+            // Product-level columns run 1 to 54; the price-property columns take ten-times numbers from 530 up.
+            Assert.All(columns.Where(c => c.ChildObj == ChildType.Product), c => Assert.True(c.Id >= 530 && c.Id % 10 == 0, c.Title + " " + c.Id));
+        }
+
+        [Fact]
         public void ZipPackAndUnpack_RoundTripsAFolder()
         {
             string dir = NewTempDir();

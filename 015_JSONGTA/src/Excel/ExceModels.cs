@@ -117,17 +117,16 @@ namespace JSON.GTA.Excel
         [ExportColumn(ExcelColumnType.String, Title = "价格属性", ChildObj = ChildType.Product)]
         PriceProperty = 530,//为了可以和一个价格属性里的多个属性进行区分，这里第一个属性的值要设置成530而不是53
         /// <summary>
-        /// PricePropertyID is declared as a price-property child column, yet its value 58 sits
-        /// among the product-level numbers rather than the ten-times range. Its title marks it as
-        /// not editable.
+        /// PricePropertyID is a price-property child column, so it takes the ten-times value 580
+        /// like the others. Its title marks it as not editable.
         /// </summary>
         [ExportColumn(ExcelColumnType.String, Title = "价格属性ID(不可修改)", ChildObj = ChildType.Product)]
-        PricePropertyID = 58,
+        PricePropertyID = 580,
 
 
         /// <summary>
         /// The further price-property columns step by ten: 540, 550, 560, 570, then 590, with 580
-        /// unused. They stay clear of the product-level values below 600.
+        /// taken by PricePropertyID. They stay clear of the product-level values below 600.
         /// </summary>
         [ExportColumn(ExcelColumnType.Numeric, Title = "价格属性-库存", ChildObj = ChildType.Product)]
         Property_IpmSkuStock = 540,
