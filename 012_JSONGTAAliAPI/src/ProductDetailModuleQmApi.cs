@@ -58,10 +58,8 @@ namespace JSON.GTA.Ali.API
 					};
 					var respone = ApiHelper.GetQmApi(CurrentShop).PostproductFinddetailmodulelistbyqurey(request);
 					ApiHelper.LoggerInfo(request.GetApiName(), request.GetParameters(), respone);
-					// The total page count is read before HandleError, so an error response with
-					// no Result can fail here first.
-					pageCount = respone.Result.TotalPage;
 					ApiHelper.HandleError(respone);
+					pageCount = respone.Result.TotalPage;
 					results.AddRange(respone.Mapping());
 				}
 			}

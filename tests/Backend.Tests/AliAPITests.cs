@@ -329,6 +329,17 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void Templates_DetailModulesOfAnExpiredGrantShowTheServiceError()
+        {
+            SignIn(ApiVersion.QimenCloud);
+            _server.Replies["/router/qm#ae.postproduct.finddetailmodulelistbyqurey"] = "{\"error_response\":{\"flag\":\"failure\",\"code\":\"27\",\"message\":\"Invalid session\",\"sub_code\":\"isv.auth-expired\",\"sub_message\":\"grant expired\"}}";
+
+            var error = Assert.Throws<AliApiException>(() => ProductDetailModuleQmApi.Current(_shop).GetAll());
+
+            Assert.Equal("isv.auth-expired", error.ErrorCode);
+        }
+
+        [Fact]
         public void Traffic_DailyViewsAndSalesOfAProduct()
         {
             foreach (var method in new[] { "viewedinfoeverydaybyid", "salesinfoeverydaybyid", "favoritedinfoeverydayb", "cartinfoeverydaybyid", "posedinfoeverydaybyid" })
