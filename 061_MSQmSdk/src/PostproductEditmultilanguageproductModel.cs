@@ -19,10 +19,7 @@
 		 /// </summary>
 		 public int modify_count{ get; set; }
 
-		 /// <summary>
-		 /// int here. Similar edit models use long for product_id, so very large ids would not fit.
-		 /// </summary>
-		 public int product_id{ get; set; }
+		 public long product_id{ get; set; }
 
 		 public bool success{ get; set; }
 

@@ -190,6 +190,16 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void Products_MultiLanguageEdit_KeepsALongProductId()
+        {
+            _server.Reply = "{\"result\":{\"success\":true,\"modify_count\":1,\"product_id\":1005004123456789}}";
+
+            var response = Tools().PostproductEditmultilanguageproduct(new AliexpressPostproductEditmultilanguageproductRequest());
+
+            Assert.Equal(1005004123456789L, response.Result.ProductId);
+        }
+
+        [Fact]
         public void Categories_Children_MapsCategories()
         {
             _server.Reply = "{\"result\":{\"success\":true,\"aeop_post_category_list\":[{\"id\":200,\"isleaf\":true,\"level\":2,\"names\":\"{\\\"en\\\":\\\"Lamps\\\"}\"}]}}";

@@ -3480,7 +3480,7 @@ namespace QimenCloud.Api.scene6h9hgk3463.Response
             public int ModifyCount { get; set; }
 
             [XmlElement("product_id")]
-            public int ProductId { get; set; }
+            public long ProductId { get; set; }
 
             [XmlElement("success")]
             public bool Success { get; set; }
