@@ -100,9 +100,20 @@ namespace MS.Qm.Sdk
                             });
                         }
                     }
-                    // The national discount price list is attached empty; no source values are
-                    // copied into it.
+                    // Each SKU also gets its own national discount price list, empty when the service
+                    // sends none.
                     var asd3 = new List<QimenCloud.Api.scene6h9hgk3463.Response.AliexpressOfferDraftproductGetResponse.AeopSkuNationalDiscountPriceDomain>();
+                    if (item.aeop_s_k_u_national_discount_price_list != null && item.aeop_s_k_u_national_discount_price_list.Any())
+                    {
+                        foreach (var subItem in item.aeop_s_k_u_national_discount_price_list)
+                        {
+                            asd3.Add(new QimenCloud.Api.scene6h9hgk3463.Response.AliexpressOfferDraftproductGetResponse.AeopSkuNationalDiscountPriceDomain
+                            {
+                                DiscountPrice = subItem.discount_price,
+                                ShiptoCountry = subItem.shipto_country,
+                            });
+                        }
+                    }
 
                     asd.Barcode = item.barcode;
                     asd.CurrencyCode = item.currency_code;

@@ -200,6 +200,17 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void Products_DraftProduct_KeepsNationalDiscountPricesOfItsSkus()
+        {
+            _server.Reply = "{\"result\":{\"aeop_ae_product_s_k_us\":[{\"id\":\"sku-1\",\"aeop_s_k_u_national_discount_price_list\":[{\"shipto_country\":\"FR\",\"discount_price\":\"9.50\"}]}]}}";
+
+            var response = Tools().OfferDraftproductGet(new AliexpressOfferDraftproductGetRequest());
+
+            var price = response.Result.AeopAeProductSKUs.Single().AeopSKUNationalDiscountPriceList.Single();
+            Assert.Equal(new[] { "FR", "9.50" }, new[] { price.ShiptoCountry, price.DiscountPrice });
+        }
+
+        [Fact]
         public void Categories_Children_MapsCategories()
         {
             _server.Reply = "{\"result\":{\"success\":true,\"aeop_post_category_list\":[{\"id\":200,\"isleaf\":true,\"level\":2,\"names\":\"{\\\"en\\\":\\\"Lamps\\\"}\"}]}}";

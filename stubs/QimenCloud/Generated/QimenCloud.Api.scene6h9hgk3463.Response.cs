@@ -2478,6 +2478,11 @@ namespace QimenCloud.Api.scene6h9hgk3463.Response
 
         public class AeopSkuNationalDiscountPriceDomain
         {
+            [XmlElement("discount_price")]
+            public string DiscountPrice { get; set; }
+
+            [XmlElement("shipto_country")]
+            public string ShiptoCountry { get; set; }
         }
 
         public class AeopSkuPropertyDomain
