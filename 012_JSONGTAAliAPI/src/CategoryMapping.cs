@@ -44,16 +44,16 @@ namespace JSON.GTA.Ali.API
                     }
                 }
 
-                // The by-id call is mapped the same way as the child list, but only the first
-                // non-null category is returned; null when the list is empty or every entry is
-                // null.
+                // The by-id call is mapped like the child list, but its reply names no parent
+                // and only the first non-null category is returned; null when the list is empty
+                // or every entry is null.
                 return rst.FirstOrDefault();
             }
             // Null, not an empty result, signals a missing or empty category list to callers.
             return null;
         }
 
-        public static AliProductCategory[] Mapping(this AliexpressCategoryGetchildrenpostcateResponse response)
+        public static AliProductCategory[] Mapping(this AliexpressCategoryGetchildrenpostcateResponse response, long parentCategoryId)
         {
             if (response != null && response.Result?.AeopPostCategoryList?.Any() == true)
             {
@@ -68,7 +68,7 @@ namespace JSON.GTA.Ali.API
                             ID = category.Id,
                             Level = category.Level.ToInt32(),
                             Isleaf = category.Isleaf,
-                            ParentCategoryId = category.Id
+                            ParentCategoryId = parentCategoryId
                         };
                         foreach (var namejo in JsonConvert.DeserializeObject<JObject>(category.Names).Children().ToList())
                         {

@@ -121,7 +121,7 @@ namespace JSON.GTA.Ali.API
             var response = ApiHelper.GetQmApi(CurrentShop).CategoryGetchildrenpostcate(request);
             ApiHelper.LoggerInfo(request.GetApiName(), request.GetParameters(), response);
             ApiHelper.HandleError(response);
-            return CategoryMapping.Mapping(response);
+            return CategoryMapping.Mapping(response, cateId);
         }
 
 

@@ -269,6 +269,17 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void Categories_ChildrenNameTheCategoryAskedForAsTheirParent()
+        {
+            SignIn(ApiVersion.PaidQimen);
+            _server.Replies["/router/qm#ae.category.getchildrenpostcate"] = "{\"response\":{\"result\":{\"success\":true,\"aeop_post_category_list\":[{\"id\":200,\"isleaf\":true,\"level\":2,\"names\":\"{\\\"en\\\":\\\"Lamps\\\"}\"}]}}}";
+
+            var child = ProductCategoryQmApi.CreaceInstance(_shop).GetChildrenPostCategoryById(100).Single();
+
+            Assert.Equal(new[] { 200L, 100L }, new[] { child.ID, child.ParentCategoryId });
+        }
+
+        [Fact]
         public void Images_UploadGoesToOssThenIntoThePhotoBank()
         {
             _server.Replies["/ImageBankUploadImageBank"] = "{\"Name\":\"lamp.png\",\"Url\":\"http://ae01.alicdn.com/kf/lamp.png\",\"Status\":\"AlibabaImageUrl\",\"Width\":1,\"Height\":1}";
