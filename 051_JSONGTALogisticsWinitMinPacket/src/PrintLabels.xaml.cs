@@ -59,9 +59,9 @@ namespace JSON.GTA.Logistics.WinitMinPacket
                     File.WriteAllBytes(dialog.FileName, data);
                     if (MessageBoxHelper.ConfirmYesNo(JSON.GTA.Lang.IsOpenFileName))
                     {
-                        Close();
                         ProcessHelper.OpenFile(dialog.FileName);
                         DialogResult = true;
+                        Close();
                     }
                 }
             }
