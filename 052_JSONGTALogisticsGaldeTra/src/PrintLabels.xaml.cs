@@ -106,9 +106,9 @@ namespace JSON.GTA.Logistics.GaldeTra
 
                         if (MessageBoxHelper.ConfirmYesNo(Lang.IsOpenFileName))
                         {
-                            this.Close();
                             ProcessHelper.OpenFile(dialog.FileName);
                             this.DialogResult = true;
+                            this.Close();
                         }
                     }
                 }
