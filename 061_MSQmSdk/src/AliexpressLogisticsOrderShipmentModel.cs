@@ -37,12 +37,8 @@ namespace MS.Qm.Sdk
             [XmlElement("success")]
             public bool success { get; set; }
             
-            /// <summary>
-            /// trade_order_id is an int here, while other replies use long for the same name. An id
-            /// beyond Int32 range throws during deserialization.
-            /// </summary>
             [XmlElement("trade_order_id")]
-            public int trade_order_id { get; set; }
+            public long trade_order_id { get; set; }
             
         }
 

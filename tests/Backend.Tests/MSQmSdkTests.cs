@@ -149,6 +149,14 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void Logistics_ShipmentReply_KeepsALongTradeOrderId()
+        {
+            var reply = Newtonsoft.Json.JsonConvert.DeserializeObject<AliexpressLogisticsOrderShipmentModel>("{\"result\":{\"success\":true,\"trade_order_id\":8123456789012345}}");
+
+            Assert.Equal(8123456789012345L, reply.MappingTo().Result.TradeOrderId);
+        }
+
+        [Fact]
         public void Disputes_IssueList_MapsIssuesAndPaging()
         {
             _server.Reply = "{\"current_page\":1,\"page_size\":20,\"total_item\":1,\"data_list\":[{\"issue_id\":900,\"order_id\":8001,\"issue_status\":\"processing\",\"buyer_login_id\":\"buyer1\"}]}";
