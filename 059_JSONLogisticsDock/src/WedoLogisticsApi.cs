@@ -84,7 +84,7 @@ namespace JSON.LogisticsDock
                     email = order.Pickup.Email,
                     countryCode = order.Pickup.CountryCode,
                     countryName = order.Pickup.CountryEnName,
-                    companyName = order.Sender.Company,
+                    companyName = order.Pickup.Company,
                     province = order.Pickup.Province,
                     city = order.Pickup.City,
                     detailAddress = order.Pickup.Street
@@ -98,7 +98,7 @@ namespace JSON.LogisticsDock
                     email = order.Email,
                     countryCode = order.CountryCode,
                     countryName = order.CountryCn,
-                    companyName = order.Sender.Company,
+                    companyName = order.Company,
                     province = order.Province,
                     city = order.City,
                     detailAddress = order.Street1,

@@ -431,6 +431,27 @@ namespace Backend.Tests
         }
 
         [Fact]
+        public void WedoSubmitOrderSendsTheReceiverAndPickupCompanies()
+        {
+            _answer = c => "{\"errCode\":\"0\",\"data\":{\"trackNumber\":\"WD0002\"}}";
+            var order = new WedoLogisticsOrderLDO(new LogisticsOrderLDO())
+            {
+                Number = "ORDER-3", LogisticsWay = new LogisticsChannelLDO("俄罗斯专线", "RU01"), DeclaleWeight = 0.4M, DeclaleValue = 12M,
+                Contact = "Ivan", Company = "Romashka", Postcode = "101000", Tel = "7495", Mobile = "7916", CountryCode = "RU", CountryCn = "Russia", City = "Moscow", Street1 = "Lenina 1",
+                Sender = Address("Li"), Pickup = Address("Wang"),
+                ProductList = new ObservableCollection<OrderProductLDO> { new OrderProductLDO { SkuCode = "SKU1", TradeNameCn = "杯子", TradeNameEn = "Cup", Unit = "pcs", Quantity = 1 } },
+            };
+            order.Pickup.Company = "Depot";
+
+            LogisticsApi.CreateLogisticsService(LogisticsCompanyLDO.WeDo).SubmitOrder(WedoAccount, order);
+
+            JObject content = JObject.Parse(Form(Assert.Single(Posts).Body)["content"]);
+            Assert.Equal("Shop", content["sender"].Value<string>("companyName"));
+            Assert.Equal("Depot", content["pickupInfo"].Value<string>("companyName"));
+            Assert.Equal("Romashka", content["receiver"].Value<string>("companyName"));
+        }
+
+        [Fact]
         public void WedoPrintLabelDecodesTheLabel()
         {
             var api = LogisticsApi.CreateLogisticsService(LogisticsCompanyLDO.WeDo);
