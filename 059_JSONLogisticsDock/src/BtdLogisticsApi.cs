@@ -495,10 +495,10 @@ namespace JSON.LogisticsDock
         /// <param name="method">方法名</param>
         /// <returns>执行结果</returns>
 
-        private string CreateParam(LogisticsAccountLDO account, string method)
+        private string CreateParam(LogisticsAccountLDO account, string method, string number = null)
         {
-            // Builds an envelope with only clientId and clientAccount under the named method
-            // element.
+            // Builds an envelope with clientId and clientAccount, and number when given, under the
+            // named method element.
             using (var strWriter = new StringWriter())
             {
                 using (var xmlWrite = new XmlTextWriter(strWriter))
@@ -511,6 +511,8 @@ namespace JSON.LogisticsDock
                     //封装参数
                     xmlWrite.WriteElementString("clientId", account.Id);
                     xmlWrite.WriteElementString("clientAccount", account.Name);
+                    if (number != null)
+                        xmlWrite.WriteElementString("number", number);
 
                     // Closes method, Body and Envelope.
                     xmlWrite.WriteEndElement();
@@ -530,8 +532,7 @@ namespace JSON.LogisticsDock
         protected override SubmitResultLDO QueryLogisticsInfo(string trackNo)
         {
             //获取参数
-            string envelop = CreateParam(Account, "GetLogisticsInfo");
-            // trackNo is not put into the request; only the account is sent.
+            string envelop = CreateParam(Account, "GetLogisticsInfo", trackNo);
             using (var request = new WebClient())
             {//发送请求
                 request.Headers[HttpRequestHeader.ContentType] = "text/xml; charset=utf-8 ";
@@ -544,9 +545,10 @@ namespace JSON.LogisticsDock
                 xml.LoadXml(result);
                 XmlNamespaceManager nameManager = new XmlNamespaceManager(xml.NameTable);
                 nameManager.AddNamespace("s", @"http://schemas.xmlsoap.org/soap/envelope/");
-                // Path has no namespace prefix on the response elements, and the a: lookups below
-                // need elements whose qualified name is literally "a:...".
-                XmlNode nodeList = xml.SelectSingleNode("s:Envelope/s:Body/CreateOrderResponse/CreateOrderResult", nameManager);
+                nameManager.AddNamespace("a", "http://tempuri.org/");
+                // As in Submit, the a: lookups below need elements whose qualified name is
+                // literally "a:...".
+                XmlNode nodeList = xml.SelectSingleNode("s:Envelope/s:Body/a:GetLogisticsInfoResponse/a:GetLogisticsInfoResult", nameManager);
                 if (nodeList == null)
                 {
                     XmlNode error = xml.SelectSingleNode("/s:Envelope/s:Body/s:Fault/detail/FaultMessage/Type", nameManager);

@@ -344,7 +344,7 @@ namespace Backend.Tests
             var api = LogisticsApi.CreateLogisticsService(LogisticsCompanyLDO.Btd);
             _answer = c => c.SoapAction.EndsWith("/GetLabelType")
                 ? Soap("<GetLabelTypeResponse xmlns=\"http://tempuri.org/\"><GetLabelTypeResult><string>10x10</string><string>A4</string></GetLabelTypeResult></GetLabelTypeResponse>")
-                : Soap("<CreateOrderResponse><CreateOrderResult xmlns:a=\"urn:a\">" + BtdResult + "</CreateOrderResult></CreateOrderResponse>");
+                : Soap("<GetLogisticsInfoResponse xmlns=\"http://tempuri.org/\"><GetLogisticsInfoResult xmlns:a=\"urn:a\">" + BtdResult + "</GetLogisticsInfoResult></GetLogisticsInfoResponse>");
 
             Assert.Equal(new[] { "10x10", "A4" }, api.GetLabelType(BtdAccount).Select(l => l.Name));
             Assert.Equal("BT001", api.QueryLogisticsInfo(BtdAccount, "BT001").TrackNo);
@@ -353,6 +353,19 @@ namespace Backend.Tests
             string address = api.PrintLabel(BtdAccount, new PrintParameterLDO { Label = "&Size=10x10", IsInvoice = true }, new List<string> { "BT001", "BT002" });
             Assert.Equal("http://203.0.113.10:8099/GenerateLabels.ashx?clientId=C7&Size=10x10&Number=BT001,BT002&HasInvoice=1", address);
             Assert.Equal(2, Posts.Length);
+        }
+
+        [Fact]
+        public void BtdQueryLogisticsInfoSendsTheNumberAndReadsItsReply()
+        {
+            _answer = c => Soap("<GetLogisticsInfoResponse xmlns=\"http://tempuri.org/\"><GetLogisticsInfoResult xmlns:a=\"http://schemas.datacontract.org/2004/07/JSON.Logistics.Garmerex.Entity\">"
+                + BtdResult.Replace("BT001", "BT777") + "</GetLogisticsInfoResult></GetLogisticsInfoResponse>");
+
+            SubmitResultLDO result = LogisticsApi.CreateLogisticsService(LogisticsCompanyLDO.Btd).QueryLogisticsInfo(BtdAccount, "BT777");
+
+            Assert.Equal("BT777", result.TrackNo);
+            Assert.Equal("Sunyou", result.PostAccountName);
+            Assert.Contains("<clientId>C7</clientId><clientAccount>shop</clientAccount><number>BT777</number></GetLogisticsInfo>", Assert.Single(Posts).Body);
         }
 
         #endregion
