@@ -483,7 +483,8 @@ namespace JSON.LogisticsDock
                     if (headers.GetValues("Content-Type")[0] == "application/pdf" ||
                         headers.GetValues("Content-Type")[0] == "application/pdf;charset=UTF-8")
                     {
-                        urlStr = Encoding.UTF8.GetString(buffer);
+                        // One char per byte, so the same encoding gives back the PDF bytes unchanged.
+                        urlStr = Encoding.GetEncoding("ISO-8859-1").GetString(buffer);
                         return urlStr;
                     }
                     else

@@ -277,6 +277,20 @@ namespace Backend.Tests
             Assert.Equal(new[] { "P1" }, iml["aqNo"].Values<string>());
         }
 
+        [Fact]
+        public void NiumenPrintLabelKeepsThePdfBytes()
+        {
+            // The listener sends this text as UTF-8, so the PDF body holds bytes above 0x7F.
+            const string pdf = "%PDF-1.4\n%âãÏÓ\nstream";
+            NiumenServer(pdf);
+            _contentType = "application/pdf";
+
+            string label = LogisticsApi.CreateLogisticsService(LogisticsCompanyLDO.SyveDor, false).PrintLabel(NiumenAccount, new PrintParameterLDO { Label = "7" }, new List<string> { "RU1" });
+
+            Assert.StartsWith("%PDF-1.4", label);
+            Assert.Equal(Encoding.UTF8.GetBytes(pdf), Encoding.GetEncoding("ISO-8859-1").GetBytes(label));
+        }
+
         #endregion
 
         #region Btd
