@@ -85,8 +85,8 @@ namespace JSON.GTA.Logistics.SoldaLio
 					case DispalyType.Day:
 						label =
 							(_logisticsOrderInfos[i].CreateTime == null
-								? (int?)null
-								: _logisticsOrderInfos[i].CreateTime.Value.Day) + "日";
+								? null
+								: _logisticsOrderInfos[i].CreateTime.Value.Month + "月" + _logisticsOrderInfos[i].CreateTime.Value.Day) + "日";
 						break;
 				}
 				if (this.FreightTotals.ContainsKey(label))
